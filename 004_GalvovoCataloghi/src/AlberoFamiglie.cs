@@ -49,7 +49,7 @@ namespace Galvovo.Cataloghi{
             // Families with a different base length cannot share one tree, since Radice and Padre
             // split codes at that length.
             if(f.BaseLength != _baselen) {
-                throw new GalvovoException(ExceptionLevel.Error,ExceptionReaction.ShowMessage,
+                throw new GalvovoException(ExceptionLevel.Critica,ExceptionReaction.Continue,
                       new GalvovoException(),"Errore di compatibilità con la famiglia "+f.CodInd);
             }
             _sl.Add(f.CodInd,f);
