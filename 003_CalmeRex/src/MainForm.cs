@@ -9,8 +9,6 @@ using BTIS.MetaDraw;
 
 using CalmeRex.Classes;
 using CalmeRex.Classes.Layers;
-using CalmeRex.Classes.Shapes;
-using CalmeRex.Classes.Printing;
 using CalmeRex.Forms;
 using CalmeRex.Layouts;
 

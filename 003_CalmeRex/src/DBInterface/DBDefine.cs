@@ -5,7 +5,6 @@ using System.Data.Odbc;
 using SelvaTec.XmlEngine;
 using System.Security;
 using System.Data.SqlClient;
-using CalmeRex.Data;
 using System.Data.OleDb;
 
 

@@ -11,7 +11,6 @@ using System.Data.OleDb;
 using System.Data.SQLite;
 using Microsoft.Win32;
 
-using BTIS.MetaDraw2;
 using Galvovo.Cataloghi;      //Aggiunto per la 2013
 
 using SelvaTec.XmlEngine;

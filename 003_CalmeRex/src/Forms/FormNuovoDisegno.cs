@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using CalmeRex.Classes;
-using CalmeRex.Classes.CommandExecuters;
 using CalmeRex.Classes.Draw;
 using CalmeRex.Classes.Utils;
 using System.IO;

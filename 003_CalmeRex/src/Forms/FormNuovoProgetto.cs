@@ -6,7 +6,6 @@ using System.Drawing;
 
 using CalmeRex.Classes;
 using CalmeRex.Classes.Utils;
-using CalmeRex.Classes.Calmerex;
 
 namespace CalmeRex.Forms
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CalmeRex.Classes;
-using CalmeRex.Classes.Calmerex;
 
 namespace CalmeRex.Forms
 {

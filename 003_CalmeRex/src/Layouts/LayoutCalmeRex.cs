@@ -13,11 +13,8 @@ using CalmeRex.Classes;
 using CalmeRex.Classes.Utils;
 
 using System.IO;
-using CalmeRex.Classes.Draw.Elementi.Svg;
 using System.ComponentModel.Design;
 using CalmeRex.Classes.Draw;
-using CalmeRex.Classes.Draw.Elementi;
-using CalmeRex.Classes.Draw.Undo;
 
 namespace CalmeRex.Layouts
 {

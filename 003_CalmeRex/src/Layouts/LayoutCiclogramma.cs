@@ -13,7 +13,6 @@ using BTIS.MetaDraw;
 using CalmeRex.Classes;
 using CalmeRex.Classes.Utils;
 
-using CalmeRex.Classes.Draw.Elementi.Svg;
 using System.ComponentModel.Design;
 
 namespace CalmeRex.Layouts

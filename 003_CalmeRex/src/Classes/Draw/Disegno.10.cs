@@ -6,16 +6,10 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 using CalmeRex.Classes.Draw;
 using CalmeRex.Classes.Layers;
-using CalmeRex.Classes.Primitive;
 using CalmeRex.Classes.Utils;
-using CalmeRex.Classes.webData;
-using CalmeRex.Classes.Symbols.Customs;
 using BTIS.MetaDraw;
-using WebUtility = CalmeRex.Classes.webData.WebUtility;
-using Log = CalmeRex.Classes.Utils.MDLogger;
 using CalmeRex.DBInterface;
 using System.Linq;
-using CalmeRex.Lang;
 
 namespace CalmeRex.Classes.Draw
 {

@@ -4,20 +4,14 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using CalmeRex.Classes.Layers;
-using CalmeRex.Classes.Pagine;
 using CalmeRex.Classes.Utils;
-using CalmeRex.DataSets;
 using BTIS.MetaDraw;
 using SelvaTec.CustomControls;
 using System.Drawing.Printing;
 using CalmeRex.Forms;
-using SelvaTec.Utils;
 using System.ComponentModel;
 using CalmeRex.DBInterface;
-using CalmeRex.Classes.BTIS;
-using CalmeRex.Classes.ConfigFile;
 
-using CalmeRex.DataSets.ICatDataSetTableAdapters;
 
 namespace CalmeRex.Classes.Draw
 {

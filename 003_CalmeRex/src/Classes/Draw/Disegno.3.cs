@@ -7,12 +7,7 @@ using SelvaTec.SecurityEngine;
 using SelvaTec.XmlEngine;
 using BTIS.MetaDraw;
 using CalmeRex.Classes.Layers;
-using CalmeRex.Classes.Prodotti;
 using CalmeRex.Classes.Utils;
-using CalmeRex.Gui;
-using Galvovo.Cataloghi.Dataset;
-using Galvovo.Cataloghi.Database;
-using Galvovo.Cataloghi.Gui;
 
 
 namespace CalmeRex.Classes.Draw

@@ -4,14 +4,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using CalmeRex.Classes.Symbols;
 using CalmeRex.Classes.Layers;
 using BTIS.MetaDraw;
-using CalmeRex.Classes.DxfEngine;
-using CalmeRex.Classes.Prodotti2;
 using CalmeRex.Classes.Utils;
 using CalmeRex.DBInterface;
-using CalmeRex.Classes.Utility;
 using CalmeRex.Properties;
 
 namespace CalmeRex.Classes.Draw

@@ -6,14 +6,9 @@ using System.IO;
 
 using CalmeRex.Classes;
 using CalmeRex.Classes.Layers;
-using CalmeRex.Classes.Simboli;
 using CalmeRex.Classes.Utils;
-using CalmeRex.Windows;
 
-using iptb.Revisioni;
 
-using SelvaTec.LogEngine;
-using SelvaTec.Utils;
 
 using BTIS.MetaDraw;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using CalmeRex.Classes.Symbol;
 using BTIS.MetaDraw;
 using System.Collections.Generic;
-using CalmeRex.Classes.History;
 using log4net;
 
 namespace CalmeRex.Classes.Draw

@@ -6,14 +6,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using BTIS.MetaDraw;
 using CalmeRex.Classes;
-using CalmeRex.Classes.Assembly;
 using CalmeRex.Classes.Symbol;
 using CalmeRex.Classes.Layers;
-using CalmeRex.Classes.Configure;
-using CalmeRex.Classes.Draw.HotSpot;
 using CalmeRex.Classes.Utils;
-using CalmeRex.Classes.EditorProprieta;
-using CalmeRex.Classes.Nodi;
 using SelvaTec.XmlEngine;
 using CalmeRex.DBInterface;
 

@@ -1,21 +1,16 @@
 using BTIS.MetaDraw;
-using DockingControls;
 using System;
 using System.Collections;
 using System.Drawing;
-using CalmeRex.Classes.Data;
 using CalmeRex.Classes.Utils;
-using CalmeRex.DAL;
 using CalmeRex.Forms;
 using System.Drawing.Drawing2D;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using SelvaTec.XmlEngine;
 using SelvaTec.CustomControls;
-using iptb = iptb.Standard;
 using log4net;
 using static CalmeRex.Classes.Utils.GraphicUtils;
-using CalmeRex.Code;
 #pragma warning disable IDE1006 // Stili di denominazione
 
 namespace CalmeRex.Classes.Draw

@@ -12,10 +12,7 @@ using CalmeRex.Forms;
 using CalmeRex.Classes.Utils;
 using CalmeRex.Classes.Layers;
 using CalmeRex.DBInterface;
-using CalmeRex.DBInterface.TableModules;
 
-using EasyScheme.Classes.Annotations;
-using EasyScheme.Classes.Formatters;
 
 namespace CalmeRex.Classes.Draw
 {
