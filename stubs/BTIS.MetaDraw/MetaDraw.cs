@@ -18,7 +18,7 @@ namespace BTIS.MetaDraw
 {
 	public partial class MetaDraw : Control, ISupportInitialize
 	{
-		private const int PAGE = 5, SELECTION = 2, CURRENT = 3, FOUND = 4, ALL = 1, GROUPS = 6, LINE_TEMPLATE = 7, TEXT_TEMPLATE = 8;
+		private const int PAGE = 5, SELECTION = 2, CURRENT = 3, FOUND = 4, ALL = 1, LINE_TEMPLATE = 7, TEXT_TEMPLATE = 8;
 		private const int FindPrefix = 0x1, FindNextFlag = 0x2, FindSelect = 0x4000;
 
 		private readonly List<MDObject> _objects = new List<MDObject>();
@@ -47,7 +47,7 @@ namespace BTIS.MetaDraw
 			GridWidth = GridHeight = 100;
 			GridColor = Color.LightGray;
 			_textTemplate.LineStyle = LineStyle.Invisible;
-			_textTemplate.FillStyle = FillStyle.Transparent;
+			_textTemplate.FillStyle = _lineTemplate.FillStyle = FillStyle.Transparent;
 		}
 
 		public void BeginInit() { }
@@ -168,7 +168,6 @@ namespace BTIS.MetaDraw
 				case CURRENT: return Cur != null && _current > 10 ? 1 : 0;
 				case FOUND: return _found.Count(o => _byHandle.ContainsKey(o.Handle));
 				case PAGE: return _objects.Count;
-				case GROUPS: return AllObjects().Count(o => o.IsGroup);
 				default: MDObject c = Obj(which); return c == null ? 0 : c.Children.Count;
 			}
 		}
@@ -439,7 +438,8 @@ namespace BTIS.MetaDraw
 					else o.Points.Add(pts[i]);
 				}
 			}
-			o.FitBoundsToPoints();
+			// Arcs and pies keep their bounds: their points only mark where they start and end.
+			if (o.Type != ObjectTypes.Arc && o.Type != ObjectTypes.Pie) o.FitBoundsToPoints();
 			Invalidate();
 		}
 

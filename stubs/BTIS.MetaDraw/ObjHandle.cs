@@ -1,7 +1,7 @@
 // Stand-in for the commercial BTIS.MetaDraw drawing control: the object handle.
 // Real objects are numbered from 11; 10 and below are the special handles: 0 no object,
 // 1 all objects, 2 the selection, 3 the current object, 4 the last FindObjectTags result,
-// 5 the page, 6 the groups, 7 and 8 the line and text templates.
+// 5 the page (its count is that of the top-level objects), 7 and 8 the line and text templates.
 using System;
 
 namespace BTIS.MetaDraw
@@ -59,7 +59,7 @@ namespace BTIS.MetaDraw
 		public static readonly ObjHandle MD_All = new ObjHandle(5);
 		public static readonly ObjHandle hComp = new ObjHandle(5);
 		public static readonly ObjHandle OH_VARIABLES = new ObjHandle(5);
-		public static readonly ObjHandle MDGROUPS = new ObjHandle(6);
+		public static readonly ObjHandle MDGROUPS = new ObjHandle(5);
 		public static readonly ObjHandle ObjLine = new ObjHandle(7);
 		public static readonly ObjHandle ObjText = new ObjHandle(8);
 

@@ -11,7 +11,7 @@ namespace CalmeRex.Ciclogramma
 	public class Parametri : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.Label Titolo;
-		private Diagramma _diag = null;
+		private Diagramma _diag;
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.Label label3;

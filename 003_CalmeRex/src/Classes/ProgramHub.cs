@@ -910,7 +910,7 @@ namespace CalmeRex.Classes {
             if(_bAbilita) {
                 DisegnoCorrente.GrigliaEffettiva = DisegnoCorrente.DimensioneGriglia;
             }else {
-                Griglia grigliaSottile = new Griglia(GrigliaFine.Width, GrigliaFine.Height);
+                Draw.Griglia grigliaSottile = new Draw.Griglia(GrigliaFine.Width, GrigliaFine.Height);
                 if(DisegnoCorrente.UnitaMisura == MDUnitaMisura.MDUM_inch) {
                     grigliaSottile.Height = grigliaSottile.Height / DisegnoCorrente.Ratio;
                     grigliaSottile.Width = grigliaSottile.Width / DisegnoCorrente.Ratio;

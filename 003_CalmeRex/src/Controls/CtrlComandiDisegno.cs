@@ -318,7 +318,7 @@ namespace CalmeRex.Controls {
         /// it applies the same state as clicking the select button.
         /// </summary>
         public void ModoSelect(bool force) {
-            if (Preferenze.ModoCursore == MDStatoCursore.VECCHIO && !force)
+            if (Preferenze.ModoCursore == MDPreferenzeModoCursore.MDP_None && !force)
                 return;
             this.Seleziona(this.BottoneSelezione);
             ProgramHub.DisegnoCorrente.Azione = MDAzioneDisegno.MDAD_Null;

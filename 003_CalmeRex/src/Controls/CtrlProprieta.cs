@@ -63,7 +63,7 @@ namespace CalmeRex.Controls {
 
 				this.cbbLayer.Items.Clear();
 
-				if (this.OggettoCorrente == null || this.OggettoCorrente.Current == (int) Classes.Draw.MDDrawEvents.None) {
+				if (this.OggettoCorrente == null || this.OggettoCorrente.Current == (int) BTIS.MetaDraw.ObjHandle.mdhNull) {
 					// "##__##" is the marker for "property not available". Every string setter
 					// disables its field and shows empty text when it receives it.
 					_Descrizione   = _NomeSimbolo = _Note  = _TipoComponente = _CodiceComponente 
@@ -115,7 +115,7 @@ namespace CalmeRex.Controls {
 						_MostraInDistinta    = pw.IsPropertyAvailable("MostraDistinta") ? pw.MostraInDistinta             : false;
 						_AbilitaMostraTesti  = pw.IsPropertyAvailable("MostraTesti");
 						_MostraTesti         = pw.IsPropertyAvailable("MostraTesti")    ? pw.MostraTesti                  : false;
-						_PosizioneDesignazione  =(MDPosizioneDesignazione) (pw.IsPropertyAvailable("PosizioneDesignazione") ? pw.PosizioneDesignazione : MDPosizioneDesignazione.LT);
+						_PosizioneDesignazione  =(MDPosizioneDesignazione) (pw.IsPropertyAvailable("PosizioneDesignazione") ? pw.PosizioneDesignazione : MDPosizioneDesignazione.MDPD_TopLeft);
 						_BoxDesignazione     = pw.IsPropertyAvailable("BoxDesignazione")?pw.BoxDesignazione               : Preferenze.RiquadroDesignazioni;
 
 						if (this.disDisegno != null) {

@@ -134,6 +134,14 @@ namespace CalmeRex.DBInterface
         }
 
         /// <summary>
+        /// The database file, opened read-only: the catalogue is never written.
+        /// </summary>
+        protected override string DBConnectionString
+        {
+            get { return new SQLiteConnectionStringBuilder { DataSource = DBName, ReadOnly = true }.ConnectionString; }
+        }
+
+        /// <summary>
         /// On any failure the message is shown and null is returned. Callers must check for null
         /// before reading. The failing SQL text is included in the message.
         /// </summary>

@@ -94,6 +94,7 @@ namespace CalmeRex.DBInterface
         public Parametri[]           PARAMETRO;
         public Selezioni[]           SELEZIONE;
         public Generali              GENERALE;        
+        public Documenti[]           DOCUMENTO;
         
         public OdbcConnection conn;
 
@@ -105,6 +106,7 @@ namespace CalmeRex.DBInterface
             conn       = new OdbcConnection();
             
             ACCESSORIO = new Accessori[31];
+            DOCUMENTO  = new Documenti[31];
             PARAMETRO  = new Parametri[12];
             SELEZIONE  = new Selezioni[12];
             GENERALE   = new Generali();

@@ -221,7 +221,7 @@ namespace CalmeRex.DBInterface
                     if (String.IsNullOrEmpty(dato.GENERALE.ProductCode))
                         return;
                     ConfigureArticle configure = new ConfigureArticle(dato.ART, dato.FAMIGLIA, dato.GENERALE.Lingua, dato.GENERALE.ProductCode);
-                    DialogResult result = configure.Execute();
+                    DialogResult result = (DialogResult)configure.Execute();
                     // The flow goes on only when Execute returns DialogResult.None; any other
                     // result leaves the form unchanged.
                     if (result != DialogResult.None)

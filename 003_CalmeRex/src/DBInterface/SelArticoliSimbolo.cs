@@ -462,7 +462,7 @@ namespace CalmeRex.DBInterface
 						ConfigureArticle Conf = new ConfigureArticle(dato.ART, dato.FAMIGLIA, dato.GENERALE.Lingua, dato.GENERALE.ProductCode);
 						// DialogResult.None from the configurator counts as acceptance; any other
 						// result cancels the whole selection.
-						if (Conf.Execute() == System.Windows.Forms.DialogResult.None) {
+						if ((System.Windows.Forms.DialogResult)Conf.Execute() == System.Windows.Forms.DialogResult.None) {
 							//recupero il nome del simbolo associato a seconda della configurazione definita
 							dato.ART.Simb_name = db.GetSymbolFromIDSeriesAndConfigurableParameters(dato.GENERALE.Lingua,
 								id_ser, Conf.Parameters.sProductType, Conf.Parameters.sProductExecution, Conf.Parameters.sProductVersion);

@@ -155,8 +155,8 @@ namespace CalmeRex.Forms
                 // loaded margins and sheet size are rescaled by a factor of 1 and keep their
                 // stored values.
                 currentRatio = Convert.ToDouble(ProgramHub.CommonDataItem("dimensions." + disegno.UnitaMisura.ToString() + ":ratio"));
-                numWidth.Value = (decimal)Math.Round(disegno.DimensioneFoglio.Width, 2);
-                numHeight.Value = (decimal)Math.Round(disegno.DimensioneFoglio.Height, 2);
+                numWidth.Value = (decimal)Math.Round((double)disegno.DimensioneFoglio.Width, 2);
+                numHeight.Value = (decimal)Math.Round((double)disegno.DimensioneFoglio.Height, 2);
 
                 cbDimensioni.SelectedIndex = cbDimensioni.Items.IndexOf(ProgramHub.Dimensioni[disegno.UnitaMisura.ToString()]);
                 cbScalaSimboli.SelectedIndex = cbScalaSimboli.Items.IndexOf(ProgramHub.ScaleSimboli[disegno.ScalaSimboli.ToString()]);

@@ -245,7 +245,7 @@ namespace CalmeRex.Classes.Draw
                                         // The bounds are then moved back by the scaled radius so
                                         // the circle sits centred on the grid point.
                                         System.Drawing.Point p = new Point(rRet.X + rRet.Width / 2, rRet.Y + rRet.Height / 2);
-                                        p = SnapToGrid(p);
+                                        p = SnapToGrid(p, false);
                                         rRet.Location = new Point(p.X - (int)(raggioHS * scala), p.Y - (int)(raggioHS * scala));
                                     }
                                     object objOrigine = mdisegno.get_ObjTags("Origine");
@@ -264,7 +264,7 @@ namespace CalmeRex.Classes.Draw
                                     }
                                     else if (!sTipoId.Equals("HS_") && !sTipoId.Equals("SHS_"))
                                     {
-                                        rRet.Location = SnapToGrid(rRet.Location);
+                                        rRet.Location = SnapToGrid(rRet.Location, false);
                                     }
                                     // In the symbol editor nothing is repositioned. Objects keep
                                     // the location the user dropped them at.
@@ -275,7 +275,7 @@ namespace CalmeRex.Classes.Draw
                                 {
                                     if (!ProgramHub.DisegnoCorrente.IsEditorSimboli)
                                     {
-                                        rRet.Location = SnapToGrid(rRet.Location);
+                                        rRet.Location = SnapToGrid(rRet.Location, false);
                                         mdisegno.ObjSetBounds(rRet, BTIS.MetaDraw.CoordType.Logical);
                                     }
                                 }

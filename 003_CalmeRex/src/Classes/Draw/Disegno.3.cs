@@ -232,11 +232,11 @@ namespace CalmeRex.Classes.Draw
                     this.mdisegno.Current = 5;
                     // The button release must come before SetCursorPos. Otherwise the move would
                     // be seen as a drag of the grid.
-                    mouse_event((uint)MouseEvent.MOUSEEVENTF_LEFTUP, 0, 0, 0, 0);
+                    mouse_event((uint)MouseEventFlags.LEFTUP, 0, 0, 0, 0);
                     ptMouse.X = (ptMouse.X + cicloX);
                     ptMouse.Y = (ptMouse.Y + cicloY);
                     SetCursorPos(ptMouse.X, ptMouse.Y);
-                    mouse_event((uint)MouseEvent.MOUSEEVENTF_LEFTDOWN, 0, 0, 0, 0);
+                    mouse_event((uint)MouseEventFlags.LEFTDOWN, 0, 0, 0, 0);
                 }
             }
         

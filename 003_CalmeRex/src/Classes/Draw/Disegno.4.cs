@@ -12,17 +12,6 @@ using CalmeRex.Properties;
 
 namespace CalmeRex.Classes.Draw
 {
-    #region ENUMS
-        
-        public enum MDFormato { MDF_CUSTOM, MDF_A0, MDF_A1, MDF_A2, MDF_SYMBOL };
-        public enum MDUnitaMisura { MU_mm, MU_in };
-        public enum MDScalaSimboli { MSS_1_1, MSS_3_4, MSS_1_2, MSS_1_4, MSS_1_8 };
-        public enum MDAzioneDisegno : byte { MDAD_Null, MDAD_Zoom, MDAD_Info, MDAD_InsertHotSpot,
-            MDAD_InsertBitmap, MDAD_InsertDxf, MDAD_InsertSymbol, MDAD_CreateLink, MDAD_DeleteLink,
-            MDAD_ReconnectLink, MDAD_AttributeCopy };
-        public enum MDMessagebox { MDM_Ok, MDM_Info, MDM_YesNo, MDM_OkCancel, MDM_Warning };
-        
-    #endregion
 
     public partial class Disegno : UserControl
     {
@@ -442,6 +431,17 @@ namespace CalmeRex.Classes.Draw
             {
                 get { return iIdLayerCorrente; }
                 set { iIdLayerCorrente = value; }
+            }
+
+            /// <summary>
+            /// Id of the layer with that name; the current layer when no layer has it.
+            /// </summary>
+            public int IdLayer(string sNome)
+            {
+                foreach (Layer oLayer in slListaLayer.Values)
+                    if (oLayer.Nome == sNome)
+                        return oLayer.Id;
+                return iIdLayerCorrente;
             }
 
             public double Ratio

@@ -21,13 +21,11 @@ namespace CalmeRex.Classes.Draw
 
         #region Campi liste operazioni
 
-        private System.Collections.ArrayList alOperazioni;
 
         #endregion
 
         #region Campi stato
 
-        private int iIndiceStato;
 
         #endregion
 
@@ -39,21 +37,18 @@ namespace CalmeRex.Classes.Draw
 
         #region Campi nuova riga
 
-        private string NL;
 
         #endregion
 
-        private string text;
-        private ProgressForm frmProgress;
         private string nome;
         private System.IO.FileInfo fileInfo;
         private string idDisegno;
         private string autore;
         private int ultimaModifica;
-        private CalmeRex.Classes.Draw.MDFormato formato;
+        private MDFormato formato;
         private Size dimensioneFoglio;
-        private CalmeRex.Classes.Draw.MDUnitaMisura unitaMisura;
-        private CalmeRex.Classes.Draw.MDScalaSimboli scalaSimboli;
+        private MDUnitaMisura unitaMisura;
+        private MDScalaSimboli scalaSimboli;
         private bool grigliaVisibile;
         private CalmeRex.Classes.Draw.Cartiglio cCartiglio;
         private bool cartiglioVisibile;
@@ -62,47 +57,15 @@ namespace CalmeRex.Classes.Draw
         private CalmeRex.Classes.Draw.Griglia dimensioneGriglia;
         private CalmeRex.Classes.Draw.Griglia grigliaEffettiva;
         private CalmeRex.Classes.Draw.Margini dimensioneMargini;
-        private int unita;
-        private int raggioHS;
-        private int numeroLayers;
-        private Color coloreCollegamento;
-        private Color coloreGriglia;
-        private ScrollBarStyle defaultScrollBars;
-        private ScaleUnits defaultScaleUnits;
-        private int defaultPicSize;
-        private PictureFlags defaultPictureFlags;
-        private bool defaultHotSpots;
-        private bool defaultGridAlign;
-        private int defaultUndoLevels;
         private bool defaultUndoGrouping;
-        private bool defaultZoomCentering;
-        private float defaultZoomFactor;
-        private float defaultZoomFactorSimboli;
         private bool bZoomMouse;
-        ArrayList alListaSimboliSelezionati;
-        ArrayList alListaHotSpotSpostati;
-        ArrayList alListaLinkModificati;
-        ArrayList alListaPuntiLink;
-        Hashtable htListaLink;
-        SortedList slListaLayer;
-        System.Collections.ArrayList handleList;
         System.Collections.ArrayList currentHandleList;
-        System.Collections.ArrayList handleDXF;
-        System.Collections.ArrayList handleDaChiudere;
-        System.Collections.ArrayList simboliChiusi;
-        System.Collections.ArrayList linkTagliati;
-        private SortedList slLinkEliminati;
-        private IDictionary<Object,Object> listaProdotti;
-        private SortedList slListaProdottiEliminati;
-        private Hashtable datiHotSpot;
         private int iIdLayerCorrente;
         private ObjHandle ohInizioLink;
         private bool working;
         private bool dragged;
-        private bool raiseEvents;
         private double ratio;
         private double scala;
-        private System.Drawing.Point ultimoPunto;
         private ObjHandle ultimoOggetto;
         private ObjHandle ultimoOggettoCreato;
         private ObjHandle ultimoLinkAperto;
@@ -116,9 +79,6 @@ namespace CalmeRex.Classes.Draw
         PrintWrapper pw;
         private Object oOggettoDaInserire;
         private Size sizDimensioniOggettoDaInserire;
-        private string sDxfPath;
-        private string sNomeSimboloSelezionato;
-        private string sPathSimboloSelezionato;
         private RigaAggiuntivaCartiglio[] aoRigheAggiuntiveCartiglio;
         private bool bVisualizzaTestiSimboli;
         private Rectangle rectBoundsGriglia;

@@ -141,15 +141,15 @@ namespace CalmeRex.Classes.Properties
             {
                 md.ObjMove(ObjMove.OM_First);// MetaDraw <= 5.0
 
-                PELineStyle ls = md.LineStyle;
+                PELineStyle ls = (PELineStyle)md.LineStyle;
                 // The stored style carries the Custom and Connector bits, which the setter always
                 // adds; they are cleared with XOR only when present, so the editor sees just the
                 // plain dash style.
                 if ((md.LineStyle & LineStyle.LineStyle_Custom) > 0)
-                    ls = ls ^ LineStyle.LineStyle_Custom;
+                    ls = ls ^ (PELineStyle)LineStyle.LineStyle_Custom;
 
                 if ((md.LineStyle & LineStyle.LineStyle_Connector) > 0)
-                    ls = ls ^ LineStyle.LineStyle_Connector;
+                    ls = ls ^ (PELineStyle)LineStyle.LineStyle_Connector;
                 return ls;
             }
             set
@@ -178,7 +178,7 @@ namespace CalmeRex.Classes.Properties
             {
                 md.ObjMove(ObjMove.OM_First);        // MetaDraw <= 5.0
 
-                return md.get_LinkStyle(LinkIndex.LI_Start);
+                return (PECapStyle)md.get_LinkStyle(LinkIndex.LI_Start);
             }
             set
             {
@@ -229,7 +229,7 @@ namespace CalmeRex.Classes.Properties
             {
                 md.ObjMove(ObjMove.OM_First);        // MetaDraw <= 5.0
 
-                return md.get_LinkStyle(LinkIndex.LI_End);
+                return (PECapStyle)md.get_LinkStyle(LinkIndex.LI_End);
             }
             set
             {
@@ -291,7 +291,7 @@ namespace CalmeRex.Classes.Properties
             {
                 md.ObjMove(ObjMove.OM_First);        // MetaDraw <= 5.0
 
-                return md.get_LinkStyle(LinkIndex.LI_Third);
+                return (PECapStyle)md.get_LinkStyle(LinkIndex.LI_Third);
             }
             set
             {
@@ -338,7 +338,7 @@ namespace CalmeRex.Classes.Properties
             {
                 md.ObjMove(ObjMove.OM_First);        // MetaDraw <= 5.0
 
-                return md.FillStyle;
+                return (PEFillStyle)md.FillStyle;
             }
             set
             {
@@ -348,7 +348,7 @@ namespace CalmeRex.Classes.Properties
 
                 for (int i = 0; i < count; i++)
                 {
-                    md.FillStyle = value;
+                    md.FillStyle = (FillStyle)value;
                     md.ObjMove(ObjMove.OM_Next);     // MetaDraw <= 5.0
                 }
             }
