@@ -1362,6 +1362,8 @@ namespace CalmeRex.Classes {
             DirSimboliESKLabel			= LanguageItem("MenuSimboli:label");
             DirSimboliUtenteLabel		= LanguageItem("MenuSimboliUtente:label");
             FileSimboloNoComponent		= LanguageItem("MenuSimboli:PathCompNoSymb") + "\\" + LanguageItem("MenuSimboli:NomeCompNoSymb") + ".mdsmb";
+            // The user symbol folder is made when it is missing, so the symbol panel can list it.
+            Directory.CreateDirectory(Path.Combine(PathApplicationData, DirSimboliUtente));
 
             string sPathFilePrinter;
             sPathFilePrinter = Path.Combine(PathUserData, "Data.Printer.xml");

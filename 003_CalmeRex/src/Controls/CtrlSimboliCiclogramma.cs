@@ -8,7 +8,8 @@ using SelvaTec.XmlEngine;
 namespace CalmeRex.Controls
 {
 	/// <summary>
-	/// Symbol palette of the cycle-diagram editor: the symbols of the program's symbol folder.
+	/// Symbol palette of the cycle-diagram editor: the symbols in the "Diagram" folders of the
+	/// program's symbol folder.
 	/// A click hands the chosen symbol to the diagram, which places it at the next click, as
 	/// CtrlSimboli does for the drawing.
 	/// </summary>
@@ -28,11 +29,14 @@ namespace CalmeRex.Controls
 			this.Controls.Add(this.lvSimboli);
 			this.Name = "CtrlSimboliCiclogramma";
 
+			// The diagram symbols are the "Diagram" folders, which the drawing's palette leaves out.
 			string sCartella = ProgramHub.PathEseguibile + "\\" + ProgramHub.DirSimboliESK;
 			if (Directory.Exists(sCartella))
 			{
 				foreach (string sFile in Directory.GetFiles(sCartella, "*.mdsmb", SearchOption.AllDirectories))
 				{
+					if (Path.GetFileName(Path.GetDirectoryName(sFile)) != "Diagram")
+						continue;
 					ListViewItem item = this.lvSimboli.Items.Add(Path.GetFileNameWithoutExtension(sFile));
 					item.Tag = sFile;
 				}
