@@ -139,6 +139,7 @@ namespace CalmeRex
 		private ToolStripMenuItem menuFileSalvasimbolo;
 		private ImageList ilIconeApplicazione;
 		private CalmeRex.Layouts.LayoutCalmeRex layoutCalmeRex1;
+		private bool bInUscita;
 		private ToolStripMenuItem menuFileApriProgetto;
 		private ToolStripMenuItem menuFileApriSimbolo;
 		private ToolStripSeparator toolStripMenuItem10;
@@ -346,6 +347,10 @@ namespace CalmeRex
 		/// </summary>
 		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
 		{
+			// Mono's Application.Exit below raises this form's closing events again; that second
+			// pass is part of the same exit.
+			if (bInUscita)
+				return;
 			if (!ProgramHub.SalvaEdEsci())
 			{
 				e.Cancel = true;
@@ -357,6 +362,7 @@ namespace CalmeRex
 
             // Salvo le impostazioni stampa correnti
             ProgramHub.SalvaImpostazioniDiStampa();
+            bInUscita = true;
 
             System.Windows.Forms.Application.Exit();
 		}

@@ -155,7 +155,7 @@ namespace CalmeRex.Tests
 		[Fact]
 		public void FileExcel_reads_the_cells_of_the_workbook()
 		{
-			string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
+			string dir = Path.Combine(Path.GetDirectoryName(typeof(LibraryTests).Assembly.Location), "Data");
 			var fx = new FileExcel("Listino.xlsx", dir);
 			fx.Cols = 2;
 			fx.StartRead();

@@ -150,7 +150,7 @@ namespace CalmeRex.DBInterface
             Text = ProgramHub.LanguageItem("DBInterface.SelArticoliSimbolo.Caption:name");
 			//Generale che legge il path, la lingua ed il database 
 			dato.GENERALE.Lingua = ProgramHub.LanguageItem("DBInterface.Generale.SiglaLingua:name");
-            dato.GENERALE.Path = System.Windows.Forms.Application.StartupPath + "\\Database\\";
+            dato.GENERALE.Path = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Database") + System.IO.Path.DirectorySeparatorChar;
             dato.GENERALE.Database = ProgramHub.CommonDataItem("DBInterface.DataBase:name");
             dato.GENERALE.PathIco = ProgramHub.CommonDataItem("DBInterface.PathIco:name");
 			//-----------------------

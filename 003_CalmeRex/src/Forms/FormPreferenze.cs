@@ -43,7 +43,7 @@ namespace CalmeRex.Forms
 
 		private void InitializeComponent()
 		{
-			this.tlpCampi = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 2, Padding = new Padding(8) };
+			this.tlpCampi = new TableLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, ColumnCount = 2, Padding = new Padding(8) };
 			this.tlpCampi.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 190));
 			this.tlpCampi.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 260));
 
@@ -83,8 +83,7 @@ namespace CalmeRex.Forms
 			this.Controls.Add(flpBottoni);
 			this.AcceptButton = btnOk;
 			this.CancelButton = btnAnnulla;
-			this.AutoSize = true;
-			this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+			this.ClientSize = new Size(480, 560);
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = this.MinimizeBox = false;
 			this.StartPosition = FormStartPosition.CenterScreen;
