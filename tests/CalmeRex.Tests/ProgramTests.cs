@@ -51,12 +51,19 @@ namespace CalmeRex.Tests
 
 		public void Dispose()
 		{
+			// The exit asks whether to save an open project: not this time.
+			if (ProgramHub.ProgettoCorrente != null)
+				Ui.Answer(DialogResult.No);
 			Form.Close();
 			Form.Dispose();
 		}
 	}
 
-	public class ProgramTests : IClassFixture<ProgramFixture>
+	[CollectionDefinition("program")]
+	public class ProgramCollection : ICollectionFixture<ProgramFixture> { }
+
+	[Collection("program")]
+	public class ProgramTests
 	{
 		private readonly ProgramFixture program;
 

@@ -810,6 +810,11 @@ namespace CalmeRex.Classes {
             }
             if(File.Exists(helpfile)) {
                 helpProcess.StartInfo.FileName = helpfile;
+                // Mono cannot start a document itself; there the system's opener is xdg-open.
+                if(Environment.OSVersion.Platform == PlatformID.Unix) {
+                    helpProcess.StartInfo.FileName = "xdg-open";
+                    helpProcess.StartInfo.Arguments = "\"" + helpfile + "\"";
+                }
                 helpProcess.Start();
             }
         }

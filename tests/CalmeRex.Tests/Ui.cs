@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace CalmeRex.Tests
+{
+	/// <summary>
+	/// Plays the user in front of the program's modal dialogs: each queued step runs on the next
+	/// dialog that shows up, from a timer on the UI thread that keeps ticking inside modal loops.
+	/// </summary>
+	static class Ui
+	{
+		private static readonly Queue<Action<Form>> steps = new Queue<Action<Form>>();
+		private static Form lastForm;
+		private static bool lastRunning, posted;
+		private static Timer timer;
+		public static readonly List<string> Seen = new List<string>();
+
+		/// <summary>Runs the action on the next modal dialog.</summary>
+		public static void Then(Action<Form> step)
+		{
+			if (timer == null)
+			{
+				timer = new Timer { Interval = 50 };
+				timer.Tick += (s, e) => Tick();
+				timer.Start();
+			}
+			steps.Enqueue(step);
+		}
+
+		/// <summary>Answers the next message box (or dialog) with this result.</summary>
+		public static void Answer(DialogResult result)
+		{
+			Then(f => { Seen.Add(f.Text + ": " + string.Join(" ", All(f).OfType<Label>().Select(l => l.Text))); f.DialogResult = result; });
+		}
+
+		/// <summary>Fills the named text boxes, then presses the named button.</summary>
+		public static void Fill(string button, params string[] nameValues)
+		{
+			Then(f =>
+			{
+				for (int i = 0; i + 1 < nameValues.Length; i += 2)
+					Get<Control>(f, nameValues[i]).Text = nameValues[i + 1];
+				Get<Button>(f, button).PerformClick();
+			});
+		}
+
+		private static void Tick()
+		{
+			if (steps.Count == 0 || posted) return;
+			// The topmost dialog, unless the last step is still busy with it (it has opened another).
+			Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+			if (dialog == null || (dialog == lastForm && lastRunning)) return;
+			// Posted, so that a dialog the step opens runs its own loop outside this tick.
+			Action<Form> step = steps.Dequeue();
+			posted = true;
+			dialog.BeginInvoke(new Action(() =>
+			{
+				posted = false;
+				lastForm = dialog;
+				lastRunning = true;
+				try { step(dialog); }
+				finally { lastRunning = false; }
+			}));
+		}
+
+		/// <summary>True when every queued step has run.</summary>
+		public static bool Done { get { return steps.Count == 0; } }
+
+		public static T Get<T>(Control root, string name) where T : Control
+		{
+			return All(root).OfType<T>().First(c => c.Name == name);
+		}
+
+		public static IEnumerable<Control> All(Control c)
+		{
+			foreach (Control child in c.Controls)
+			{
+				yield return child;
+				foreach (Control d in All(child))
+					yield return d;
+			}
+		}
+	}
+}
