@@ -147,6 +147,8 @@ namespace BTIS.MetaDraw
 			{
 				w.Write(t.Key);
 				object v = t.Value;
+				// An enum keeps its number; unboxing gives it back as the enum.
+				if (v is Enum) v = Convert.ChangeType(v, Enum.GetUnderlyingType(v.GetType()));
 				TypeCode code = v == null ? TypeCode.Empty : System.Type.GetTypeCode(v.GetType());
 				if (code == TypeCode.Object || code == TypeCode.DBNull) { code = TypeCode.String; v = v.ToString(); }
 				w.Write((int)code);

@@ -28,6 +28,7 @@ namespace BTIS.MetaDraw
 		private readonly MDObject _textTemplate = new MDObject { Handle = TEXT_TEMPLATE, Type = ObjectTypes.Text };
 		private List<MDObject> _found = new List<MDObject>();
 		private List<MDObject> _walk = new List<MDObject>();
+		private bool _walkSelection;
 		private int _current, _nextHandle = 11;
 		private byte[] _pendingPicture;
 		private Rectangle _pendingPictureBounds;
@@ -117,6 +118,7 @@ namespace BTIS.MetaDraw
 					list = _current == SELECTION ? Selected() : _current == FOUND ? _found.Where(o => _byHandle.ContainsKey(o.Handle)).ToList()
 						: cur != null && cur.Handle > 10 ? ListOf(cur) : _objects;
 					_walk = new List<MDObject>(list);
+					_walkSelection = _current == SELECTION;
 					_current = list.Count == 0 ? 0 : ((int)how == 1 ? list[0] : list[list.Count - 1]).Handle;
 					break;
 				case 2:
@@ -136,11 +138,14 @@ namespace BTIS.MetaDraw
 				case 7:
 				case 10:
 				case 11:
+					// Next selected goes on from Current only inside a walk of the selection.
+					bool walking = _walkSelection && cur != null && _walk.Contains(cur);
 					list = Selected();
 					_walk = list;
+					_walkSelection = true;
 					if ((int)how == 10) i = 0;
 					else if ((int)how == 11) i = list.Count - 1;
-					else i = cur == null ? 0 : list.IndexOf(cur) + 1;
+					else i = walking ? list.IndexOf(cur) + 1 : 0;
 					_current = i >= 0 && i < list.Count ? list[i].Handle : 0;
 					break;
 				case 8:

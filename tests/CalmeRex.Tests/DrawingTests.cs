@@ -1,0 +1,116 @@
+using System;
+using BTIS.MetaDraw;
+using SelvaTec.XmlEngine;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CalmeRex.Classes;
+using CalmeRex.Classes.Draw;
+using Xunit;
+
+namespace CalmeRex.Tests
+{
+	[Collection("program")]
+	public class DrawingTests
+	{
+		private readonly ProgramFixture program;
+
+		public DrawingTests(ProgramFixture program) { this.program = program; }
+
+		/// <summary>File > New > Drawing, in a new project.</summary>
+		public static Disegno NuovoDisegno(string progetto, string nome)
+		{
+			ProjectTests.NuovoProgetto(progetto);
+			Ui.Then(f => { Ui.Get<TextBox>(f, "tbNome").Text = nome; Ui.Get<ComboBox>(f, "cbFormato").SelectedIndex = 1; Ui.Get<Button>(f, "btnOk").PerformClick(); });
+			ProgramHub.CmdNuovoDisegno();
+			Assert.True(Ui.Done);
+			return ProgramHub.DisegnoCorrente;
+		}
+
+		[Fact]
+		public void New_drawing_opens_a_tab_and_writes_the_mddraw_and_the_project()
+		{
+			Disegno d = NuovoDisegno("ConDisegno", "Schema1");
+			Assert.Equal("Schema1", d.Nome);
+			string dir = ProgramHub.ProgettoCorrente.Directory.FullName;
+			Assert.True(File.Exists(Path.Combine(dir, "Schema1.mddraw")));
+			Assert.Contains("Schema1", File.ReadAllText(Path.Combine(dir, "ConDisegno.mdproj")));
+		}
+	
+		[Fact]
+		public void A_saved_drawing_reopens_from_the_project_panel_with_its_objects()
+		{
+			Disegno d = NuovoDisegno("Riapri", "Pagina");
+			XmlEngine valvola = new XmlEngine();
+			valvola.LoadDocument(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", "Valve.mdsmb"));
+			int prima = d.PannelloMetaDraw.get_ObjCount(ObjHandle.OH_PAGE);
+			d.AggiungiSimbolo(valvola, 20000, 20000);
+			Assert.True(d.PannelloMetaDraw.get_ObjCount(ObjHandle.OH_PAGE) > prima);
+			Assert.True(d.PannelloMetaDraw.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE) > 0);
+
+			// The first save finds only the small file of the new drawing, which never replaces a backup.
+			Ui.Answer(DialogResult.OK);
+			Ui.Answer(DialogResult.OK);
+			ProgramHub.CmdSalvaDisegno();
+			string file = Path.Combine(ProgramHub.ProgettoCorrente.Directory.FullName, "Pagina.mddraw");
+			Assert.False(File.Exists(Path.ChangeExtension(file, ".bak")));
+			for (int i = 0; i < 200; i++)
+			{
+				d.PannelloMetaDraw.Current = ObjHandle.OH_PAGE;
+				d.PannelloMetaDraw.AddObject(ObjectTypes.Text, new System.Drawing.Point(1000 + i * 10, 1000));
+				d.PannelloMetaDraw.Text = "nota " + i;
+			}
+			// The next save still replaces that small file; the one after backs up the full drawing.
+			Ui.Answer(DialogResult.OK);
+			Ui.Answer(DialogResult.OK);
+			ProgramHub.CmdSalvaDisegno();
+			Ui.Answer(DialogResult.OK);
+			ProgramHub.CmdSalvaDisegno();
+			Assert.True(File.Exists(Path.ChangeExtension(file, ".bak")));
+			Assert.True(Ui.Done);
+
+			Ui.Answer(DialogResult.No);
+			ProgramHub.CmdChiudiDisegno();
+			Assert.DoesNotContain(d, ProgramHub.DisegniAperti.Values.Cast<Disegno>());
+
+			TreeView tree = Ui.All(ProgramHub.ControlloProgetto).OfType<TreeView>().First();
+			tree.SelectedNode = tree.Nodes[0].Nodes["Disegni"].Nodes["Pagina"];
+			ProgramHub.ControlloProgetto.GetType().GetMethod("tvProgetto_DoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(ProgramHub.ControlloProgetto, new object[] { tree, EventArgs.Empty });
+			Disegno r = ProgramHub.DisegnoCorrente;
+			Assert.NotSame(d, r);
+			Assert.Equal("Pagina", r.Nome);
+			Assert.True(r.PannelloMetaDraw.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE) > 0);
+		}
+
+		[Fact]
+		public void A_new_symbol_is_saved_as_mdsmb_and_opens_again()
+		{
+			ProgramHub.CmdNuovoSimbolo(null);
+			Disegno s = ProgramHub.DisegnoCorrente;
+			Assert.True(s.IsEditorSimboli, "editor");
+			MetaDraw md = s.PannelloMetaDraw;
+			md.Current = ObjHandle.OH_PAGE;
+			md.AddObject(ObjectTypes.Rectangle, new System.Drawing.Rectangle(4000, 4000, 1000, 600));
+			md.Current = ObjHandle.OH_PAGE;
+			md.AddObject(ObjectTypes.PolyLine, 4000, 4300, 5000, 4300);
+			s.AggiungiHotSpot(1, 4000, 4300);
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE);
+			md.ObjSelected = true;
+			ProgramHub.CmdMarcaComeHotSpotPrincipale();
+
+			// A new symbol is named in the Save as dialog, in the user symbol folder.
+			string file = Path.Combine(ProgramHub.PathApplicationData, ProgramHub.DirSimboliUtente, "Prova.mdsmb");
+			Ui.Fill("btnSave", "cmbFileName", "Prova");
+			Ui.Answer(DialogResult.OK);
+			Assert.True(s.SalvaSimbolo(false), string.Join("|", Ui.Seen));
+			XmlEngine x = new XmlEngine();
+			x.LoadDocument(file);
+			Assert.Equal("2", x.Get("itemCount:value"));
+			Assert.Equal("1", x.Get("hotSpotCount:value"));
+
+			Assert.True(ProgramHub.OpenSymbol(file));
+			Assert.Same(s, ProgramHub.DisegnoCorrente);
+		}
+	}
+}
