@@ -188,5 +188,67 @@ namespace CalmeRex.Tests
 			Assert.Contains(destra.DockedControls, d => d.Title == "Layers");
 			Assert.False(File.Exists(file));
 		}
+	
+		private static TreeView Albero() { return Ui.All(ProgramHub.ControlloProgetto).OfType<TreeView>().First(); }
+
+		private static void Tasto(Keys key)
+		{
+			ProgramHub.ControlloProgetto.GetType().GetMethod("tvProgetto_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+				.Invoke(ProgramHub.ControlloProgetto, new object[] { Albero(), new KeyEventArgs(key) });
+		}
+
+		[Fact]
+		public void A_drawing_imported_into_the_project_is_copied_and_listed()
+		{
+			DrawingTests.NuovoDisegno("Sorgente", "Esterno");
+			string file = Path.Combine(ProgramHub.ProgettoCorrente.Directory.FullName, "Esterno.mddraw");
+			Progetto p = NuovoProgetto("Destinazione");
+			ProgramHub.ImportIntoPrj(new FileInfo(file));
+			Assert.True(File.Exists(Path.Combine(p.Directory.FullName, "Esterno.mddraw")));
+			Assert.Contains("Esterno", p.Disegni.Cast<string>());
+			Assert.NotNull(Albero().Nodes[0].Nodes["Disegni"].Nodes["Esterno"]);
+		}
+
+		[Fact]
+		public void The_project_panel_reorders_and_deletes_drawings()
+		{
+			DrawingTests.NuovoDisegno("Pannello", "Primo");
+			Ui.Then(f => { Ui.Get<TextBox>(f, "tbNome").Text = "Secondo"; Ui.Get<ComboBox>(f, "cbFormato").SelectedIndex = 1; Ui.Get<Button>(f, "btnOk").PerformClick(); });
+			// Saving the project saves "Primo" too, whose small file never replaces a backup.
+			Ui.Answer(DialogResult.OK);
+			ProgramHub.CmdNuovoDisegno();
+			Assert.True(Ui.Done);
+			Progetto p = ProgramHub.ProgettoCorrente;
+			Assert.Equal(new[] { "Primo", "Secondo" }, p.Disegni.Cast<string>().ToArray());
+
+			Albero().SelectedNode = Albero().Nodes[0].Nodes["Disegni"].Nodes["Secondo"];
+			Tasto(Keys.Up | Keys.Shift);
+			Assert.Equal(new[] { "Secondo", "Primo" }, p.Disegni.Cast<string>().ToArray());
+
+			Albero().SelectedNode = Albero().Nodes[0].Nodes["Disegni"].Nodes["Primo"];
+			Ui.Answer(DialogResult.Yes);
+			Tasto(Keys.Delete);
+			Assert.Equal(new[] { "Secondo" }, p.Disegni.Cast<string>().ToArray());
+			Assert.False(File.Exists(Path.Combine(p.Directory.FullName, "Primo.mddraw")));
+			Assert.DoesNotContain("Primo", File.ReadAllText(MdProj(p)));
+		}
+	
+		[Fact]
+		public void Exit_asks_to_save_then_writes_the_layout_and_printer_settings()
+		{
+			// The steps of MainForm.OnClosing, short of ending the application.
+			Progetto p = NuovoProgetto("Uscita");
+			p.Note = "salvato all'uscita";
+			string file = MdProj(p);
+			Ui.Answer(DialogResult.Yes);
+			Ui.Answer(DialogResult.OK);
+			Assert.True(ProgramHub.SalvaEdEsci());
+			program.Form.LayoutMD.GetType().GetMethod("SaveLayout", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(program.Form.LayoutMD, null);
+			ProgramHub.SalvaImpostazioniDiStampa();
+			Assert.Null(ProgramHub.ProgettoCorrente);
+			Assert.Contains("salvato all'uscita", File.ReadAllText(file));
+			Assert.True(File.Exists(Path.Combine(program.UserData, "Data.Docking.xml")));
+			Assert.Contains("AreaUtile", File.ReadAllText(Path.Combine(program.UserData, "Data.Printer.xml")));
+		}
 	}
 }
