@@ -194,6 +194,18 @@ namespace BTIS.MetaDraw
 			base.OnMouseDown(e);
 		}
 
+		// A double click opens the object under the mouse.
+		protected override void OnMouseDoubleClick(MouseEventArgs e)
+		{
+			MDObject hit = e.Button == MouseButtons.Left && Mode == 0 ? HitTest(e.Location) : null;
+			if (hit != null)
+			{
+				hit.Opened = true;
+				RaiseChange(ChangeType.Opened, hit.Handle);
+			}
+			base.OnMouseDoubleClick(e);
+		}
+
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
 			if (_press.HasValue) { _drag = ClientToLogic(e.Location); Invalidate(); }

@@ -277,20 +277,24 @@ namespace BTIS.MetaDraw
 			_current = hit == null ? 0 : hit.Handle;
 		}
 
-		// Client coordinates; the topmost visible top-level object whose bounds, widened by
-		// HitSensitivity pixels, hold the point.
+		// Client coordinates; of the visible top-level objects whose bounds, widened by
+		// HitSensitivity pixels, hold the point, the smallest (so a frame round the sheet does not
+		// hide what lies on it), the topmost among equals.
 		private MDObject HitTest(Point client)
 		{
 			Point p = ClientToLogic(client);
 			int tol = (int)Math.Ceiling(HitSensitivity / Scale) + 1;
+			MDObject hit = null;
+			long best = long.MaxValue;
 			for (int i = _objects.Count - 1; i >= 0; i--)
 			{
 				MDObject o = _objects[i];
 				Rectangle b = BoundsOf(o);
 				b.Inflate(tol, tol);
-				if (o.Visible && b.Contains(p)) return o;
+				long area = (long)b.Width * b.Height;
+				if (o.Visible && b.Contains(p) && area < best) { hit = o; best = area; }
 			}
-			return null;
+			return hit;
 		}
 
 		[Browsable(false)]
@@ -861,7 +865,7 @@ namespace BTIS.MetaDraw
 				size = Dxf.Extent(Dxf.Lines(data));
 				return data;
 			}
-			using (Image img = path != null ? Image.FromFile(path) : (Image)((Image)source).Clone())
+			using (Image img = path != null ? Image.FromStream(new MemoryStream(File.ReadAllBytes(path))) : (Image)((Image)source).Clone())
 			using (MemoryStream ms = new MemoryStream())
 			{
 				img.Save(ms, ImageFormat.Png);

@@ -112,5 +112,21 @@ namespace CalmeRex.Tests
 			Assert.True(ProgramHub.OpenSymbol(file));
 			Assert.Same(s, ProgramHub.DisegnoCorrente);
 		}
+	
+		[Fact]
+		public void A_double_click_on_the_title_block_edits_it()
+		{
+			Disegno d = NuovoDisegno("ConCartiglio", "Tavola");
+			d.CartiglioVisibile = true;
+			d.RefreshCartiglio();
+			MetaDraw md = d.PannelloMetaDraw;
+			Assert.True(md.FindObjectTags("Cartiglio", true, FindTagsFlags.mdGtAnyValue) > 0);
+			System.Drawing.Rectangle r = md.ObjGetBounds(CoordType.MD_Device);
+			Ui.Then(f => { Ui.Get<TextBox>(f, "txtAutore").Text = "Marco"; Ui.Get<Button>(f, "btnOK").PerformClick(); });
+			typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(md, new object[] { new MouseEventArgs(MouseButtons.Left, 2, r.X + r.Width / 2, r.Y + r.Height / 2, 0) });
+			Assert.True(Ui.Done);
+			Assert.Equal("Marco", d.Cartiglio.Autore);
+		}
 	}
 }
