@@ -84,6 +84,35 @@ namespace CalmeRex.Tests
 		}
 
 		[Fact]
+		public void Save_as_writes_the_new_file_and_adds_it_to_the_project()
+		{
+			Disegno d = NuovoDisegno("ConNome", "Primo");
+			Ui.Fill("btnSave", "cmbFileName", "Secondo");
+			Ui.Answer(DialogResult.OK);
+			ProgramHub.CmdSalvaDisegnoConNome();
+			Assert.True(Ui.Done);
+			string dir = ProgramHub.ProgettoCorrente.Directory.FullName;
+			Assert.Equal("Secondo", d.Nome);
+			Assert.True(File.Exists(Path.Combine(dir, "Secondo.mddraw")));
+			Assert.Contains("Secondo", File.ReadAllText(Path.Combine(dir, "ConNome.mdproj")));
+		}
+
+		[Fact]
+		public void Ctrl_page_keys_switch_between_open_drawings()
+		{
+			Disegno primo = NuovoDisegno("DueDisegni", "Uno");
+			Ui.Then(f => { Ui.Get<TextBox>(f, "tbNome").Text = "Due"; Ui.Get<ComboBox>(f, "cbFormato").SelectedIndex = 1; Ui.Get<Button>(f, "btnOk").PerformClick(); });
+			Ui.Answer(DialogResult.OK);
+			ProgramHub.CmdNuovoDisegno();
+			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
+			Disegno secondo = ProgramHub.DisegnoCorrente;
+			Assert.NotSame(primo, secondo);
+			typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(secondo.PannelloMetaDraw, new object[] { new KeyEventArgs(Keys.Control | Keys.PageDown) });
+			Assert.Same(primo, ProgramHub.DisegnoCorrente);
+		}
+
+		[Fact]
 		public void A_new_symbol_is_saved_as_mdsmb_and_opens_again()
 		{
 			ProgramHub.CmdNuovoSimbolo(null);
