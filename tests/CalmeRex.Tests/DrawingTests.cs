@@ -143,6 +143,20 @@ namespace CalmeRex.Tests
 		}
 	
 		[Fact]
+		public void Closing_the_symbol_editor_asks_first_and_cancel_keeps_it()
+		{
+			ProgramHub.CmdNuovoSimbolo(null);
+			Disegno s = ProgramHub.DisegnoCorrente;
+			Ui.Answer(DialogResult.Cancel);
+			ProgramHub.CmdChiudiEditorSimboli();
+			Assert.True(ProgramHub.EditorSimboli.ContainsKey(s.ID));
+			Ui.Answer(DialogResult.No);
+			ProgramHub.CmdChiudiEditorSimboli();
+			Assert.True(Ui.Done);
+			Assert.False(ProgramHub.EditorSimboli.ContainsKey(s.ID));
+		}
+
+		[Fact]
 		public void A_double_click_on_the_title_block_edits_it()
 		{
 			Disegno d = NuovoDisegno("ConCartiglio", "Tavola");
