@@ -84,6 +84,22 @@ namespace CalmeRex.Tests
 		}
 
 		[Fact]
+		public void Drawing_properties_rename_the_drawing_and_save_it()
+		{
+			Disegno d = NuovoDisegno("ProprietaDisegno", "Vecchio");
+			Ui.Then(f => { Ui.Get<TextBox>(f, "tbNome").Text = "Nuovo"; Ui.Get<Button>(f, "btnOk").PerformClick(); });
+			Ui.Answer(DialogResult.Yes);
+			Ui.Answer(DialogResult.OK);
+			Ui.Answer(DialogResult.OK);
+			ProgramHub.CmdProprietaDisegno();
+			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
+			string dir = ProgramHub.ProgettoCorrente.Directory.FullName;
+			Assert.Equal("Nuovo", d.Nome);
+			Assert.True(File.Exists(Path.Combine(dir, "Nuovo.mddraw")));
+			Assert.False(File.Exists(Path.Combine(dir, "Vecchio.mddraw")));
+		}
+
+		[Fact]
 		public void Save_as_writes_the_new_file_and_adds_it_to_the_project()
 		{
 			Disegno d = NuovoDisegno("ConNome", "Primo");
