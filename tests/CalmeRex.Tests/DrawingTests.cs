@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using CalmeRex.Classes;
 using CalmeRex.Classes.Draw;
+using CalmeRex.Controls;
 using Xunit;
 
 namespace CalmeRex.Tests
@@ -158,6 +159,31 @@ namespace CalmeRex.Tests
 			Assert.Same(s, ProgramHub.DisegnoCorrente);
 		}
 	
+		private static void Invoke(object target, string method, params object[] args)
+		{
+			target.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(target, args);
+		}
+
+		[Fact]
+		public void A_symbol_picked_in_the_library_panel_is_placed_on_the_grid_with_its_hotspots()
+		{
+			Disegno d = NuovoDisegno("ConSimbolo", "Libreria");
+			CtrlSimboli panel = ProgramHub.ControlloSimboli;
+			TreeView tree = Ui.All(panel).OfType<TreeView>().First();
+			ListView list = Ui.All(panel).OfType<ListView>().First();
+			tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Generic");
+			list.Items.Cast<ListViewItem>().First(i => i.Text == "Valve").Selected = true;
+			Invoke(panel, "lvSimboli_MouseClick", list, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+
+			MetaDraw md = d.PannelloMetaDraw;
+			System.Drawing.Point click = md.LogicToClient(new System.Drawing.Point(20100, 20100));
+			d.disegno_MouseDown(md, new MouseEventArgs(MouseButtons.Left, 1, click.X, click.Y, 0));
+			Assert.True(md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE) > 0);
+			// Its two hotspots come with it.
+			Assert.Equal(2, md.FindObjectTags("ID", "SHS_SYM_", FindTagsFlags.mdftStartsWithNE));
+		}
+
 		[Fact]
 		public void Closing_the_symbol_editor_asks_first_and_cancel_keeps_it()
 		{
