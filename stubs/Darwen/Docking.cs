@@ -249,7 +249,17 @@ namespace Darwen.Windows.Forms.Controls.TabbedDocuments
 			_items = new DocumentCollection(this);
 			_titles = new TitleCollection(this);
 			Controls.Add(_tabs);
-			_tabs.SelectedIndexChanged += (s, e) => { if (SelectedControlChanged != null) SelectedControlChanged(this, EventArgs.Empty); };
+			_tabs.SelectedIndexChanged += (s, e) => RaiseIfChanged();
+		}
+
+		private Control _raised;
+
+		/// <summary>Tells the owner when the selected document changed, also when a removed tab took it away.</summary>
+		private void RaiseIfChanged()
+		{
+			if (SelectedControl == _raised) return;
+			_raised = SelectedControl;
+			if (SelectedControlChanged != null) SelectedControlChanged(this, EventArgs.Empty);
 		}
 
 		public event EventHandler SelectedControlChanged;
@@ -263,7 +273,7 @@ namespace Darwen.Windows.Forms.Controls.TabbedDocuments
 		public Control SelectedControl
 		{
 			get { TabPage p = _tabs.SelectedTab; return p == null || p.Controls.Count == 0 ? null : p.Controls[0]; }
-			set { TabPage p = value == null ? null : PageOf(value); if (p != null) _tabs.SelectedTab = p; }
+			set { TabPage p = value == null ? null : PageOf(value); if (p != null) _tabs.SelectedTab = p; RaiseIfChanged(); }
 		}
 
 		public class TitleCollection
@@ -297,6 +307,7 @@ namespace Darwen.Windows.Forms.Controls.TabbedDocuments
 				TabPage page = _owner.PageOf(this[index]);
 				if (page != null) { page.Controls.Clear(); _owner._tabs.TabPages.Remove(page); page.Dispose(); }
 				base.RemoveItem(index);
+				_owner.RaiseIfChanged();
 			}
 		}
 	}

@@ -185,6 +185,35 @@ namespace CalmeRex.Tests
 		}
 
 		[Fact]
+		public void A_user_symbol_is_defined_in_the_custom_database_and_removed_with_its_file()
+		{
+			NuovoDisegno("ConSimboliUtente", "Foglio");
+			string file = Path.Combine(ProgramHub.PathApplicationData, ProgramHub.DirSimboliUtente, "Utente.mdsmb");
+			File.Copy(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", "Valve.mdsmb"), file, true);
+			CtrlSimboli panel = ProgramHub.ControlloSimboli;
+			panel.LeggiSimboli_base(null, null);
+			panel.LeggiSimboli_utente(null, null);
+			TreeView tree = Ui.All(panel).OfType<TreeView>().First();
+			ListView list = Ui.All(panel).OfType<ListView>().First();
+			tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => (string)n.Tag == "ROOT_SYM_USER");
+			list.Items.Cast<ListViewItem>().First(i => i.Text == "Utente").Selected = true;
+
+			Invoke(panel, "DefineSymbolToolStripMenuItem_Click", panel, EventArgs.Empty);
+			Form form = Application.OpenForms.OfType<CalmeRex.Forms.FormDefinisciSimbolo>().Single();
+			Ui.All(form).OfType<TextBox>().First().Text = "V-100";
+			Ui.All(form).OfType<TextBox>().Last().Text = "Valvola utente";
+			((Button)form.AcceptButton).PerformClick();
+			CalmeRex.CustomDB.oCustomSymbol row = new CalmeRex.CustomDB.CustomDB().oGetSymbol("Utente", ProgramHub.DirSimboliUtente);
+			Assert.Equal("V-100", row.sCodice);
+			Assert.Equal("Valvola utente", row.sDescr);
+
+			Invoke(panel, "RemoveSymbolToolStripMenuItem_Click", panel, EventArgs.Empty);
+			Assert.Null(new CalmeRex.CustomDB.CustomDB().oGetSymbol("Utente", ProgramHub.DirSimboliUtente).sNome);
+			Assert.False(File.Exists(file));
+			Assert.DoesNotContain(list.Items.Cast<ListViewItem>(), i => i.Text == "Utente");
+		}
+
+		[Fact]
 		public void Closing_the_symbol_editor_asks_first_and_cancel_keeps_it()
 		{
 			ProgramHub.CmdNuovoSimbolo(null);

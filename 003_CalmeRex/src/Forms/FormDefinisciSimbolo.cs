@@ -19,8 +19,10 @@ namespace CalmeRex.Forms
 
 		public FormDefinisciSimbolo(string _sNomeSimbolo, string _sPathSimbolo)
 		{
-			this.sNomeSimbolo = _sNomeSimbolo;
-			this.sPathSimbolo = _sPathSimbolo;
+			// Keyed as CtrlSimboli's removal keys the row: the name without ".mdsmb" and the folder
+			// relative to the user base.
+			this.sNomeSimbolo = System.IO.Path.GetFileNameWithoutExtension(_sNomeSimbolo);
+			this.sPathSimbolo = _sPathSimbolo.Replace("ROOT_SYM_USER", ProgramHub.DirSimboliUtente);
 
 			this.txtCodice = new TextBox { Location = new Point(110, 36), Width = 220 };
 			this.txtDescrizione = new TextBox { Location = new Point(110, 64), Width = 220 };
@@ -44,7 +46,7 @@ namespace CalmeRex.Forms
 
 			try
 			{
-				oCustomSymbol oSimbolo = new CalmeRex.CustomDB.CustomDB().oGetSymbol(_sNomeSimbolo, _sPathSimbolo);
+				oCustomSymbol oSimbolo = new CalmeRex.CustomDB.CustomDB().oGetSymbol(this.sNomeSimbolo, this.sPathSimbolo);
 				this.bEsistente = oSimbolo.sNome != null;
 				this.txtCodice.Text = oSimbolo.sCodice ?? "";
 				this.txtDescrizione.Text = oSimbolo.sDescr ?? "";
