@@ -39,6 +39,30 @@ namespace CalmeRex.Tests
 		}
 	
 		[Fact]
+		public void New_drawing_saves_its_title_block_rows_as_xml_and_imports_them_again()
+		{
+			ProjectTests.NuovoProgetto("RigheCartiglio");
+			string file = Path.Combine(ProgramHub.ProgettoCorrente.Directory.FullName, "Righe.xml");
+			string letta = null;
+			Ui.Then(f =>
+			{
+				TextBox riga = Ui.All(Ui.Get<GroupBox>(f, "gBxInfoCartiglio")).OfType<TextBox>().First();
+				riga.Text = "Commessa 42";
+				Ui.FileName("Righe");
+				Ui.Get<Button>(f, "btnSalva").PerformClick();
+				riga.Text = "";
+				Ui.FileName(file);
+				Ui.Get<Button>(f, "btnImporta").PerformClick();
+				letta = riga.Text;
+				Ui.Get<Button>(f, "btnAnnulla").PerformClick();
+			});
+			ProgramHub.CmdNuovoDisegno();
+			Assert.True(Ui.Done);
+			Assert.Contains("Commessa 42", File.ReadAllText(file));
+			Assert.Equal("Commessa 42", letta);
+		}
+
+		[Fact]
 		public void A_saved_drawing_reopens_from_the_project_panel_with_its_objects()
 		{
 			Disegno d = NuovoDisegno("Riapri", "Pagina");

@@ -46,14 +46,26 @@ namespace CalmeRex.Tests
 			});
 		}
 
+		/// <summary>Types the file name into the next file dialog (Mono's, with unnamed controls) and confirms it.</summary>
+		public static void FileName(string name)
+		{
+			Then(f =>
+			{
+				All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = name;
+				All(f).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+			});
+		}
+
 		private static void Tick()
 		{
 			if (steps.Count == 0 || posted) return;
 			// The topmost dialog, unless the last step is still busy with it (it has opened another).
-			Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-			if (dialog == null || (dialog == lastForm && lastRunning)) return;
-			// Posted, so that a dialog the step opens runs its own loop outside this tick.
+			Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !(f == lastForm && lastRunning));
+			if (dialog == null) return;
 			Action<Form> step = steps.Dequeue();
+			// A file dialog opened by a running step takes no posted calls: its step runs here.
+			if (lastRunning) { step(dialog); return; }
+			// Posted, so that a dialog the step opens runs its own loop outside this tick.
 			posted = true;
 			dialog.BeginInvoke(new Action(() =>
 			{
