@@ -202,6 +202,8 @@ namespace CalmeRex.Tests
 
 			MetaDraw md = d.PannelloMetaDraw;
 			System.Drawing.Point click = md.LogicToClient(new System.Drawing.Point(20100, 20100));
+			// Moving the mouse shows the outline to insert, through the user32/gdi32 calls.
+			Invoke(d, "disegno_MouseMove", md, new MouseEventArgs(MouseButtons.None, 0, click.X, click.Y, 0));
 			d.disegno_MouseDown(md, new MouseEventArgs(MouseButtons.Left, 1, click.X, click.Y, 0));
 			Assert.True(md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE) > 0);
 			// Its two hotspots come with it.
