@@ -19,7 +19,9 @@ namespace BTIS.MetaDraw
 	public partial class MetaDraw : Control, ISupportInitialize
 	{
 		private const int PAGE = 5, SELECTION = 2, CURRENT = 3, FOUND = 4, ALL = 1, LINE_TEMPLATE = 7, TEXT_TEMPLATE = 8;
-		private const int FindPrefix = 0x1, FindNextFlag = 0x2, FindSelect = 0x4000;
+		// A string tag matches from its start under the default and the case-exact flags, so a
+		// symbol's ID finds its numbered hotspots ("SHS_SYM_x" finds "SHS_SYM_x_0").
+		private const int FindPrefix = 0x21, FindNextFlag = 0x2, FindSelect = 0x4000;
 
 		private readonly List<MDObject> _objects = new List<MDObject>();
 		private readonly Dictionary<int, MDObject> _byHandle = new Dictionary<int, MDObject>();
@@ -115,7 +117,9 @@ namespace BTIS.MetaDraw
 			{
 				case 1: // first of the list Current names: the selection, the last find, or the objects beside Current
 				case 4:
-					list = _current == SELECTION ? Selected() : _current == FOUND ? _found.Where(o => _byHandle.ContainsKey(o.Handle)).ToList()
+					// Still on the first object a find made current: the walk goes over what it found.
+					bool found = _current == FOUND || (_found.Count > 0 && cur == _found[0]);
+					list = _current == SELECTION ? Selected() : found ? _found.Where(o => _byHandle.ContainsKey(o.Handle)).ToList()
 						: cur != null && cur.Handle > 10 ? ListOf(cur) : _objects;
 					_walk = new List<MDObject>(list);
 					_walkSelection = _current == SELECTION;
@@ -942,6 +946,8 @@ namespace BTIS.MetaDraw
 						_objects.InsertRange(i, grp.Children);
 						grp.Children.Clear();
 					}
+					// Current names the released objects, which a walk from MD_First then visits.
+					_current = SELECTION;
 					break;
 				case Actions.Top:
 				case Actions.SendToBack:

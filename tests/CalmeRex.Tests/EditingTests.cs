@@ -1,0 +1,151 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BTIS.MetaDraw;
+using CalmeRex.Classes;
+using CalmeRex.Classes.Draw;
+using SelvaTec.XmlEngine;
+using Xunit;
+
+namespace CalmeRex.Tests
+{
+	/// <summary>Editing, arranging, view and checks, in a drawing of the started program.</summary>
+	[Collection("program")]
+	public class EditingTests
+	{
+		private readonly ProgramFixture program;
+
+		public EditingTests(ProgramFixture program) { this.program = program; }
+
+		private static int Count(MetaDraw md, string prefix)
+		{
+			return md.FindObjectTags("ID", prefix, FindTagsFlags.mdftStartsWithNE);
+		}
+
+		/// <summary>A new drawing with one valve placed at (x, y), as a click in insert mode leaves it.</summary>
+		private static Disegno ConValvola(string progetto, int x = 20000, int y = 20000)
+		{
+			Disegno d = DrawingTests.NuovoDisegno(progetto, "Schema");
+			XmlEngine valvola = new XmlEngine();
+			valvola.LoadDocument(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", "Valve.mdsmb"));
+			d.AggiungiSimbolo(valvola, x, y);
+			d.NuovoStato();
+			return d;
+		}
+
+		private static void Seleziona(Disegno d, string prefix)
+		{
+			MetaDraw md = d.PannelloMetaDraw;
+			d.SvuotaSelezione();
+			for (int n = md.FindObjectTags("ID", prefix, FindTagsFlags.mdftStartsWithNE); n > 0; n--)
+			{
+				md.ObjSelected = true;
+				md.FindObjectTags("ID", prefix, FindTagsFlags.mdftStartsWithNE | FindTagsFlags.FindNext);
+			}
+		}
+
+		/// <summary>A left click at a point of the sheet, in select mode.</summary>
+		private static void Clic(Disegno d, Point logic)
+		{
+			MetaDraw md = d.PannelloMetaDraw;
+			Point p = md.LogicToClient(logic);
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0);
+			foreach (string evento in new[] { "OnMouseDown", "OnMouseUp" })
+				typeof(Control).GetMethod(evento, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(md, new object[] { e });
+		}
+
+		private static void Key(Disegno d, Keys key)
+		{
+			typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(d.PannelloMetaDraw, new object[] { new KeyEventArgs(key) });
+		}
+
+		[Fact]
+		public void Undo_removes_the_placed_symbol_and_redo_brings_it_back()
+		{
+			Disegno d = ConValvola("Annulla");
+			MetaDraw md = d.PannelloMetaDraw;
+			Assert.Equal(1, Count(md, "SYM_"));
+			ProgramHub.CmdAnnulla();
+			Assert.Equal(0, Count(md, "SYM_"));
+			ProgramHub.CmdRipristina();
+			Assert.Equal(1, Count(md, "SYM_"));
+		}
+
+		[Fact]
+		public void The_delete_key_removes_the_selected_symbol_and_its_hotspots()
+		{
+			Disegno d = ConValvola("Cancella");
+			MetaDraw md = d.PannelloMetaDraw;
+			Seleziona(d, "SYM_");
+			Key(d, Keys.Delete);
+			Assert.Equal(0, Count(md, "SYM_"));
+			Assert.Equal(0, Count(md, "SHS_SYM_"));
+		}
+
+		[Fact]
+		public void Select_all_then_an_arrow_key_moves_the_selection_by_the_grid()
+		{
+			Disegno d = ConValvola("Sposta");
+			MetaDraw md = d.PannelloMetaDraw;
+			ProgramHub.CmdSelezionaTutto();
+			Assert.True(md.get_ObjCount(ObjHandle.SelList) > 0);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			Rectangle prima = md.ObjGetBounds(CoordType.Logical);
+			Key(d, Keys.Right);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			Rectangle dopo = md.ObjGetBounds(CoordType.Logical);
+			Assert.True(dopo.X > prima.X);
+		}
+
+		[Fact]
+		public void Group_joins_the_selection_into_one_object_and_ungroup_splits_it()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Gruppo", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			int prima = md.get_ObjCount(ObjHandle.OH_PAGE);
+			md.Current = ObjHandle.OH_PAGE;
+			md.AddObject(ObjectTypes.Rectangle, new Rectangle(5000, 5000, 1000, 1000));
+			md.ObjSelected = true;
+			md.Current = ObjHandle.OH_PAGE;
+			md.AddObject(ObjectTypes.Rectangle, new Rectangle(8000, 5000, 1000, 1000));
+			md.ObjSelected = true;
+			ProgramHub.CmdRaggruppa();
+			Assert.Equal(prima + 1, md.get_ObjCount(ObjHandle.OH_PAGE));
+			md.Current = ObjHandle.SelList;
+			md.ObjSelected = true;
+			ProgramHub.CmdSepara();
+			Assert.Equal(prima + 2, md.get_ObjCount(ObjHandle.OH_PAGE));
+		}
+
+		[Fact]
+		public void Rotating_a_symbol_by_ninety_degrees_swaps_its_width_and_height()
+		{
+			Disegno d = ConValvola("Ruota");
+			MetaDraw md = d.PannelloMetaDraw;
+			Seleziona(d, "SYM_");
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			Rectangle prima = md.ObjGetBounds(CoordType.Logical);
+			ProgramHub.CmdTrasforma(MDTransform.MDT_Rotate90CW);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			Rectangle dopo = md.ObjGetBounds(CoordType.Logical);
+			Assert.Equal(prima.Width, dopo.Height);
+			Assert.Equal(prima.Height, dopo.Width);
+		}
+
+		[Fact]
+		public void Zoom_in_enlarges_the_view_and_zoom_out_shrinks_it()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Zoom", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			double prima = md.ZoomFactor;
+			d.Zoom(MDZoom.MDZ_In);
+			Assert.True(md.ZoomFactor > prima);
+			d.Zoom(MDZoom.MDZ_Out);
+			d.Zoom(MDZoom.MDZ_Out);
+			Assert.True(md.ZoomFactor < prima);
+		}
+	}
+}
