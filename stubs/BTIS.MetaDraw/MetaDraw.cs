@@ -809,7 +809,9 @@ namespace BTIS.MetaDraw
 
 		public void CopyToClipboard(ClipboardFormat f, PictureSource src)
 		{
-			List<MDObject> l = src == PictureSource.MD_SOURCE_OBJECTS ? Selected().Where(o => o.Parent == null || !o.Parent.Selected).ToList() : _objects;
+			// The selection; otherwise the current object, or the whole page when none is current.
+			List<MDObject> l = src == PictureSource.MD_SOURCE_OBJECTS ? Selected().Where(o => o.Parent == null || !o.Parent.Selected).ToList()
+				: Cur != null && Cur.Handle > 10 ? new List<MDObject> { Cur } : _objects;
 			if (l.Count == 0) l = _objects;
 			using (MemoryStream ms = new MemoryStream()) { WriteObjects(ms, l, false); _clipboard = ms.ToArray(); }
 		}

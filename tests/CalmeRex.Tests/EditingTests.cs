@@ -75,6 +75,22 @@ namespace CalmeRex.Tests
 		}
 
 		[Fact]
+		public void Copy_and_paste_duplicate_a_symbol_with_its_hotspots_and_cut_removes_it()
+		{
+			Disegno d = ConValvola("Copia");
+			MetaDraw md = d.PannelloMetaDraw;
+			Clic(d, new Point(20500, 20150));
+			ProgramHub.CmdCopia();
+			ProgramHub.CmdIncolla();
+			Assert.Equal(2, Count(md, "SYM_"));
+			Assert.Equal(4, Count(md, "SHS_SYM_"));
+			Seleziona(d, "SYM_");
+			ProgramHub.CmdTaglia();
+			Assert.Equal(0, Count(md, "SYM_"));
+			Assert.Equal(0, Count(md, "SHS_SYM_"));
+		}
+
+		[Fact]
 		public void The_delete_key_removes_the_selected_symbol_and_its_hotspots()
 		{
 			Disegno d = ConValvola("Cancella");
@@ -133,6 +149,24 @@ namespace CalmeRex.Tests
 			Rectangle dopo = md.ObjGetBounds(CoordType.Logical);
 			Assert.Equal(prima.Width, dopo.Height);
 			Assert.Equal(prima.Height, dopo.Width);
+		}
+
+		[Fact]
+		public void Check_circuit_marks_unconnected_hotspots_and_clean_drawing_removes_the_marks()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Controlla", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			d.AggiungiHotSpot(3, 1500, 1500);
+			d.AggiungiHotSpot(3, 2500, 1500);
+			// The warning on open connections; the other checks find nothing to report.
+			Ui.Answer(DialogResult.OK);
+			typeof(MainForm).GetMethod("menuStrumentiControlla_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(program.Form, new object[] { null, EventArgs.Empty });
+			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
+			Assert.Equal(2, Count(md, "OVERLAP_"));
+			ProgramHub.CmdPulisciDisegno();
+			Assert.Equal(0, Count(md, "OVERLAP_"));
+			Assert.Equal(2, Count(md, "HS_"));
 		}
 
 		[Fact]
