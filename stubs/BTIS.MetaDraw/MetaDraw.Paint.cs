@@ -278,6 +278,8 @@ namespace BTIS.MetaDraw
 			MDObject o = Cur;
 			if (o.IsText) { o.Text = ""; OpenEditor(o); }
 			RaiseChange(ChangeType.InsertObject, o.Handle);
+			// The object is finished at once; a text once its text is typed (CommitEditor).
+			if (!o.IsText && _byHandle.ContainsKey(o.Handle)) RaiseChange(ChangeType.AfterInsert, o.Handle);
 			if (_byHandle.ContainsKey(o.Handle)) _current = o.Handle;
 		}
 
@@ -302,6 +304,7 @@ namespace BTIS.MetaDraw
 			Controls.Remove(box);
 			box.Dispose();
 			if (_byHandle.ContainsKey(o.Handle)) RaiseChange(ChangeType.Change, o.Handle);
+			if (_byHandle.ContainsKey(o.Handle)) RaiseChange(ChangeType.AfterInsert, o.Handle);
 			Invalidate();
 		}
 		#endregion

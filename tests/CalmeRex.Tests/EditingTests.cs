@@ -46,6 +46,38 @@ namespace CalmeRex.Tests
 			}
 		}
 
+		/// <summary>A drag with the left button from a to b, in sheet coordinates.</summary>
+		private static void Trascina(Disegno d, Point a, Point b)
+		{
+			MetaDraw md = d.PannelloMetaDraw;
+			Point pa = md.LogicToClient(a), pb = md.LogicToClient(b);
+			Mouse(md, "OnMouseDown", pa);
+			Mouse(md, "OnMouseMove", pb);
+			Mouse(md, "OnMouseUp", pb);
+		}
+
+		private static void Mouse(Control c, string evento, Point p)
+		{
+			typeof(Control).GetMethod(evento, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+		}
+
+		/// <summary>Makes current the first page object that matches.</summary>
+		private static bool Oggetto(MetaDraw md, Func<bool> match)
+		{
+			md.Current = 5;
+			for (md.ObjMove(ObjMove.First); md.Current != 0; md.ObjMove(ObjMove.Next))
+				if (match()) return true;
+			return false;
+		}
+
+		/// <summary>Presses a button of the Comandi toolbar.</summary>
+		private static void Bottone(string nome)
+		{
+			((ToolStripButton)typeof(CalmeRex.Controls.CtrlComandiDisegno).GetField(nome, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.GetValue(ProgramHub.ControlloComandi)).PerformClick();
+		}
+
 		/// <summary>A left click at a point of the sheet, in select mode.</summary>
 		private static void Clic(Disegno d, Point logic)
 		{
@@ -167,6 +199,100 @@ namespace CalmeRex.Tests
 			ProgramHub.CmdPulisciDisegno();
 			Assert.Equal(0, Count(md, "OVERLAP_"));
 			Assert.Equal(2, Count(md, "HS_"));
+		}
+
+		[Fact]
+		public void The_rectangle_tool_draws_a_rectangle_on_the_current_layer_and_returns_to_select()
+		{
+			// The preference that sends the cursor back to select after each object.
+			Preferenze.ModoCursore = MDPreferenzeModoCursore.MDP_Select;
+			Disegno d = DrawingTests.NuovoDisegno("Rettangolo", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			Bottone("BottoneRettangolo");
+			Assert.Equal(EditMode.DrawRectangle, md.EditMode);
+			Trascina(d, new Point(1000, 1000), new Point(2000, 1600));
+			Assert.Equal(ObjectTypes.Rectangle, md.ObjType);
+			Assert.Equal(d.LayerCorrente.Id, md.get_ObjTags("Layer"));
+			Assert.Equal(EditMode.Edit, md.EditMode);
+		}
+
+		[Fact]
+		public void Esc_ends_the_current_tool()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Esc", "Schema");
+			Bottone("BottoneHotSpot");
+			Key(d, Keys.Escape);
+			Trascina(d, new Point(1500, 1500), new Point(1500, 1500));
+			Assert.Equal(0, Count(d.PannelloMetaDraw, "HS_"));
+		}
+
+		[Fact]
+		public void The_text_tool_writes_the_typed_text_in_the_drawing_font()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Testo", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			Bottone("BottoneTesto");
+			Trascina(d, new Point(1500, 1500), new Point(1500, 1500));
+			TextBox editor = md.Controls.OfType<TextBox>().Single();
+			editor.Text = "Pompa";
+			typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(editor, new object[] { new KeyEventArgs(Keys.Enter) });
+			Assert.True(Oggetto(md, () => md.ObjType == ObjectTypes.Text && md.Text == "Pompa"));
+			Assert.Equal(ProgramHub.fontDisegno.Name, md.FontName);
+		}
+
+		[Fact]
+		public void Hotspots_placed_with_the_tool_are_joined_by_a_link()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Collega", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			Bottone("BottoneHotSpot");
+			Trascina(d, new Point(1500, 1500), new Point(1500, 1500));
+			Bottone("BottoneHotSpot");
+			Trascina(d, new Point(2500, 1500), new Point(2500, 1500));
+			Assert.Equal(2, Count(md, "HS_"));
+			Assert.Equal(3, md.get_ObjTags("NumeroConnessioniMax"));
+			// The link tool joins the two points, clicked at their centres.
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE);
+			Rectangle primo = md.ObjGetBounds(CoordType.Logical);
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE | FindTagsFlags.FindNext);
+			Rectangle secondo = md.ObjGetBounds(CoordType.Logical);
+			Bottone("BottoneLink");
+			foreach (Rectangle r in new[] { primo, secondo })
+			{
+				Point centro = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+				Trascina(d, centro, centro);
+			}
+			Assert.Equal(1, Count(md, "LINK_"));
+		}
+
+		[Fact]
+		public void The_bitmap_tool_places_the_chosen_image_at_the_click()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Immagine", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			string file = Path.Combine(program.UserData, "logo.png");
+			using (Bitmap b = new Bitmap(40, 20)) b.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+			int prima = md.get_ObjCount(ObjHandle.OH_PAGE);
+			Ui.FileName(file);
+			ToolStripButton bitmap = (ToolStripButton)typeof(CalmeRex.Controls.CtrlComandiDisegno).GetField("BottoneBitmap", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.GetValue(ProgramHub.ControlloComandi);
+			bitmap.PerformClick();
+			Assert.True(Ui.Done);
+			Trascina(d, new Point(1500, 1500), new Point(1500, 1500));
+			Assert.Equal(prima + 1, md.get_ObjCount(ObjHandle.OH_PAGE));
+			Assert.True(Oggetto(md, () => md.ObjType == ObjectTypes.ObjPicture));
+		}
+
+		[Fact]
+		public void Snap_to_grid_is_switched_by_its_button()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Snap", "Schema");
+			// Without snapping the effective grid falls back to the fine one.
+			Bottone("BottoneSnapGriglia");
+			Assert.Equal(ProgramHub.GrigliaFine.Width, d.GrigliaEffettiva.Width);
+			Bottone("BottoneSnapGriglia");
+			Assert.Equal(d.DimensioneGriglia.Width, d.GrigliaEffettiva.Width);
 		}
 
 		[Fact]
