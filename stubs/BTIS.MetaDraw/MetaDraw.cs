@@ -158,6 +158,10 @@ namespace BTIS.MetaDraw
 				case 9:
 					_current = PAGE;
 					break;
+				case 13: // back to the selected object; with none selected Current stays
+					List<MDObject> sel = Selected();
+					if (sel.Count > 0) _current = sel[0].Handle;
+					break;
 			}
 		}
 

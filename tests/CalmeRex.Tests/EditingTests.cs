@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using BTIS.MetaDraw;
 using CalmeRex.Classes;
@@ -293,6 +294,146 @@ namespace CalmeRex.Tests
 			Assert.Equal(ProgramHub.GrigliaFine.Width, d.GrigliaEffettiva.Width);
 			Bottone("BottoneSnapGriglia");
 			Assert.Equal(d.DimensioneGriglia.Width, d.GrigliaEffettiva.Width);
+		}
+
+		[Fact]
+		public void Paste_with_delta_puts_the_copy_at_the_typed_offset()
+		{
+			Disegno d = ConValvola("Delta", 1000, 1000);
+			MetaDraw md = d.PannelloMetaDraw;
+			Seleziona(d, "SYM_");
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			Rectangle originale = md.ObjGetBounds(CoordType.Logical);
+			ProgramHub.CmdCopia();
+			Ui.Then(f => { Ui.Get<NumericUpDown>(f, "numHorizontalGrid").Value = 10; Ui.Get<Button>(f, "btnOk").PerformClick(); });
+			ProgramHub.CmdIncollaSpecialeConDelta();
+			Assert.True(Ui.Done);
+			Assert.Equal(2, Count(md, "SYM_"));
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE | FindTagsFlags.FindNext);
+			Rectangle copia = md.ObjGetBounds(CoordType.Logical);
+			Assert.True(copia.X > originale.X);
+			Assert.Equal(originale.Size, copia.Size);
+		}
+
+		[Fact]
+		public void Copy_attributes_gives_the_clicked_object_the_style_of_the_selected_one()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Attributi", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			Bottone("BottoneRettangolo");
+			Trascina(d, new Point(1000, 1000), new Point(1400, 1400));
+			md.LineColor = Color.Red;
+			Bottone("BottoneRettangolo");
+			Trascina(d, new Point(2000, 2000), new Point(2400, 2400));
+			Bottone("BottoneSelezione");
+			Clic(d, new Point(1000, 1200));
+			ProgramHub.CmdCopiaAttributi();
+			Clic(d, new Point(2000, 2200));
+			Assert.True(Oggetto(md, () => md.ObjType == ObjectTypes.Rectangle && md.ObjGetBounds(CoordType.Logical).X == 2000));
+			Assert.Equal(Color.Red.ToArgb(), md.LineColor.ToArgb());
+		}
+
+		/// <summary>The position of the first matching object in the page's stacking order.</summary>
+		private static int Posizione(MetaDraw md, Func<bool> match)
+		{
+			md.Current = 5;
+			int i = 0;
+			for (md.ObjMove(ObjMove.First); md.Current != 0; md.ObjMove(ObjMove.Next), i++)
+				if (match()) return i;
+			return -1;
+		}
+
+		[Fact]
+		public void Stacking_order_moves_the_selection_to_the_front_and_to_the_back()
+		{
+			Disegno d = ConValvola("Ordine", 1000, 1000);
+			MetaDraw md = d.PannelloMetaDraw;
+			md.Current = ObjHandle.OH_PAGE;
+			md.AddObject(ObjectTypes.Rectangle, new Rectangle(2000, 2000, 500, 500));
+			Func<bool> valvola = () => ((md.get_ObjTags("ID") as string) ?? "").StartsWith("SYM_");
+			Func<bool> rettangolo = () => md.ObjType == ObjectTypes.Rectangle && md.ObjGetBounds(CoordType.Logical).X == 2000;
+			Seleziona(d, "SYM_");
+			d.MuoviOggetti(MDMove.MDM_TopMost, 0);
+			Assert.True(Posizione(md, valvola) > Posizione(md, rettangolo));
+			Seleziona(d, "SYM_");
+			d.MuoviOggetti(MDMove.MDM_Background, 0);
+			Assert.True(Posizione(md, valvola) < Posizione(md, rettangolo));
+		}
+
+		[Fact]
+		public void Move_to_layer_puts_the_selection_on_the_chosen_layer()
+		{
+			Disegno d = ConValvola("Livello", 1000, 1000);
+			MetaDraw md = d.PannelloMetaDraw;
+			Seleziona(d, "SYM_");
+			d.MuoviOggetti(MDMove.MDM_ChangeLayer, 2);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			Assert.Equal(2, md.get_ObjTags("Layer"));
+		}
+
+		[Fact]
+		public void Align_left_lines_up_the_selected_symbols()
+		{
+			Disegno d = ConValvola("Allinea", 1000, 1000);
+			XmlEngine valvola = new XmlEngine();
+			valvola.LoadDocument(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", "Valve.mdsmb"));
+			d.AggiungiSimbolo(valvola, 1500, 2000);
+			MetaDraw md = d.PannelloMetaDraw;
+			Seleziona(d, "SYM_");
+			ProgramHub.CmdTrasforma(MDTransform.MDT_VAlignLeft);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			int x = md.ObjGetBounds(CoordType.Logical).X;
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE | FindTagsFlags.FindNext);
+			Assert.Equal(x, md.ObjGetBounds(CoordType.Logical).X);
+		}
+
+		[Fact]
+		public void The_grid_is_shown_hidden_and_sized_from_the_view_menu()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Griglia", "Schema");
+			MethodInfo menu = typeof(MainForm).GetMethod("menuVisualizzaGriglia_Click", BindingFlags.Instance | BindingFlags.NonPublic);
+			bool prima = d.GrigliaVisibile;
+			menu.Invoke(program.Form, new object[] { null, EventArgs.Empty });
+			Assert.NotEqual(prima, d.GrigliaVisibile);
+			ProgramHub.CmdVisualizzaGriglia(2);
+			Assert.Equal(2, d.DimensioneGriglia.Width);
+			Ui.Then(f => { Ui.Get<NumericUpDown>(f, "numHorizontalGrid").Value = 3; Ui.Get<Button>(f, "btnOk").PerformClick(); });
+			ProgramHub.CmdVisualizzaGrigliaPersonalizzata();
+			Assert.True(Ui.Done);
+			Assert.Equal(3, d.DimensioneGriglia.Width);
+		}
+
+		[Fact]
+		public void The_sheet_border_and_title_block_are_hidden_from_the_view_menu()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Bordo", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			d.MarginiVisibili = false;
+			Assert.Equal(0, md.FindObjectTags("Squadratura", true, FindTagsFlags.mdGtAnyValue));
+			d.MarginiVisibili = true;
+			Assert.True(md.FindObjectTags("Squadratura", true, FindTagsFlags.mdGtAnyValue) > 0);
+			d.CartiglioVisibile = true;
+			Assert.True(md.FindObjectTags("Cartiglio", true, FindTagsFlags.mdGtAnyValue) > 0);
+			Assert.True(md.ObjVisible);
+			// The title block is kept, hidden.
+			d.CartiglioVisibile = false;
+			md.FindObjectTags("Cartiglio", true, FindTagsFlags.mdGtAnyValue);
+			Assert.False(md.ObjVisible);
+		}
+
+		[Fact]
+		public void The_mouse_wheel_zooms_in_and_out()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Rotella", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			double prima = md.ZoomFactor;
+			MethodInfo wheel = typeof(Control).GetMethod("OnMouseWheel", BindingFlags.Instance | BindingFlags.NonPublic);
+			wheel.Invoke(md, new object[] { new MouseEventArgs(MouseButtons.None, 0, 100, 100, 120) });
+			Assert.True(md.ZoomFactor > prima);
+			wheel.Invoke(md, new object[] { new MouseEventArgs(MouseButtons.None, 0, 100, 100, -120) });
+			wheel.Invoke(md, new object[] { new MouseEventArgs(MouseButtons.None, 0, 100, 100, -120) });
+			Assert.True(md.ZoomFactor < prima);
 		}
 
 		[Fact]
