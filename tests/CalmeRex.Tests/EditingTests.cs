@@ -437,6 +437,70 @@ namespace CalmeRex.Tests
 		}
 
 		[Fact]
+		public void Select_layer_selects_only_the_objects_of_the_current_layer()
+		{
+			Disegno d = ConValvola("SelezionaLivello", 1000, 1000);
+			MetaDraw md = d.PannelloMetaDraw;
+			md.Current = ObjHandle.OH_PAGE;
+			md.AddObject(ObjectTypes.Rectangle, new Rectangle(2000, 2000, 500, 500));
+			md.set_ObjTags("Layer", d.IdLayerCorrente + 1);
+			ProgramHub.CmdSelezionaLayer();
+			Assert.True(Oggetto(md, () => ((md.get_ObjTags("ID") as string) ?? "").StartsWith("SYM_")));
+			Assert.True(md.ObjSelected);
+			Assert.True(Oggetto(md, () => md.ObjType == ObjectTypes.Rectangle && md.ObjGetBounds(CoordType.Logical).X == 2000));
+			Assert.False(md.ObjSelected);
+		}
+
+		[Fact]
+		public void Holding_F11_hides_the_grid_until_the_key_is_released()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("F11", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			d.GrigliaVisibile = true;
+			Key(d, Keys.F11);
+			md.FindObjectTags("GridLine", true, FindTagsFlags.mdGtAnyValue);
+			Assert.False(md.ObjVisible);
+			typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(md, new object[] { new KeyEventArgs(Keys.F11) });
+			md.FindObjectTags("GridLine", true, FindTagsFlags.mdGtAnyValue);
+			Assert.True(md.ObjVisible);
+		}
+
+		[Fact]
+		public void The_properties_panel_moves_the_selected_object_and_sets_its_line_width()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Proprieta2", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			Bottone("BottoneRettangolo");
+			Trascina(d, new Point(1000, 1000), new Point(1400, 1400));
+			Bottone("BottoneSelezione");
+			Clic(d, new Point(1000, 1200));
+			Control panel = ProgramHub.ControlloProprieta;
+			Ui.Get<NumericUpDown>(panel, "numSpessore").Value = 2;
+			TextBox posizione = Ui.Get<TextBox>(panel, "txtPosizione");
+			posizione.Text = "50; 60";
+			typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(posizione, new object[] { new KeyEventArgs(Keys.Return) });
+			Assert.True(Oggetto(md, () => md.ObjType == ObjectTypes.Rectangle && md.get_ObjTags("Bordo") == null));
+			Assert.NotEqual(1000, md.ObjGetBounds(CoordType.Logical).X);
+			Assert.NotEqual(0f, md.LineWidth);
+		}
+
+		[Fact]
+		public void The_layer_panel_sets_the_current_layer_hides_a_layer_and_renames_it()
+		{
+			Disegno d = ConValvola("PannelloLivelli", 1000, 1000);
+			SourceGrid.Grid grid = Ui.All(ProgramHub.ControlloLayer).OfType<SourceGrid.Grid>().Single();
+			MethodInfo click = typeof(SourceGrid.Grid).GetMethod("Click", BindingFlags.Instance | BindingFlags.NonPublic);
+			// Row 1 is the layer the valve is on; row 2 the next one.
+			click.Invoke(grid, new object[] { grid[2, 0] });
+			Assert.NotEqual(1, d.IdLayerCorrente);
+			int attivo = d.IdLayerCorrente;
+			click.Invoke(grid, new object[] { grid[1, 2] });
+			Assert.False(((CalmeRex.Classes.Layers.Layer)d.ListaLayers[1]).Visibile);
+			typeof(SourceGrid.Cells.Cell).GetMethod("ChangeValue", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid[2, 1], new object[] { "Tubi" });
+			Assert.Equal("Tubi", ((CalmeRex.Classes.Layers.Layer)d.ListaLayers[attivo]).Nome);
+		}
+
+		[Fact]
 		public void Zoom_in_enlarges_the_view_and_zoom_out_shrinks_it()
 		{
 			Disegno d = DrawingTests.NuovoDisegno("Zoom", "Schema");
