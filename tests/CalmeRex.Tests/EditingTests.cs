@@ -253,6 +253,15 @@ namespace CalmeRex.Tests
 			Trascina(d, new Point(2500, 1500), new Point(2500, 1500));
 			Assert.Equal(2, Count(md, "HS_"));
 			Assert.Equal(3, md.get_ObjTags("NumeroConnessioniMax"));
+			// The properties panel sets how many links a point takes.
+			Bottone("BottoneSelezione");
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE);
+			Rectangle hs = md.ObjGetBounds(CoordType.Logical);
+			Clic(d, new Point(hs.X + hs.Width / 2, hs.Y + hs.Height / 2));
+			ComboBox connessioni = Ui.Get<ComboBox>(ProgramHub.ControlloProprieta, "cbbNConnessioni");
+			connessioni.SelectedItem = connessioni.Items.Cast<object>().First(i => i.ToString() == "1");
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE);
+			Assert.Equal(1, Convert.ToInt32(md.get_ObjTags("NumeroConnessioniMax")));
 			// The link tool joins the two points, clicked at their centres.
 			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE);
 			Rectangle primo = md.ObjGetBounds(CoordType.Logical);
@@ -498,6 +507,56 @@ namespace CalmeRex.Tests
 			Assert.False(((CalmeRex.Classes.Layers.Layer)d.ListaLayers[1]).Visibile);
 			typeof(SourceGrid.Cells.Cell).GetMethod("ChangeValue", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid[2, 1], new object[] { "Tubi" });
 			Assert.Equal("Tubi", ((CalmeRex.Classes.Layers.Layer)d.ListaLayers[attivo]).Nome);
+		}
+
+		[Fact]
+		public void A_circle_becomes_an_arc_that_can_be_edited_again()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Arco", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			Bottone("BottoneEllisse");
+			Trascina(d, new Point(1000, 1000), new Point(1600, 1600));
+			Bottone("BottoneSelezione");
+			Clic(d, new Point(1000, 1300));
+			// The right click makes the circle current before the menu opens.
+			Assert.True(Oggetto(md, () => md.ObjType == ObjectTypes.Ellipse));
+			MethodInfo converti = typeof(Disegno).GetMethod("contextArco_Click", BindingFlags.Instance | BindingFlags.NonPublic);
+			Ui.Then(f => { Ui.All(f).OfType<NumericUpDown>().Last().Value = 90; ((Button)f.AcceptButton).PerformClick(); });
+			converti.Invoke(d, new object[] { null, EventArgs.Empty });
+			Assert.True(Ui.Done);
+			Assert.False(Oggetto(md, () => md.ObjType == ObjectTypes.Ellipse));
+			Assert.True(Oggetto(md, () => md.ObjType == ObjectTypes.MDOT_Arc));
+			Assert.Equal(90, md.get_ObjTags("Delta"));
+
+			MethodInfo modifica = typeof(Disegno).GetMethod("contextModificaArco_Click", BindingFlags.Instance | BindingFlags.NonPublic);
+			Ui.Then(f => { Ui.All(f).OfType<NumericUpDown>().Last().Value = 180; ((Button)f.AcceptButton).PerformClick(); });
+			modifica.Invoke(d, new object[] { null, EventArgs.Empty });
+			Assert.True(Ui.Done);
+			Assert.True(Oggetto(md, () => md.ObjType == ObjectTypes.MDOT_Arc));
+			Assert.Equal(180, md.get_ObjTags("Delta"));
+		}
+
+		[Fact]
+		public void The_properties_panel_gives_a_symbol_its_designation_and_places_it()
+		{
+			Disegno d = ConValvola("Designazione", 1000, 1000);
+			MetaDraw md = d.PannelloMetaDraw;
+			Bottone("BottoneSelezione");
+			Clic(d, new Point(1500, 1150));
+			Control panel = ProgramHub.ControlloProprieta;
+			Ui.Get<TextBox>(panel, "txtDesignazione").Text = "V1";
+			Assert.Equal(1, Count(md, "DES_"));
+			Assert.Equal("V1", md.Text);
+			Ui.Then(f => { Ui.Get<RadioButton>(f, "rbTop").PerformClick(); f.Close(); });
+			typeof(CalmeRex.Controls.CtrlProprieta).GetMethod("button1_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { null, EventArgs.Empty });
+			Assert.True(Ui.Done);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			Assert.Equal(MDPosizioneDesignazione.MDPD_Top.ToString(), md.get_ObjTags("PosizioneDes").ToString());
+			// The part-list check box.
+			CheckBox inDistinta = Ui.Get<CheckBox>(panel, "chkMostraInElenco");
+			inDistinta.Checked = !inDistinta.Checked;
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			Assert.Equal(inDistinta.Checked, md.get_ObjTags("MostraDistinta"));
 		}
 
 		[Fact]
