@@ -232,6 +232,16 @@ namespace CalmeRex.Tests
 		{
 			Disegno d = DrawingTests.NuovoDisegno("Testo", "Schema");
 			MetaDraw md = d.PannelloMetaDraw;
+			// Definisci testo: size 12 in the font dialog.
+			Ui.Then(f =>
+			{
+				ListBox dimensioni = Ui.All(f).OfType<ListBox>().First(l => l.Items.Cast<object>().Any(i => i.ToString() == "12"));
+				dimensioni.SelectedItem = dimensioni.Items.Cast<object>().First(i => i.ToString() == "12");
+				Ui.All(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+			});
+			Bottone("BottoneDefinisciTesto");
+			Assert.True(Ui.Done);
+			Assert.Equal(12f, ProgramHub.fontDisegno.Size);
 			Bottone("BottoneTesto");
 			Trascina(d, new Point(1500, 1500), new Point(1500, 1500));
 			TextBox editor = md.Controls.OfType<TextBox>().Single();
@@ -240,6 +250,7 @@ namespace CalmeRex.Tests
 				.Invoke(editor, new object[] { new KeyEventArgs(Keys.Enter) });
 			Assert.True(Oggetto(md, () => md.ObjType == ObjectTypes.Text && md.Text == "Pompa"));
 			Assert.Equal(ProgramHub.fontDisegno.Name, md.FontName);
+			Assert.Equal(12f, (float)md.FontSize);
 		}
 
 		[Fact]
