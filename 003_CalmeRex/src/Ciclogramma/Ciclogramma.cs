@@ -361,7 +361,7 @@ namespace CalmeRex.Ciclogramma
 			
 			//Determina i parametri del costruttore
 			//Se il parametro è una cartella esistente allora è un PATH
-			PATH = Application.StartupPath;
+			PATH = ProgramHub.PathEseguibile;
 			FILENAME = "";
 			String F = "";
 			// Rpath may be empty (startup folder), a folder (new diagram there) or a file path

@@ -1716,7 +1716,7 @@ namespace CalmeRex.Classes {
                                 // one.
                                 ProgramHub.DisegnoCorrente.sDxfFullPath = progettoCorrente.Directory + "\\Temp.dxf";
                             }else {
-                                ProgramHub.DisegnoCorrente.sDxfFullPath = System.Windows.Forms.Application.StartupPath + "\\Temp.dxf";
+                                ProgramHub.DisegnoCorrente.sDxfFullPath = ProgramHub.PathEseguibile + "\\Temp.dxf";
                             }
                             CalmeRex.Classes.Utils.TextUtils.CreateFile(ProgramHub.DisegnoCorrente.sDxfFullPath, sOldDxfContent);
                         }
@@ -1844,7 +1844,7 @@ namespace CalmeRex.Classes {
         /// name from common data. The caller owns the connection and must close it with CloseDB.
         /// </summary>
         public static OdbcConnection OpenDB() {
-            string sDirectoryDbFiles = System.Windows.Forms.Application.StartupPath + "\\Database\\";
+            string sDirectoryDbFiles = ProgramHub.PathEseguibile + "\\Database\\";
             string sDataBaseName = CommonDataItem("DBInterface.DataBase:name");
             OdbcConnection oConn = new OdbcConnection();
 

@@ -153,7 +153,7 @@ namespace CalmeRex.DBInterface
             dato = new Config();
             
             dato.GENERALE.Lingua = CalmeRex.Classes.ProgramHub.LanguageItem("DBInterface.Generale.SiglaLingua:name");
-            dato.GENERALE.Path = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Database") + System.IO.Path.DirectorySeparatorChar;     // V6R4_2017-02: settaggio PATH db
+            dato.GENERALE.Path = System.IO.Path.Combine(CalmeRex.Classes.ProgramHub.PathEseguibile, "Database") + System.IO.Path.DirectorySeparatorChar;     // V6R4_2017-02: settaggio PATH db
 
             dato.GENERALE.Database = CalmeRex.Classes.ProgramHub.CommonDataItem("DBInterface.DataBase:name");
             dato.GENERALE.PathIco  = CalmeRex.Classes.ProgramHub.CommonDataItem("DBInterface.PathIco:name");
@@ -679,6 +679,9 @@ namespace CalmeRex.DBInterface
             {
                 components.Dispose();
             }
+            // Mono's grid clears its selection while it is disposed; the closed database must not
+            // be asked for the symbols again.
+            Grid.SelectionChanged -= new System.EventHandler(this.Grid_SelectionChanged);
             base.Dispose(disposing);
         }
 

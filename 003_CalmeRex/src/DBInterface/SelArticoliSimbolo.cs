@@ -150,7 +150,7 @@ namespace CalmeRex.DBInterface
             Text = ProgramHub.LanguageItem("DBInterface.SelArticoliSimbolo.Caption:name");
 			//Generale che legge il path, la lingua ed il database 
 			dato.GENERALE.Lingua = ProgramHub.LanguageItem("DBInterface.Generale.SiglaLingua:name");
-            dato.GENERALE.Path = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Database") + System.IO.Path.DirectorySeparatorChar;
+            dato.GENERALE.Path = System.IO.Path.Combine(CalmeRex.Classes.ProgramHub.PathEseguibile, "Database") + System.IO.Path.DirectorySeparatorChar;
             dato.GENERALE.Database = ProgramHub.CommonDataItem("DBInterface.DataBase:name");
             dato.GENERALE.PathIco = ProgramHub.CommonDataItem("DBInterface.PathIco:name");
 			//-----------------------
@@ -618,6 +618,9 @@ namespace CalmeRex.DBInterface
 			if( disposing && components != null ) {
 				components.Dispose();
 			}
+			// Mono's grid clears its selection while it is disposed; the closed database must not
+			// be asked again.
+			Grid.SelectionChanged -= new System.EventHandler(this.Grid_SelectionChanged);
 			base.Dispose( disposing );
 		}
 		#endregion

@@ -1605,7 +1605,7 @@ namespace CalmeRex.DistintaMateriali
         private void InitializeMessageText()
 	    {
             dato.GENERALE.Lingua = ProgramHub.LanguageItem("DBInterface.Generale.SiglaLingua:name");
-            dato.GENERALE.Path = Application.StartupPath + @"\Database\";
+            dato.GENERALE.Path = ProgramHub.PathEseguibile + @"\Database\";
             dato.GENERALE.Database = ProgramHub.CommonDataItem("DBInterface.DataBase:name");
             dato.GENERALE.PathIco = ProgramHub.CommonDataItem("DBInterface.PathIco:name");
 

@@ -295,7 +295,7 @@ namespace CalmeRex.Classes.Draw
                 this.mdisegno.ZoomFactor = zoom;
                 // Only the Temp.dxf files written in the project folder or the startup folder are
                 // deleted after import; other user files are kept.
-                if (ProgramHub.ProgettoCorrente != null && sDXFPath.Equals(ProgramHub.ProgettoCorrente.Directory + "\\Temp.dxf") || sDXFPath.Equals(Application.StartupPath + "\\Temp.dxf"))
+                if (ProgramHub.ProgettoCorrente != null && sDXFPath.Equals(ProgramHub.ProgettoCorrente.Directory + "\\Temp.dxf") || sDXFPath.Equals(ProgramHub.PathEseguibile + "\\Temp.dxf"))
                 {
                     TextUtils.bDeleteFile(sDxfPath);
                 }

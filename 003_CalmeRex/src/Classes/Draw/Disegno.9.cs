@@ -42,7 +42,7 @@ namespace CalmeRex.Classes.Draw
 							DimensioniOggettoDaInserire = formImp.DxfSize;
                             Azione = MDAzioneDisegno.MDAD_InsertDxf;
 						}
-						else if ((ProgramHub.ProgettoCorrente != null && sDxfFullPath.Equals(ProgramHub.ProgettoCorrente.Directory + "\\Temp.dxf") || sDxfFullPath.Equals(Application.StartupPath + "\\Temp.dxf")))
+						else if ((ProgramHub.ProgettoCorrente != null && sDxfFullPath.Equals(ProgramHub.ProgettoCorrente.Directory + "\\Temp.dxf") || sDxfFullPath.Equals(ProgramHub.PathEseguibile + "\\Temp.dxf")))
 						{
 							TextUtils.bDeleteFile(sDxfFullPath);
 						}
