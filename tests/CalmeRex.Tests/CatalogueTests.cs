@@ -42,5 +42,83 @@ namespace CalmeRex.Tests
 			Assert.Equal(codice, md.get_ObjTags("CodiceComponente"));
 			Assert.Contains(codice, (string)md.get_ObjTags("Prodotto"));
 		}
+
+		/// <summary>The drawing's right-click menu opens on the selection, then the item is clicked.</summary>
+		private static void MenuContestuale(Disegno d, string voce)
+		{
+			typeof(Disegno).GetMethod("cmMenu_Opening", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(d, new object[] { null, new System.ComponentModel.CancelEventArgs() });
+			typeof(Disegno).GetMethod(voce, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(d, new object[] { null, EventArgs.Empty });
+		}
+
+		private static void DoppioClic(DataGridView grid)
+		{
+			grid.Rows[0].Selected = true;
+			typeof(DataGridView).GetMethod("OnCellMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+				.Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(0, 0, 1, 1, new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0)) });
+		}
+
+		[Fact]
+		public void A_product_assigned_to_a_placed_symbol_tags_it_and_can_be_removed()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("AssegnaSimbolo", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			SelvaTec.XmlEngine.XmlEngine valvola = new SelvaTec.XmlEngine.XmlEngine();
+			valvola.LoadDocument(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", "Valve.mdsmb"));
+			d.AggiungiSimbolo(valvola, 1000, 1000);
+			EditingTests.Clic(d, new Point(1500, 1150));
+			string codice = null;
+			Ui.Then(f =>
+			{
+				DataGridView articoli = Ui.Get<DataGridView>(f, "Grid");
+				codice = articoli.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).First();
+				DoppioClic(articoli);
+			});
+			MenuContestuale(d, "contextAssegnaProdotto_Click");
+			Assert.True(Ui.Done);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			object tag = md.get_ObjTags("CodiceComponente");
+			Assert.NotNull(tag);
+			Assert.Contains((string)tag, codice);
+			md.ObjSelected = true;
+			ProgramHub.CmdRimuoviProdotto();
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			Assert.Null(md.get_ObjTags("CodiceComponente"));
+		}
+
+		[Fact]
+		public void A_link_gets_a_code_typed_by_hand_and_loses_it_with_elimina()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("CodiceLink", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			d.AggiungiHotSpot(3, 1500, 1500);
+			d.AggiungiHotSpot(3, 2500, 1500);
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE);
+			Rectangle primo = md.ObjGetBounds(CoordType.Logical);
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE | FindTagsFlags.FindNext);
+			Rectangle secondo = md.ObjGetBounds(CoordType.Logical);
+			EditingTests.Bottone("BottoneLink");
+			foreach (Rectangle r in new[] { primo, secondo })
+			{
+				Point centro = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+				EditingTests.Trascina(d, centro, centro);
+			}
+			Assert.Equal(1, md.FindObjectTags("ID", "LINK_", FindTagsFlags.mdftStartsWithNE));
+			Rectangle link = md.ObjGetBounds(CoordType.Logical);
+			EditingTests.Bottone("BottoneSelezione");
+			EditingTests.Clic(d, new Point(2000, link.Y + link.Height / 2));
+			Ui.Fill("btnOk", "textBoxCod", "TUBO-8", "textBoxDescr", "Tubo 8 mm");
+			MenuContestuale(d, "contextAssegnaProdotto_Click");
+			Assert.True(Ui.Done);
+			md.FindObjectTags("ID", "LINK_", FindTagsFlags.mdftStartsWithNE);
+			Assert.Equal("TUBO-8", md.get_ObjTags("CodiceComponente"));
+			Assert.Equal("Tubo 8 mm", md.get_ObjTags("Descrizione"));
+
+			EditingTests.Clic(d, new Point(2000, link.Y + link.Height / 2));
+			Ui.Then(f => Ui.Get<Button>(f, "btnElimina").PerformClick());
+			MenuContestuale(d, "contextAssegnaProdotto_Click");
+			Assert.True(Ui.Done);
+			md.FindObjectTags("ID", "LINK_", FindTagsFlags.mdftStartsWithNE);
+			Assert.Null(md.get_ObjTags("CodiceComponente"));
+		}
 	}
 }

@@ -48,7 +48,7 @@ namespace CalmeRex.Tests
 		}
 
 		/// <summary>A drag with the left button from a to b, in sheet coordinates.</summary>
-		private static void Trascina(Disegno d, Point a, Point b)
+		internal static void Trascina(Disegno d, Point a, Point b)
 		{
 			MetaDraw md = d.PannelloMetaDraw;
 			Point pa = md.LogicToClient(a), pb = md.LogicToClient(b);
@@ -64,7 +64,7 @@ namespace CalmeRex.Tests
 		}
 
 		/// <summary>Makes current the first page object that matches.</summary>
-		private static bool Oggetto(MetaDraw md, Func<bool> match)
+		internal static bool Oggetto(MetaDraw md, Func<bool> match)
 		{
 			md.Current = 5;
 			for (md.ObjMove(ObjMove.First); md.Current != 0; md.ObjMove(ObjMove.Next))
@@ -73,14 +73,14 @@ namespace CalmeRex.Tests
 		}
 
 		/// <summary>Presses a button of the Comandi toolbar.</summary>
-		private static void Bottone(string nome)
+		internal static void Bottone(string nome)
 		{
 			((ToolStripButton)typeof(CalmeRex.Controls.CtrlComandiDisegno).GetField(nome, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
 				.GetValue(ProgramHub.ControlloComandi)).PerformClick();
 		}
 
 		/// <summary>A left click at a point of the sheet, in select mode.</summary>
-		private static void Clic(Disegno d, Point logic)
+		internal static void Clic(Disegno d, Point logic)
 		{
 			MetaDraw md = d.PannelloMetaDraw;
 			Point p = md.LogicToClient(logic);
