@@ -32,7 +32,7 @@ namespace CalmeRex.Tests
 				articoli.Rows[0].Selected = true;
 				codice = (string)articoli.Rows[0].Cells[2].Value;
 				simboli.Rows[0].Selected = true;
-				Ui.Get<MenuStrip>(f, "Menu01").Items.OfType<ToolStripMenuItem>().SelectMany(m => new[] { m }.Concat(m.DropDownItems.OfType<ToolStripMenuItem>())).First(m => m.Name == "MENUconferma").PerformClick();
+				Voce(f, "MENUconferma").PerformClick();
 			});
 			ProgramHub.CmdAssegnaProdotto();
 			Assert.True(Ui.Done);
@@ -41,6 +41,12 @@ namespace CalmeRex.Tests
 			Assert.Equal(1, md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE));
 			Assert.Equal(codice, md.get_ObjTags("CodiceComponente"));
 			Assert.Contains(codice, (string)md.get_ObjTags("Prodotto"));
+		}
+
+		/// <summary>An item of the catalogue dialogs' menu bar.</summary>
+		private static ToolStripMenuItem Voce(Form f, string nome)
+		{
+			return Ui.Get<MenuStrip>(f, "Menu01").Items.OfType<ToolStripMenuItem>().First(m => m.Name == nome);
 		}
 
 		/// <summary>The drawing's right-click menu opens on the selection, then the item is clicked.</summary>
@@ -119,6 +125,61 @@ namespace CalmeRex.Tests
 			Assert.True(Ui.Done);
 			md.FindObjectTags("ID", "LINK_", FindTagsFlags.mdftStartsWithNE);
 			Assert.Null(md.get_ObjTags("CodiceComponente"));
+		}
+
+		[Fact]
+		public void A_configurable_product_takes_the_configurator_result_and_cancel_assigns_nothing()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Configura", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			SelvaTec.XmlEngine.XmlEngine cilindro = new SelvaTec.XmlEngine.XmlEngine();
+			cilindro.LoadDocument(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", "Cylinder.mdsmb"));
+			d.AggiungiSimbolo(cilindro, 1000, 1000);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			Rectangle r = md.ObjGetBounds(CoordType.Logical);
+			Point centro = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+
+			// Cancel in the configurator: no message, and the selection is cancelled too.
+			EditingTests.Clic(d, centro);
+			Ui.Then(f => DoppioClic(Ui.Get<DataGridView>(f, "GridCil")));
+			Ui.Then(f => ((Button)f.CancelButton).PerformClick());
+			MenuContestuale(d, "contextAssegnaProdotto_Click");
+			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			Assert.Null(md.get_ObjTags("CodiceComponente"));
+
+			EditingTests.Clic(d, centro);
+			Ui.Then(f => DoppioClic(Ui.Get<DataGridView>(f, "GridCil")));
+			Ui.Then(f =>
+			{
+				TextBox[] campi = Ui.All(f).OfType<TextBox>().ToArray();
+				campi[0].Text = "CY-40-DA";
+				campi[1].Text = "Cylinder 40 double acting";
+				campi[3].Text = "DA";
+				((Button)f.AcceptButton).PerformClick();
+			});
+			MenuContestuale(d, "contextAssegnaProdotto_Click");
+			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
+			Assert.Contains("TYPE=DA", File.ReadAllText(Path.Combine(ProgramHub.PathApplicationData, "ConfigurationResult.txt")));
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			Assert.Equal("CY-40-DA", md.get_ObjTags("CodiceComponente"));
+		}
+
+		[Fact]
+		public void A_configurator_error_is_reported_with_its_message_and_a_missing_result_file_fails()
+		{
+			CalmeRex.DBInterface.ConfigureArticle senzaCodice = new CalmeRex.DBInterface.ConfigureArticle(new CalmeRex.DBInterface.Articoli(), new CalmeRex.DBInterface.Famiglie(), "E", "");
+			Ui.Answer(DialogResult.OK);
+			Assert.Equal(CalmeRex.DBInterface.ConfigureArticle.Result.Error_WrongProductCode, senzaCodice.Execute());
+			Assert.True(Ui.Done);
+			Assert.Contains(ProgramHub.LanguageItem("ErrorMessage.Error_WrongProductCode:testo"), Ui.Seen.Last());
+
+			// OK in the configurator, but its result file is gone before it is read.
+			string risultato = Path.Combine(ProgramHub.PathApplicationData, "ConfigurationResult.txt");
+			CalmeRex.DBInterface.ConfigureArticle conf = new CalmeRex.DBInterface.ConfigureArticle(new CalmeRex.DBInterface.Articoli(), new CalmeRex.DBInterface.Famiglie(), "E", "CY");
+			Ui.Then(f => { ((Button)f.AcceptButton).PerformClick(); File.Delete(risultato); });
+			Assert.Equal(CalmeRex.DBInterface.ConfigureArticle.Result.Error_TextFileNotCreated, conf.Execute());
+			Assert.True(Ui.Done);
 		}
 	}
 }

@@ -32,7 +32,13 @@ namespace CalmeRex.Tests
 		/// <summary>Answers the next message box (or dialog) with this result.</summary>
 		public static void Answer(DialogResult result)
 		{
-			Then(f => { Seen.Add(f.Text + ": " + string.Join(" ", All(f).OfType<Label>().Select(l => l.Text))); f.DialogResult = result; });
+			Then(f =>
+			{
+				// Mono's message box draws its text, which it keeps in a field.
+				System.Reflection.FieldInfo testo = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+				Seen.Add(f.Text + ": " + (testo != null ? testo.GetValue(f) : string.Join(" ", All(f).OfType<Label>().Select(l => l.Text))));
+				f.DialogResult = result;
+			});
 		}
 
 		/// <summary>Fills the named text boxes, then presses the named button.</summary>
