@@ -181,5 +181,113 @@ namespace CalmeRex.Tests
 			Assert.Equal(CalmeRex.DBInterface.ConfigureArticle.Result.Error_TextFileNotCreated, conf.Execute());
 			Assert.True(Ui.Done);
 		}
+
+		/// <summary>A drawing with a valve that carries a catalogue product.</summary>
+		private static Disegno ConProdotto(string progetto, string griglia = "Grid")
+		{
+			Disegno d = DrawingTests.NuovoDisegno(progetto, "Schema");
+			SelvaTec.XmlEngine.XmlEngine valvola = new SelvaTec.XmlEngine.XmlEngine();
+			valvola.LoadDocument(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", "Valve.mdsmb"));
+			d.AggiungiSimbolo(valvola, 1000, 1000);
+			Assegna(d, new Point(1500, 1150), griglia);
+			return d;
+		}
+
+		/// <summary>Right-click the symbol at the point > Assegna prodotto, the first row of the grid.</summary>
+		private static void Assegna(Disegno d, Point punto, string griglia = "Grid")
+		{
+			EditingTests.Clic(d, punto);
+			Ui.Then(f => DoppioClic(Ui.Get<DataGridView>(f, griglia)));
+			MenuContestuale(d, "contextAssegnaProdotto_Click");
+			Assert.True(Ui.Done);
+		}
+
+		private static void MenuDistinta(Form f, string nome)
+		{
+			Ui.Get<MenuStrip>(f, "menuStrip1").Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(m => m.Name == nome).PerformClick();
+		}
+
+		[Fact]
+		public void The_part_list_lists_the_products_exports_them_and_is_copied_into_the_drawing()
+		{
+			Disegno d = ConProdotto("Distinta");
+			MetaDraw md = d.PannelloMetaDraw;
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			string codice = (string)md.get_ObjTags("CodiceComponente");
+			string file = Path.Combine(ProgramHub.ProgettoCorrente.Directory.FullName, "Distinta.TXT");
+			int righe = 0;
+			Ui.Then(f =>
+			{
+				DataGridView grid = Ui.Get<DataGridView>(f, "Grid1");
+				righe = grid.Rows.Count;
+				MenuDistinta(f, "esportaToolStripMenuItem");
+				MenuDistinta(f, "CopiaToolStripMenuItem");
+			});
+			Ui.FileName(file);
+			ProgramHub.CmdInserisciPartList(null, 1, Rectangle.Empty);
+			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
+			Assert.Equal(1, righe);
+			Assert.Contains(codice, File.ReadAllText(file));
+			Assert.True(md.FindObjectTags("DistintaMateriali", true, FindTagsFlags.mdGtAnyValue) > 0);
+		}
+
+		[Fact]
+		public void The_part_list_expands_a_component_set_and_keeps_a_manual_row_in_the_drawing()
+		{
+			Disegno d = ConProdotto("DistintaKit", "GridVal");
+			string[] codici = null;
+			Ui.Then(f =>
+			{
+				DataGridView grid = Ui.Get<DataGridView>(f, "Grid1");
+				codici = grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[2].Value)).ToArray();
+				MenuDistinta(f, "aggiungiRigaToolStripMenuItem");
+				// The user types the code in the new row's cell.
+				int riga = grid.Rows.Count - 1;
+				grid.Rows[riga].Cells[2].Value = "MANUALE-1";
+				typeof(DataGridView).GetMethod("OnCellEndEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(2, riga) });
+				MenuDistinta(f, "uscitaToolStripMenuItem");
+			});
+			ProgramHub.CmdInserisciPartList(null, 1, Rectangle.Empty);
+			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
+			Assert.Contains("VD-32", codici);
+			Assert.Contains("CY-40", codici);
+
+			string[] riaperti = null;
+			Ui.Then(f =>
+			{
+				DataGridView grid = Ui.Get<DataGridView>(f, "Grid1");
+				riaperti = grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[2].Value)).ToArray();
+				MenuDistinta(f, "uscitaToolStripMenuItem");
+			});
+			ProgramHub.CmdInserisciPartList(null, 1, Rectangle.Empty);
+			Assert.True(Ui.Done);
+			Assert.Contains("MANUALE-1", riaperti);
+		}
+
+		[Fact]
+		public void Compacting_the_part_list_sums_the_rows_of_the_same_product()
+		{
+			Disegno d = ConProdotto("DistintaCompatta");
+			SelvaTec.XmlEngine.XmlEngine valvola = new SelvaTec.XmlEngine.XmlEngine();
+			valvola.LoadDocument(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", "Valve.mdsmb"));
+			d.AggiungiSimbolo(valvola, 2200, 2000);
+			Assegna(d, new Point(2700, 2150));
+			int prima = 0, dopo = 0;
+			string quantita = null;
+			Ui.Then(f =>
+			{
+				DataGridView grid = Ui.Get<DataGridView>(f, "Grid1");
+				prima = grid.Rows.Count;
+				MenuDistinta(f, "compattaProdottiUgualiToolStripMenuItem");
+				dopo = grid.Rows.Count;
+				quantita = Convert.ToString(grid.Rows[0].Cells[5].Value);
+				MenuDistinta(f, "uscitaToolStripMenuItem");
+			});
+			ProgramHub.CmdInserisciPartList(null, 1, Rectangle.Empty);
+			Assert.True(Ui.Done);
+			Assert.Equal(2, prima);
+			Assert.Equal(1, dopo);
+			Assert.Equal("2", quantita);
+		}
 	}
 }

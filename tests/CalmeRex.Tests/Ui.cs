@@ -57,7 +57,7 @@ namespace CalmeRex.Tests
 		{
 			Then(f =>
 			{
-				All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = name;
+				All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = name;
 				All(f).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
 			});
 		}
