@@ -1992,7 +1992,7 @@ namespace CalmeRex
 		{
 			String sNome = ((ToolStripMenuItem)sender).Text;
 
-			ProgramHub.CmdInserisciDiagramma(sNome + ".mddiag");
+			ProgramHub.CmdInserisciDiagramma(sNome + Constants.MDRAW_DIAGRAM_EXT);
 		}
 
 		private void menuInserisciPartlist_Click(object sender, EventArgs e)

@@ -108,7 +108,7 @@ namespace CalmeRex.Controls
 			}
             else if (this.tvProgetto.SelectedNode.Parent == this.root.Nodes["Diagrammi"])
             {
-                ProgramHub.CmdApriDiagramma(ProgramHub.ProgettoCorrente.Directory.FullName + "\\" + selNode.Name + ".mddiag", false, Rectangle.Empty);
+                ProgramHub.CmdApriDiagramma(ProgramHub.ProgettoCorrente.Directory.FullName + "\\" + selNode.Name + Constants.MDRAW_DIAGRAM_EXT, false, Rectangle.Empty);
             }
 		}
 		
@@ -143,7 +143,7 @@ namespace CalmeRex.Controls
                     {
                         ProgramHub.ProgettoCorrente.RimuoviDiagramma(selNode.Text);
 
-                        FileInfo fi = new FileInfo(ProgramHub.ProgettoCorrente.Directory.FullName + "\\" + selNode.Text + ".mddiag");
+                        FileInfo fi = new FileInfo(ProgramHub.ProgettoCorrente.Directory.FullName + "\\" + selNode.Text + Constants.MDRAW_DIAGRAM_EXT);
 
                         if (fi.Exists)
                         {
