@@ -191,6 +191,12 @@ namespace BTIS.MetaDraw
 				}
 				Invalidate();
 			}
+			else if (e.Button == MouseButtons.Left && HitObject != null)
+			{
+				// With editing off a click still tells the owner which object it hit.
+				MDObject hit = HitTest(e.Location);
+				if (hit != null) { _current = hit.Handle; HitObject(this, new HitObjectEventArgs()); }
+			}
 			base.OnMouseDown(e);
 		}
 
