@@ -916,6 +916,8 @@ namespace BTIS.MetaDraw
 			RectangleF area = g.VisibleClipBounds;
 			float s = (ExportOptions & ExportFlags.ExportScaleToFit) != 0 && PicWidth > 0 && PicHeight > 0
 				? Math.Min(area.Width / PicWidth, area.Height / PicHeight) : Scale;
+			// A control never shown (no zoom yet) prints at its own units.
+			if (!(s > 0) || float.IsInfinity(s)) s = 1;
 			GraphicsState st = g.Save();
 			g.ScaleTransform(s, s);
 			DrawAll(g, s, false);

@@ -177,7 +177,8 @@ namespace CalmeRex.Forms
 			else
 			{
 				xmlPrinter = new XmlEngine();
-				xmlPrinter.LoadDocument(ProgramHub.PathEseguibile + @"\" + "Data.Printer.xml");
+				// The user copy: the one this form writes and the program reads first at start.
+				xmlPrinter.LoadDocument(Path.Combine(ProgramHub.PathUserData, "Data.Printer.xml"));
 			}
         }
 		private void button1_Click(object sender, System.EventArgs e)
