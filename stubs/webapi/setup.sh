@@ -17,8 +17,7 @@ fi
 cp run/ca.crt /usr/local/share/ca-certificates/calmerex-webapi.crt
 update-ca-certificates >/dev/null 2>&1
 cert-sync --quiet /etc/ssl/certs/ca-certificates.crt >/dev/null 2>&1 || cert-sync /etc/ssl/certs/ca-certificates.crt >/dev/null
-# A server left from another checkout serves another certificate: this one replaces it.
-pkill -f "server.py 443" 2>/dev/null || true
-sleep 0.5
-nohup /usr/bin/python3 server.py 443 >run/server.log 2>&1 &
-for i in $(seq 1 50); do (exec 3<>/dev/tcp/127.0.0.1/443) 2>/dev/null && break; sleep 0.1; done
+if ! (exec 3<>/dev/tcp/127.0.0.1/443) 2>/dev/null; then
+  nohup /usr/bin/python3 server.py 443 >run/server.log 2>&1 &
+  for i in $(seq 1 50); do (exec 3<>/dev/tcp/127.0.0.1/443) 2>/dev/null && break; sleep 0.1; done
+fi
