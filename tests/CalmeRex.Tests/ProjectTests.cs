@@ -161,12 +161,10 @@ namespace CalmeRex.Tests
 			string opened = Path.Combine(bin, "opened.txt");
 			File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
 			Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
-			string path = Environment.GetEnvironmentVariable("PATH");
-			Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+			Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
 
 			ProgramHub.CmdAiuto();
 			for (int i = 0; i < 50 && !File.Exists(opened); i++) System.Threading.Thread.Sleep(100);
-			Environment.SetEnvironmentVariable("PATH", path);
 			Assert.Equal(Path.Combine(ProgramHub.PathEseguibile, "easyscheme.chm"), File.ReadAllText(opened).Trim());
 		}
 

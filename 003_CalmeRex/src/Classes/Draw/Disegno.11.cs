@@ -409,12 +409,8 @@ namespace CalmeRex.Classes.Draw
             string downloadLink = ProgramHub.sGetLink3D(((Articoli)ProgramHub.DisegnoCorrente.ListaProdotti[sKeyId]));
             if (downloadLink != null && !downloadLink.Equals(""))
             {
-                // Process.Start with a URL opens it with the system's default handler. Mono cannot
-                // open a link itself; there the system's opener is xdg-open.
-                if (Environment.OSVersion.Platform == PlatformID.Unix)
-                    System.Diagnostics.Process.Start("xdg-open", "\"" + downloadLink + "\"");
-                else
-                    System.Diagnostics.Process.Start(downloadLink);
+                // Process.Start with a URL opens it with the system's default handler.
+                System.Diagnostics.Process.Start(downloadLink);
             }
         }
 
@@ -440,10 +436,7 @@ namespace CalmeRex.Classes.Draw
             string webLink = ProgramHub.sGetLinkDataSheet(((Articoli)ProgramHub.DisegnoCorrente.ListaProdotti[sKeyId]).Codice);
             if (webLink != null && !webLink.Equals(""))
             {
-                if (Environment.OSVersion.Platform == PlatformID.Unix)
-                    System.Diagnostics.Process.Start("xdg-open", "\"" + webLink + "\"");
-                else
-                    System.Diagnostics.Process.Start(webLink);
+                System.Diagnostics.Process.Start(webLink);
             }
         }
 
