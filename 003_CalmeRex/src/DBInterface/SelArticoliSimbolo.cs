@@ -618,9 +618,6 @@ namespace CalmeRex.DBInterface
 			if( disposing && components != null ) {
 				components.Dispose();
 			}
-			// Mono's grid clears its selection while it is disposed; the closed database must not
-			// be asked again.
-			Grid.SelectionChanged -= new System.EventHandler(this.Grid_SelectionChanged);
 			base.Dispose( disposing );
 		}
 		#endregion
