@@ -19,6 +19,13 @@ namespace CalmeRex.Tests
 
 		public PrintTests(ProgramFixture program) { this.program = program; }
 
+		/// <summary>The printouts that cups-pdf has written (stubs/printer/setup.sh sets its folder).</summary>
+		internal static int Stampe()
+		{
+			string cartella = Path.Combine("/var/spool/cups-pdf", Environment.UserName);
+			return Directory.Exists(cartella) ? Directory.GetFiles(cartella, "*.pdf").Length : 0;
+		}
+
 		[Fact]
 		public void Export_tiff_writes_the_drawing_as_an_image()
 		{
@@ -52,15 +59,14 @@ namespace CalmeRex.Tests
 		public void Print_sends_the_drawing_to_the_printer()
 		{
 			DrawingTests.NuovoDisegno("Stampa", "Schema");
-			string cartella = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-			int prima = Directory.Exists(cartella) ? Directory.GetFiles(cartella, "*.pdf").Length : 0;
+			int prima = Stampe();
 			Ui.Answer(DialogResult.OK);
 			ProgramHub.CmdStampa();
 			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
 			// cups-pdf writes the job a moment later.
-			for (int i = 0; i < 50 && (!Directory.Exists(cartella) || Directory.GetFiles(cartella, "*.pdf").Length == prima); i++)
+			for (int i = 0; i < 50 && Stampe() == prima; i++)
 				System.Threading.Thread.Sleep(200);
-			Assert.Equal(prima + 1, Directory.GetFiles(cartella, "*.pdf").Length);
+			Assert.Equal(prima + 1, Stampe());
 		}
 
 		[Fact]
@@ -119,8 +125,7 @@ namespace CalmeRex.Tests
 		{
 			string file = Path.Combine(ProgramHub.PathUserData, "Data.Printer.xml");
 			string originale = File.ReadAllText(file);
-			string cartella = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-			int stampe = Directory.Exists(cartella) ? Directory.GetFiles(cartella, "*.pdf").Length : 0;
+			int stampe = Stampe();
 			try
 			{
 				Ui.Then(f =>
@@ -137,9 +142,9 @@ namespace CalmeRex.Tests
 				Assert.True(Ui.Done, string.Join("|", Ui.Seen));
 				Assert.Contains("superiore=\"6\"", File.ReadAllText(file));
 				Assert.Contains("verticale=\"11\"", File.ReadAllText(file));
-				for (int i = 0; i < 50 && Directory.GetFiles(cartella, "*.pdf").Length == stampe; i++)
+				for (int i = 0; i < 50 && Stampe() == stampe; i++)
 					System.Threading.Thread.Sleep(200);
-				Assert.Equal(stampe + 1, Directory.GetFiles(cartella, "*.pdf").Length);
+				Assert.Equal(stampe + 1, Stampe());
 			}
 			finally
 			{

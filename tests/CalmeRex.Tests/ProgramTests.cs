@@ -34,6 +34,7 @@ namespace CalmeRex.Tests
 			ProgramHub.PathEseguibile = Path.GetDirectoryName(typeof(ProgramFixture).Assembly.Location);
 			ProgramHub.PathApplicationData = UserData;
 			ProgramHub.PathUserData = UserData;
+			Ui.Watch();
 			Form = new MainForm(new string[0]);
 			Form.Show();
 			Application.DoEvents();

@@ -15,18 +15,24 @@ namespace CalmeRex.Tests
 		private static Form lastForm;
 		private static bool lastRunning, posted;
 		private static Timer timer;
+		private static Form waiting;
+		private static DateTime since;
 		public static readonly List<string> Seen = new List<string>();
 
 		/// <summary>Runs the action on the next modal dialog.</summary>
 		public static void Then(Action<Form> step)
 		{
-			if (timer == null)
-			{
-				timer = new Timer { Interval = 50 };
-				timer.Tick += (s, e) => Tick();
-				timer.Start();
-			}
+			Watch();
 			steps.Enqueue(step);
+		}
+
+		/// <summary>Starts the timer that answers (or, unanswered, cancels) the dialogs.</summary>
+		public static void Watch()
+		{
+			if (timer != null) return;
+			timer = new Timer { Interval = 50 };
+			timer.Tick += (s, e) => Tick();
+			timer.Start();
 		}
 
 		/// <summary>Answers the next message box (or dialog) with this result.</summary>
@@ -64,10 +70,18 @@ namespace CalmeRex.Tests
 
 		private static void Tick()
 		{
-			if (steps.Count == 0 || posted) return;
+			if (posted) return;
 			// The topmost dialog, unless the last step is still busy with it (it has opened another).
 			Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !(f == lastForm && lastRunning));
+			if (dialog != waiting) { waiting = dialog; since = DateTime.Now; }
 			if (dialog == null) return;
+			if (steps.Count == 0)
+			{
+				// A dialog that no step answers is cancelled after a minute: the test fails instead of hanging.
+				if ((DateTime.Now - since).TotalSeconds > 60) { Seen.Add("unanswered: " + dialog.Text); dialog.DialogResult = DialogResult.Cancel; }
+				return;
+			}
+			since = DateTime.Now;
 			Action<Form> step = steps.Dequeue();
 			// A file dialog opened by a running step takes no posted calls: its step runs here.
 			if (lastRunning) { step(dialog); return; }
