@@ -50,7 +50,7 @@ namespace CalmeRex.Tests
 		}
 
 		/// <summary>The drawing's right-click menu opens on the selection, then the item is clicked.</summary>
-		private static void MenuContestuale(Disegno d, string voce)
+		internal static void MenuContestuale(Disegno d, string voce)
 		{
 			typeof(Disegno).GetMethod("cmMenu_Opening", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(d, new object[] { null, new System.ComponentModel.CancelEventArgs() });
 			typeof(Disegno).GetMethod(voce, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(d, new object[] { null, EventArgs.Empty });
@@ -183,7 +183,7 @@ namespace CalmeRex.Tests
 		}
 
 		/// <summary>A drawing with a valve that carries a catalogue product.</summary>
-		private static Disegno ConProdotto(string progetto, string griglia = "Grid")
+		internal static Disegno ConProdotto(string progetto, string griglia = "Grid")
 		{
 			Disegno d = DrawingTests.NuovoDisegno(progetto, "Schema");
 			SelvaTec.XmlEngine.XmlEngine valvola = new SelvaTec.XmlEngine.XmlEngine();

@@ -40,6 +40,27 @@ namespace CalmeRex.Tests
 			Application.DoEvents();
 		}
 
+		/// <summary>
+		/// Runs the action and returns what it gave the system's opener (xdg-open), which a stand-in
+		/// first on the PATH records; null when nothing was opened.
+		/// </summary>
+		public string Aperto(Action azione)
+		{
+			string bin = Path.Combine(UserData, "bin");
+			string opened = Path.Combine(bin, "opened.txt");
+			if (!Directory.Exists(bin))
+			{
+				Directory.CreateDirectory(bin);
+				File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + ".new && mv " + opened + ".new " + opened + "\n");
+				System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+				Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+			}
+			File.Delete(opened);
+			azione();
+			for (int i = 0; i < 50 && !File.Exists(opened); i++) System.Threading.Thread.Sleep(100);
+			return File.Exists(opened) ? File.ReadAllText(opened).Trim() : null;
+		}
+
 		public static IEnumerable<Control> All(Control c)
 		{
 			foreach (Control child in c.Controls)

@@ -156,16 +156,7 @@ namespace CalmeRex.Tests
 		[Fact]
 		public void Help_opens_the_help_file_beside_the_program()
 		{
-			string bin = Path.Combine(program.UserData, "bin");
-			Directory.CreateDirectory(bin);
-			string opened = Path.Combine(bin, "opened.txt");
-			File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
-			Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
-			Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
-
-			ProgramHub.CmdAiuto();
-			for (int i = 0; i < 50 && !File.Exists(opened); i++) System.Threading.Thread.Sleep(100);
-			Assert.Equal(Path.Combine(ProgramHub.PathEseguibile, "easyscheme.chm"), File.ReadAllText(opened).Trim());
+			Assert.Equal(Path.Combine(ProgramHub.PathEseguibile, "easyscheme.chm"), program.Aperto(ProgramHub.CmdAiuto));
 		}
 
 		[Fact]

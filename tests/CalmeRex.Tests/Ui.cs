@@ -71,8 +71,9 @@ namespace CalmeRex.Tests
 		private static void Tick()
 		{
 			if (posted) return;
-			// The topmost dialog, unless the last step is still busy with it (it has opened another).
-			Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !(f == lastForm && lastRunning));
+			// The topmost dialog, unless the last step is still busy with it (it has opened another);
+			// the program's wait dialog closes by itself.
+			Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !(f == lastForm && lastRunning) && !(f is CalmeRex.Forms.ProgressForm));
 			if (dialog != waiting) { waiting = dialog; since = DateTime.Now; }
 			if (dialog == null) return;
 			if (steps.Count == 0)

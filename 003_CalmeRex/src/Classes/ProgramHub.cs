@@ -2088,6 +2088,18 @@ namespace CalmeRex.Classes {
             return "http://media.fabrikam.example/catalogo-ita/index.html".Replace("catalogo-ita",sLinkDataSheet);
         }
 
+        /// <summary>
+        /// Opens a link with the system's default handler. Mono cannot start a link itself; there
+        /// the system's opener is xdg-open, as for the help file.
+        /// </summary>
+        public static void ApriLink(string sLink) {
+            if(Environment.OSVersion.Platform == PlatformID.Unix) {
+                Process.Start("xdg-open", "\"" + sLink + "\"");
+            } else {
+                Process.Start(sLink);
+            }
+        }
+
         public static bool bSettaProxyServer(System.Uri uProxy, ICredentials NetCredentias, Form frmOwner) {
             // Values from the passed Uri and credentials take precedence. Preferences are only the
             // fallback when the Uri reports no host or a negative port, or when no credentials are

@@ -2033,7 +2033,7 @@ namespace CalmeRex.DistintaMateriali
                     
                     if (oRigaSelezionata.Link3d != null && !oRigaSelezionata.Link3d.Equals(""))
                     {
-                        Process.Start(oRigaSelezionata.Link3d);
+                        ProgramHub.ApriLink(oRigaSelezionata.Link3d);
                     }
                 }
             }
@@ -2109,7 +2109,7 @@ namespace CalmeRex.DistintaMateriali
 
                 if (oRigaSelezionata.LinkDataSheet != null && !oRigaSelezionata.LinkDataSheet.Equals(""))
                 {
-                    Process.Start(oRigaSelezionata.LinkDataSheet);
+                    ProgramHub.ApriLink(oRigaSelezionata.LinkDataSheet);
                 }
             }
         }

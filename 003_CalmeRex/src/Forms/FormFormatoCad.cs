@@ -755,7 +755,7 @@ namespace CalmeRex.Forms
             {
                 // Opens the returned string through the shell, so a URL goes to the default
                 // browser.
-                System.Diagnostics.Process.Start(sRet);
+                ProgramHub.ApriLink(sRet);
             }
 
             bres = true;

@@ -410,7 +410,7 @@ namespace CalmeRex.Classes.Draw
             if (downloadLink != null && !downloadLink.Equals(""))
             {
                 // Process.Start with a URL opens it with the system's default handler.
-                System.Diagnostics.Process.Start(downloadLink);
+                ProgramHub.ApriLink(downloadLink);
             }
         }
 
@@ -436,7 +436,7 @@ namespace CalmeRex.Classes.Draw
             string webLink = ProgramHub.sGetLinkDataSheet(((Articoli)ProgramHub.DisegnoCorrente.ListaProdotti[sKeyId]).Codice);
             if (webLink != null && !webLink.Equals(""))
             {
-                System.Diagnostics.Process.Start(webLink);
+                ProgramHub.ApriLink(webLink);
             }
         }
 
