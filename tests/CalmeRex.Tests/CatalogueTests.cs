@@ -202,7 +202,7 @@ namespace CalmeRex.Tests
 			Assert.True(Ui.Done);
 		}
 
-		private static void MenuDistinta(Form f, string nome)
+		internal static void MenuDistinta(Form f, string nome)
 		{
 			Ui.Get<MenuStrip>(f, "menuStrip1").Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).First(m => m.Name == nome).PerformClick();
 		}

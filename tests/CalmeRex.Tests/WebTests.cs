@@ -49,6 +49,11 @@ namespace CalmeRex.Tests
 				WebProxy proxy = ProgramHub.ReadProxySettings(false);
 				Assert.Equal("127.0.0.1:3128", proxy.Address.Authority);
 				Assert.Equal("UFFICIO", ((NetworkCredential)proxy.Credentials).Domain);
+
+				// The requests now go through that proxy, which nobody answers here.
+				Ui.Answer(DialogResult.OK);
+				Assert.Equal("", ProgramHub.sGetLink3D(new Articoli { Codice = "VD-32", id_fam = "2" }));
+				Assert.Contains(ProgramHub.LanguageItem("ErrorMessage.ProblemiConnessione:testo"), Ui.Seen.Last());
 			}
 			finally
 			{
@@ -65,6 +70,18 @@ namespace CalmeRex.Tests
 			string link = program.Aperto(() => CatalogueTests.MenuContestuale(d, "contextVisualizza3D_Click"));
 			Assert.StartsWith("https://webapi.partcommunity.com/cgi-bin/cgi2pview.exe?cgiaction=preview", link);
 			Assert.EndsWith("&part=ACME_VD32", link);
+
+			// The part list's row menu opens the same preview.
+			string daDistinta = null;
+			Ui.Then(f =>
+			{
+				Ui.Get<DataGridView>(f, "Grid1").Rows[0].Selected = true;
+				daDistinta = program.Aperto(() => f.GetType().GetMethod("contextVisualizza3D_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty }));
+				CatalogueTests.MenuDistinta(f, "uscitaToolStripMenuItem");
+			});
+			ProgramHub.CmdInserisciPartList(null, 1, System.Drawing.Rectangle.Empty);
+			Assert.True(Ui.Done);
+			Assert.Equal(link, daDistinta);
 		}
 
 		[Fact]
