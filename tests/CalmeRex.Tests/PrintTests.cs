@@ -64,7 +64,7 @@ namespace CalmeRex.Tests
 			ProgramHub.CmdStampa();
 			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
 			// cups-pdf writes the job a moment later.
-			for (int i = 0; i < 50 && Stampe() == prima; i++)
+			for (int i = 0; i < 150 && Stampe() == prima; i++)
 				System.Threading.Thread.Sleep(200);
 			Assert.Equal(prima + 1, Stampe());
 		}
@@ -142,7 +142,7 @@ namespace CalmeRex.Tests
 				Assert.True(Ui.Done, string.Join("|", Ui.Seen));
 				Assert.Contains("superiore=\"6\"", File.ReadAllText(file));
 				Assert.Contains("verticale=\"11\"", File.ReadAllText(file));
-				for (int i = 0; i < 50 && Stampe() == stampe; i++)
+				for (int i = 0; i < 150 && Stampe() == stampe; i++)
 					System.Threading.Thread.Sleep(200);
 				Assert.Equal(stampe + 1, Stampe());
 			}

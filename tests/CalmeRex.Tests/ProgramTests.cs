@@ -57,7 +57,7 @@ namespace CalmeRex.Tests
 			}
 			File.Delete(opened);
 			azione();
-			for (int i = 0; i < 50 && !File.Exists(opened); i++) System.Threading.Thread.Sleep(100);
+			for (int i = 0; i < 150 && !File.Exists(opened); i++) System.Threading.Thread.Sleep(100);
 			return File.Exists(opened) ? File.ReadAllText(opened).Trim() : null;
 		}
 

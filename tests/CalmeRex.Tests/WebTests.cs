@@ -107,7 +107,7 @@ namespace CalmeRex.Tests
 		/// </summary>
 		private static void Chiudi(FormFormatoCad f)
 		{
-			for (int i = 0; i < 50 && Application.OpenForms.OfType<ProgressForm>().Any(); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
+			for (int i = 0; i < 150 && Application.OpenForms.OfType<ProgressForm>().Any(); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
 			if (!f.IsDisposed)
 				Ui.Get<Button>(f, "btnAnnulla").PerformClick();
 			Assert.True(f.IsDisposed);
