@@ -1091,6 +1091,7 @@ namespace CalmeRex
             // 
             this.menuEditIncolla.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuEditIncollaConattributi,
+            this.menuEditIncollaSenzaattributi,
             this.menuEditIncollaCondelta});
             this.menuEditIncolla.Name = "menuEditIncolla";
             this.menuEditIncolla.ShortcutKeyDisplayString = "";
@@ -1119,6 +1120,7 @@ namespace CalmeRex
             this.menuEditCancella.ShortcutKeyDisplayString = "(Canc)";
             this.menuEditCancella.Size = new System.Drawing.Size(242, 22);
             this.menuEditCancella.Text = "Cancella";
+            this.menuEditCancella.Click += new System.EventHandler(this.menuEditCancella_Click);
             // 
             // toolStripSeparator9
             // 

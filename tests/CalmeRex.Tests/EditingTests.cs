@@ -72,6 +72,21 @@ namespace CalmeRex.Tests
 			return false;
 		}
 
+		/// <summary>Opens the main menu's items along the path and clicks the last, as a user does.</summary>
+		internal static void Menu(params string[] nomi)
+		{
+			ToolStripItemCollection voci = ProgramHub.FormProgramma.MainMenuStrip.Items;
+			ToolStripMenuItem voce = null;
+			foreach (string nome in nomi)
+			{
+				if (voce != null) voce.ShowDropDown();
+				voce = voci.OfType<ToolStripMenuItem>().Single(v => v.Name == nome);
+				voci = voce.DropDownItems;
+			}
+			voce.PerformClick();
+			ProgramHub.FormProgramma.MainMenuStrip.Items.OfType<ToolStripMenuItem>().ToList().ForEach(v => v.HideDropDown());
+		}
+
 		/// <summary>Presses a button of the Comandi toolbar.</summary>
 		internal static void Bottone(string nome)
 		{
@@ -130,6 +145,21 @@ namespace CalmeRex.Tests
 			MetaDraw md = d.PannelloMetaDraw;
 			Seleziona(d, "SYM_");
 			Key(d, Keys.Delete);
+			Assert.Equal(0, Count(md, "SYM_"));
+			Assert.Equal(0, Count(md, "SHS_SYM_"));
+		}
+
+		[Fact]
+		public void The_edit_menu_pastes_without_attributes_and_deletes_the_selection()
+		{
+			Disegno d = ConValvola("MenuModifica");
+			MetaDraw md = d.PannelloMetaDraw;
+			Clic(d, new Point(20500, 20150));
+			ProgramHub.CmdCopia();
+			Menu("menuEdit", "menuEditIncolla", "menuEditIncollaSenzaattributi");
+			Assert.Equal(2, Count(md, "SYM_"));
+			Seleziona(d, "SYM_");
+			Menu("menuEdit", "menuEditCancella");
 			Assert.Equal(0, Count(md, "SYM_"));
 			Assert.Equal(0, Count(md, "SHS_SYM_"));
 		}

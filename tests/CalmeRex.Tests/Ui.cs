@@ -76,6 +76,8 @@ namespace CalmeRex.Tests
 			Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !(f == lastForm && lastRunning) && !(f is CalmeRex.Forms.ProgressForm));
 			if (dialog != waiting) { waiting = dialog; since = DateTime.Now; }
 			if (dialog == null) return;
+			// Mono's file dialog fills its list from a worker thread; an answer before that is done hangs it.
+			if (dialog.GetType().Name == "DialogForm" && (DateTime.Now - since).TotalSeconds < 2) return;
 			if (steps.Count == 0)
 			{
 				// A dialog that no step answers is cancelled after a minute: the test fails instead of hanging.
