@@ -198,7 +198,14 @@ namespace Darwen.Windows.Forms.Controls.Docking.Serialization
 				DockingType side;
 				int dim;
 				if (!Enum.TryParse(pe.GetAttribute("side"), out side)) continue;
-				if (int.TryParse(pe.GetAttribute("dimension"), out dim) && dim > 0) manager.Panels[side][0].Dimension = dim;
+				if (int.TryParse(pe.GetAttribute("dimension"), out dim) && dim > 0)
+				{
+					DockingPanel panel = manager.Panels[side][0];
+					panel.Dimension = dim;
+					// A form not shown yet scales its controls when it loads: the saved size is set again after that.
+					Form form = manager.FindForm();
+					if (form != null && !form.Visible) form.Shown += (s, e) => panel.Dimension = dim;
+				}
 				foreach (XmlElement ce in pe.GetElementsByTagName("Control"))
 				{
 					DockingControl c = manager.AllDocked().FirstOrDefault(d => d.Title == ce.GetAttribute("title"));

@@ -182,10 +182,19 @@ namespace CalmeRex.Tests
 	
 		private static TreeView Albero() { return Ui.All(ProgramHub.ControlloProgetto).OfType<TreeView>().First(); }
 
-		private static void Tasto(Keys key)
+		/// <summary>Presses the keys (xdotool's names) on the display, in the focused project tree, as a user does.</summary>
+		private static void Tasto(string tasti)
 		{
-			ProgramHub.ControlloProgetto.GetType().GetMethod("tvProgetto_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
-				.Invoke(ProgramHub.ControlloProgetto, new object[] { Albero(), new KeyEventArgs(key) });
+			Xdotool("windowfocus --sync " + Albero().FindForm().Handle);
+			Albero().Focus();
+			Xdotool("key " + tasti);
+		}
+
+		private static void Xdotool(string argomenti)
+		{
+			using (Process x = Process.Start(new ProcessStartInfo("xdotool", argomenti) { UseShellExecute = false }))
+				while (!x.HasExited) Application.DoEvents();
+			for (DateTime fine = DateTime.Now.AddSeconds(0.5); DateTime.Now < fine; ) Application.DoEvents();
 		}
 
 		[Fact]
@@ -213,12 +222,12 @@ namespace CalmeRex.Tests
 			Assert.Equal(new[] { "Primo", "Secondo" }, p.Disegni.Cast<string>().ToArray());
 
 			Albero().SelectedNode = Albero().Nodes[0].Nodes["Disegni"].Nodes["Secondo"];
-			Tasto(Keys.Up | Keys.Shift);
+			Tasto("shift+Up");
 			Assert.Equal(new[] { "Secondo", "Primo" }, p.Disegni.Cast<string>().ToArray());
 
 			Albero().SelectedNode = Albero().Nodes[0].Nodes["Disegni"].Nodes["Primo"];
 			Ui.Answer(DialogResult.Yes);
-			Tasto(Keys.Delete);
+			Tasto("Delete");
 			Assert.Equal(new[] { "Secondo" }, p.Disegni.Cast<string>().ToArray());
 			Assert.False(File.Exists(Path.Combine(p.Directory.FullName, "Primo.mddraw")));
 			Assert.DoesNotContain("Primo", File.ReadAllText(MdProj(p)));

@@ -250,6 +250,8 @@ namespace CalmeRex.Controls
 			this.tvProgetto.TabIndex = 2;
 			this.tvProgetto.DoubleClick += new EventHandler(this.tvProgetto_DoubleClick);
 			this.tvProgetto.KeyDown += new KeyEventHandler(this.tvProgetto_KeyDown);
+			// Shift+Up/Down reorders the selected drawing: Mono moves the selection before KeyDown, so that move is cancelled.
+			this.tvProgetto.BeforeSelect += (s, e) => e.Cancel = e.Action == TreeViewAction.ByKeyboard && Control.ModifierKeys == Keys.Shift;
 			// 
 			// CtrlProgetto
 			// 

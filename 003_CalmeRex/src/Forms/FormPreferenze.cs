@@ -92,10 +92,12 @@ namespace CalmeRex.Forms
 
 		private T Campo<T>(string sChiave, T ctrl) where T : Control
 		{
-			this.tlpCampi.Controls.Add(new Label { Text = ProgramHub.LanguageItem("FormPreferenze." + sChiave + ":testo"), AutoSize = true, Anchor = AnchorStyles.Left });
+			// Each label and its field in a row of their own.
+			int iRiga = this.tlpCampi.RowCount++;
+			this.tlpCampi.Controls.Add(new Label { Text = ProgramHub.LanguageItem("FormPreferenze." + sChiave + ":testo"), AutoSize = true, Anchor = AnchorStyles.Left }, 0, iRiga);
 			ctrl.Width = 250;
 			ctrl.Name = sChiave;
-			this.tlpCampi.Controls.Add(ctrl);
+			this.tlpCampi.Controls.Add(ctrl, 1, iRiga);
 			return ctrl;
 		}
 
