@@ -92,12 +92,12 @@ namespace CalmeRex.Forms
 
 		private T Campo<T>(string sChiave, T ctrl) where T : Control
 		{
-			// Each label and its field in a row of their own.
-			int iRiga = this.tlpCampi.RowCount++;
-			this.tlpCampi.Controls.Add(new Label { Text = ProgramHub.LanguageItem("FormPreferenze." + sChiave + ":testo"), AutoSize = true, Anchor = AnchorStyles.Left }, 0, iRiga);
+			this.tlpCampi.Controls.Add(new Label { Text = ProgramHub.LanguageItem("FormPreferenze." + sChiave + ":testo"), AutoSize = true, Anchor = AnchorStyles.Left });
 			ctrl.Width = 250;
+			// Centred in its row as the label is: Mono gives the last row the space left below.
+			ctrl.Anchor = AnchorStyles.Left;
 			ctrl.Name = sChiave;
-			this.tlpCampi.Controls.Add(ctrl, 1, iRiga);
+			this.tlpCampi.Controls.Add(ctrl);
 			return ctrl;
 		}
 
