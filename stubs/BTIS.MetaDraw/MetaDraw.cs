@@ -159,8 +159,10 @@ namespace BTIS.MetaDraw
 					_current = PAGE;
 					break;
 				case 13: // back to the selected object; with none selected Current stays
+				case 14: // the first selected object, outside any walk of the selection
 					List<MDObject> sel = Selected();
-					if (sel.Count > 0) _current = sel[0].Handle;
+					if (sel.Count > 0 || (int)how == 14) _current = sel.Count > 0 ? sel[0].Handle : 0;
+					if ((int)how == 14) _walkSelection = false;
 					break;
 			}
 		}

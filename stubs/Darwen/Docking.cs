@@ -275,11 +275,14 @@ namespace Darwen.Windows.Forms.Controls.TabbedDocuments
 		public TitleCollection ItemTitles { get { return _titles; } }
 		public ToolStripRenderer Renderer { get; set; }
 
-		internal TabPage PageOf(Control c) { return _tabs.TabPages.Cast<TabPage>().FirstOrDefault(p => p.Controls.Contains(c)); }
+		// Each document's page, found also after the document is disposed (which takes it off its page).
+		private readonly Dictionary<Control, TabPage> _pages = new Dictionary<Control, TabPage>();
+
+		internal TabPage PageOf(Control c) { TabPage p; return c != null && _pages.TryGetValue(c, out p) ? p : null; }
 
 		public Control SelectedControl
 		{
-			get { TabPage p = _tabs.SelectedTab; return p == null || p.Controls.Count == 0 ? null : p.Controls[0]; }
+			get { TabPage p = _tabs.SelectedTab; return p == null ? null : _pages.FirstOrDefault(kv => kv.Value == p).Key; }
 			set { TabPage p = value == null ? null : PageOf(value); if (p != null) _tabs.SelectedTab = p; RaiseIfChanged(); }
 		}
 
@@ -306,12 +309,16 @@ namespace Darwen.Windows.Forms.Controls.TabbedDocuments
 				TabPage page = new TabPage(item.Text);
 				item.Dock = DockStyle.Fill;
 				page.Controls.Add(item);
+				_owner._pages[item] = page;
 				_owner._tabs.TabPages.Insert(index, page);
 			}
 
 			protected override void RemoveItem(int index)
 			{
 				TabPage page = _owner.PageOf(this[index]);
+				_owner._pages.Remove(this[index]);
+				// Under Mono the page that takes a removed selected page's place stays hidden: another is selected first.
+				if (page != null && page == _owner._tabs.SelectedTab && _owner._tabs.TabCount > 1) _owner._tabs.SelectedIndex = index > 0 ? index - 1 : 1;
 				if (page != null) { page.Controls.Clear(); _owner._tabs.TabPages.Remove(page); page.Dispose(); }
 				base.RemoveItem(index);
 				_owner.RaiseIfChanged();

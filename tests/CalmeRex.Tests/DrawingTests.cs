@@ -167,7 +167,9 @@ namespace CalmeRex.Tests
 			s.AggiungiHotSpot(1, 4000, 4300);
 			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE);
 			md.ObjSelected = true;
-			ProgramHub.CmdMarcaComeHotSpotPrincipale();
+			EditingTests.Menu("menuEdit", "menuEditMarcacomeprincipale");
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE);
+			Assert.Equal(true, md.get_ObjTags("HotSpotPrincipale"));
 
 			// A new symbol is named in the Save as dialog, in the user symbol folder.
 			string file = Path.Combine(ProgramHub.PathApplicationData, ProgramHub.DirSimboliUtente, "Prova.mdsmb");
@@ -243,14 +245,42 @@ namespace CalmeRex.Tests
 		public void Closing_the_symbol_editor_asks_first_and_cancel_keeps_it()
 		{
 			ProgramHub.CmdNuovoSimbolo(null);
+			Disegno altro = ProgramHub.DisegnoCorrente;
+			ProgramHub.CmdNuovoSimbolo(null);
 			Disegno s = ProgramHub.DisegnoCorrente;
 			Ui.Answer(DialogResult.Cancel);
-			ProgramHub.CmdChiudiEditorSimboli();
+			EditingTests.Menu("menuFile", "menuFileChiudieditorsimboli");
 			Assert.True(ProgramHub.EditorSimboli.ContainsKey(s.ID));
 			Ui.Answer(DialogResult.No);
-			ProgramHub.CmdChiudiEditorSimboli();
+			EditingTests.Menu("menuFile", "menuFileChiudieditorsimboli");
 			Assert.True(Ui.Done);
 			Assert.False(ProgramHub.EditorSimboli.ContainsKey(s.ID));
+			// Its tab is gone and the other symbol is shown.
+			Assert.DoesNotContain(Schede(), p => p.Text.Contains(s.Nome ?? "?"));
+			Assert.Same(altro, ProgramHub.DisegnoCorrente);
+			Assert.True(Ui.Mostrato(altro));
+		}
+
+		private static TabPage[] Schede()
+		{
+			return Ui.All(ProgramHub.FormProgramma.LayoutMD).OfType<TabControl>().Single(t => t.TabPages.Cast<TabPage>().Any(p => p.Controls.OfType<Disegno>().Any())).TabPages.Cast<TabPage>().ToArray();
+		}
+
+		[Fact]
+		public void Closing_the_selected_drawing_shows_the_other_one()
+		{
+			Disegno primo = NuovoDisegno("Chiudi", "Uno");
+			Ui.Then(f => { Ui.Get<TextBox>(f, "tbNome").Text = "Due"; Ui.Get<ComboBox>(f, "cbFormato").SelectedIndex = 1; Ui.Get<Button>(f, "btnOk").PerformClick(); });
+			Ui.Answer(DialogResult.OK);
+			ProgramHub.CmdNuovoDisegno();
+			Disegno secondo = ProgramHub.DisegnoCorrente;
+			Ui.Answer(DialogResult.No);
+			EditingTests.Menu("menuFile", "menuFileChiudidisegno");
+			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
+			TabControl tc = (TabControl)primo.Parent.Parent;
+			Assert.Same(primo, ProgramHub.DisegnoCorrente);
+			Assert.True(Ui.Mostrato(primo));
+			Assert.Single(Schede());
 		}
 
 		[Fact]

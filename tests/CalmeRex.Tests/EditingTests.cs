@@ -241,10 +241,18 @@ namespace CalmeRex.Tests
 			MetaDraw md = d.PannelloMetaDraw;
 			Bottone("BottoneRettangolo");
 			Assert.Equal(EditMode.DrawRectangle, md.EditMode);
-			Trascina(d, new Point(1000, 1000), new Point(2000, 1600));
+			Trascina(d, md.ClientToLogic(new Point(40, 40)), md.ClientToLogic(new Point(240, 200)));
 			Assert.Equal(ObjectTypes.Rectangle, md.ObjType);
+			Rectangle r = md.ObjGetBounds(CoordType.Logical);
 			Assert.Equal(d.LayerCorrente.Id, md.get_ObjTags("Layer"));
 			Assert.Equal(EditMode.Edit, md.EditMode);
+			// Its outline is painted: the middle of its left side is dark.
+			Point lato = md.LogicToClient(new Point(r.X, r.Y + r.Height / 2));
+			using (Bitmap schermo = new Bitmap(md.Width, md.Height))
+			{
+				md.DrawToBitmap(schermo, new Rectangle(0, 0, md.Width, md.Height));
+				Assert.True(new[] { -1, 0, 1 }.Any(dx => schermo.GetPixel(lato.X + dx, lato.Y).GetBrightness() < 0.4), "outline at " + lato);
+			}
 		}
 
 		[Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -102,6 +103,13 @@ namespace CalmeRex.Tests
 
 		/// <summary>True when every queued step has run.</summary>
 		public static bool Done { get { return steps.Count == 0; } }
+
+		/// <summary>True when the control's window is shown on the X display (Mono keeps Visible for a page it left unmapped).</summary>
+		public static bool Mostrato(Control c)
+		{
+			ProcessStartInfo info = new ProcessStartInfo("xwininfo", "-id " + c.Handle) { UseShellExecute = false, RedirectStandardOutput = true };
+			using (Process p = Process.Start(info)) return p.StandardOutput.ReadToEnd().Contains("IsViewable");
+		}
 
 		public static T Get<T>(Control root, string name) where T : Control
 		{
