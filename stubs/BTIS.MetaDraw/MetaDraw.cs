@@ -76,6 +76,7 @@ namespace BTIS.MetaDraw
 			switch (h)
 			{
 				case PAGE: return _page;
+				case SELECTION: return AllObjects().FirstOrDefault(x => x.Selected); // the selection handle acts on the selected object
 				case LINE_TEMPLATE: return _lineTemplate;
 				case TEXT_TEMPLATE: return _textTemplate;
 				default: return null;
@@ -525,7 +526,14 @@ namespace BTIS.MetaDraw
 		public bool ObjSelected
 		{
 			get { MDObject o = Cur; return o != null && o.Selected; }
-			set { MDObject o = Cur; if (o != null && o.Handle > 10) o.Selected = value; Invalidate(); }
+			set
+			{
+				MDObject o = Cur;
+				// Cleared on the selection handle, the whole selection is cleared.
+				if (_current == SELECTION && !value) foreach (MDObject x in Selected()) x.Selected = false;
+				else if (o != null && o.Handle > 10) o.Selected = value;
+				Invalidate();
+			}
 		}
 
 		[Browsable(false)]

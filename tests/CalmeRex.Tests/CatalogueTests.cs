@@ -53,6 +53,8 @@ namespace CalmeRex.Tests
 		internal static void MenuContestuale(Disegno d, string voce)
 		{
 			typeof(Disegno).GetMethod("cmMenu_Opening", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(d, new object[] { null, new System.ComponentModel.CancelEventArgs() });
+			// Mono sends the drawing a mouse move as the menu opens.
+			typeof(Disegno).GetMethod("disegno_MouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(d, new object[] { d.PannelloMetaDraw, new MouseEventArgs(MouseButtons.None, 0, 10, 10, 0) });
 			typeof(Disegno).GetMethod(voce, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(d, new object[] { null, EventArgs.Empty });
 		}
 
@@ -72,15 +74,18 @@ namespace CalmeRex.Tests
 			valvola.LoadDocument(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", "Valve.mdsmb"));
 			d.AggiungiSimbolo(valvola, 1000, 1000);
 			EditingTests.Clic(d, new Point(1500, 1150));
-			string codice = null;
+			string codice = null, simbolo = null;
 			Ui.Then(f =>
 			{
+				simbolo = ((CalmeRex.DBInterface.SelArticoliSimbolo)f).simbolo;
 				DataGridView articoli = Ui.Get<DataGridView>(f, "Grid");
 				codice = articoli.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).First();
 				DoppioClic(articoli);
 			});
 			MenuContestuale(d, "contextAssegnaProdotto_Click");
 			Assert.True(Ui.Done);
+			// The dialog previews the symbol's own file.
+			Assert.True(File.Exists(simbolo), simbolo);
 			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
 			object tag = md.get_ObjTags("CodiceComponente");
 			Assert.NotNull(tag);

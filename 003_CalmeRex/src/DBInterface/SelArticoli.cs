@@ -841,7 +841,7 @@ namespace CalmeRex.DBInterface
             this.Grid.Name = "Grid";
             this.Grid.ReadOnly = true;
             this.Grid.RowHeadersVisible = false;
-            this.Grid.RowTemplate.Height = 15;
+            this.Grid.RowTemplate.Height = 18; // Mono draws no text in rows under 18 pixels
             this.Grid.RowTemplate.ReadOnly = true;
             this.Grid.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.Grid.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;

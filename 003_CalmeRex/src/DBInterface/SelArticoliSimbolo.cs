@@ -717,7 +717,7 @@ namespace CalmeRex.DBInterface
 			this.Grid.Name = "Grid";
 			this.Grid.ReadOnly = true;
 			this.Grid.RowHeadersVisible = false;
-			this.Grid.RowTemplate.Height = 15;
+			this.Grid.RowTemplate.Height = 18; // Mono draws no text in rows under 18 pixels
 			this.Grid.RowTemplate.ReadOnly = true;
 			this.Grid.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
 			this.Grid.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
@@ -820,7 +820,7 @@ namespace CalmeRex.DBInterface
 			this.GridCil.Name = "GridCil";
 			this.GridCil.ReadOnly = true;
 			this.GridCil.RowHeadersVisible = false;
-			this.GridCil.RowTemplate.Height = 15;
+			this.GridCil.RowTemplate.Height = 18; // Mono draws no text in rows under 18 pixels
 			this.GridCil.RowTemplate.ReadOnly = true;
 			this.GridCil.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
 			this.GridCil.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
@@ -862,7 +862,7 @@ namespace CalmeRex.DBInterface
 			this.GridVal.Name = "GridVal";
 			this.GridVal.ReadOnly = true;
 			this.GridVal.RowHeadersVisible = false;
-			this.GridVal.RowTemplate.Height = 15;
+			this.GridVal.RowTemplate.Height = 18; // Mono draws no text in rows under 18 pixels
 			this.GridVal.RowTemplate.ReadOnly = true;
 			this.GridVal.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
 			this.GridVal.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;

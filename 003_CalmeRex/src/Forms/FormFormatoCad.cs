@@ -711,7 +711,9 @@ namespace CalmeRex.Forms
             sRet = ProgramHub.sGetLink3D_Email(oArticolo, sEmail, sCadQualifier);
             if (sRet != null && !sRet.Equals(""))
             {
-                ProgramHub.oGetWebResponse(sRet, true, true);
+                // Closed, or the two connections to the host are used up after a few requests.
+                HttpWebResponse oRisposta = ProgramHub.oGetWebResponse(sRet, true, true);
+                if (oRisposta != null) oRisposta.Close();
             }
 
             bres = true;

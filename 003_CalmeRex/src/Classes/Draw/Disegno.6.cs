@@ -577,9 +577,8 @@ namespace CalmeRex.Classes.Draw
             this.mdisegno.set_ObjTags("Layer", (object)LayerCorrente.Id);
             this.mdisegno.set_ObjTags("ID", (object)str);
 
-            // Removes the first 8 characters of the base URI, then stores the path relative to the
-            // executable with backslashes.
-            this.mdisegno.set_ObjTags("FileSimbolo", (object)xengine.Document.BaseURI.Remove(0, 8).Replace("/", "\\").Replace(ProgramHub.PathEseguibile, ""));
+            // Stores the symbol file's path relative to the executable with backslashes.
+            this.mdisegno.set_ObjTags("FileSimbolo", (object)new Uri(xengine.Document.BaseURI).LocalPath.Replace("/", "\\").Replace(ProgramHub.PathEseguibile.Replace("/", "\\"), ""));
             this.mdisegno.set_ObjTags("NomeSimbolo", (object)FileSorgente);
             this.mdisegno.set_ObjTags("PosizioneDes", (object)MDPosizioneDesignazione.MDPD_TopRight);
             this.mdisegno.set_ObjTags("MostraTesti", (object)this.bVisualizzaTestiSimboli);
