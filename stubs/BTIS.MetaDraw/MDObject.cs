@@ -23,7 +23,7 @@ namespace BTIS.MetaDraw
 		public TextVAlign TextVAlign;
 		public string FontName = "Arial";
 		public bool Bold, Italic, Underline, Strikethru;
-		public bool Visible = true, Selected, Opened;
+		public bool Visible = true, Selected, Opened, Collapsed;
 		public ObjStatus Status;
 		public ObjHotSpot HotSpot;
 		public int Resolution = 1440;

@@ -63,7 +63,7 @@ namespace BTIS.MetaDraw
 
 		private void Draw(Graphics g, MDObject o, float s, bool marks)
 		{
-			if (!o.Visible && !ShowInvisible) return;
+			if ((!o.Visible && !ShowInvisible) || o.Collapsed) return;
 			Rectangle r = BoundsOf(o);
 			int dash = (int)o.LineStyle & 0xF;
 			using (Pen pen = new Pen(o.LineColor, Math.Max(o.LineWidth * LogicPerMm * 0.1f, 1 / s)))

@@ -407,18 +407,17 @@ namespace BTIS.MetaDraw
 		{
 			MDObject o = Cur;
 			if (o == null) return Rectangle.Empty;
-			Rectangle r = BoundsOf(o);
-			if (ct == CoordType.MD_Device) { Point a = LogicToClient(r.Location), b = LogicToClient(new Point(r.Right, r.Bottom)); r = Rectangle.FromLTRB(a.X, a.Y, b.X, b.Y); }
-			return r;
+			return o.Collapsed ? Rectangle.Empty : BoundsOf(o);
 		}
 
 		public void ObjSetBounds(Rectangle r, CoordType ct)
 		{
 			MDObject o = Cur;
 			if (o == null || o.Handle <= 10) return;
-			if (ct == CoordType.MD_Device) { Point a = ClientToLogic(r.Location), b = ClientToLogic(new Point(r.Right, r.Bottom)); r = Rectangle.FromLTRB(a.X, a.Y, b.X, b.Y); }
 			SaveUndo();
-			o.Fit(Normal(r));
+			// Empty bounds hide the object where it is; bounds set again bring it back into them.
+			o.Collapsed = r.IsEmpty;
+			if (!o.Collapsed) o.Fit(Normal(r));
 			Invalidate();
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -234,6 +235,12 @@ namespace CalmeRex.Tests
 			Assert.Equal(1, righe);
 			Assert.Contains(codice, File.ReadAllText(file));
 			Assert.True(md.FindObjectTags("DistintaMateriali", true, FindTagsFlags.mdGtAnyValue) > 0);
+			// The whole list arrives inside the sheet, the product's code among its texts.
+			Rectangle lista = md.ObjGetBounds(CoordType.Logical);
+			Assert.True(new Rectangle(0, 0, md.PicWidth, md.PicHeight).Contains(lista), lista.ToString());
+			List<string> testi = new List<string>();
+			for (md.ObjMove(ObjMove.Child); md.Current != 0; md.ObjMove(ObjMove.Next)) testi.Add(md.Text);
+			Assert.Contains(codice, testi);
 		}
 
 		[Fact]

@@ -291,10 +291,11 @@ namespace CalmeRex.Tests
 			d.RefreshCartiglio();
 			MetaDraw md = d.PannelloMetaDraw;
 			Assert.True(md.FindObjectTags("Cartiglio", true, FindTagsFlags.mdGtAnyValue) > 0);
-			System.Drawing.Rectangle r = md.ObjGetBounds(CoordType.MD_Device);
+			System.Drawing.Rectangle r = md.ObjGetBounds(CoordType.Logical);
+			System.Drawing.Point c = md.LogicToClient(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
 			Ui.Then(f => { Ui.Get<TextBox>(f, "txtAutore").Text = "Marco"; Ui.Get<Button>(f, "btnOK").PerformClick(); });
 			typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-				.Invoke(md, new object[] { new MouseEventArgs(MouseButtons.Left, 2, r.X + r.Width / 2, r.Y + r.Height / 2, 0) });
+				.Invoke(md, new object[] { new MouseEventArgs(MouseButtons.Left, 2, c.X, c.Y, 0) });
 			Assert.True(Ui.Done);
 			Assert.Equal("Marco", d.Cartiglio.Autore);
 		}
