@@ -120,7 +120,8 @@ namespace BTIS.MetaDraw
 				case 4:
 					// Still on the first object a find made current: the walk goes over what it found.
 					bool found = _current == FOUND || (_found.Count > 0 && cur == _found[0]);
-					list = _current == SELECTION ? Selected() : found ? _found.Where(o => _byHandle.ContainsKey(o.Handle)).ToList()
+					// Past the end of a walk of the selection, the next walk goes over the selection again.
+					list = _current == SELECTION || (_current == 0 && _walkSelection) ? Selected() : found ? _found.Where(o => _byHandle.ContainsKey(o.Handle)).ToList()
 						: cur != null && cur.Handle > 10 ? ListOf(cur) : _objects;
 					_walk = new List<MDObject>(list);
 					_walkSelection = _current == SELECTION;
@@ -382,7 +383,14 @@ namespace BTIS.MetaDraw
 				else ok = Equals(v, value) || (value != null && value.ToString() == v.ToString());
 				if (ok) matches.Add(o);
 			}
-			if ((f & FindSelect) != 0) foreach (MDObject o in matches) o.Selected = true;
+			// Selecting finds select whole objects (not the shapes inside a matched symbol); the plain
+			// select flag (select all, select layer) tells the owner, as a selection by the mouse does.
+			if ((f & FindSelect) != 0)
+			{
+				foreach (MDObject o in matches) if (o.Parent == null) o.Selected = true;
+				Invalidate();
+				if (f == FindSelect && matches.Count > 0) RaiseChange(ChangeType.AfterSelect, SELECTION);
+			}
 			if ((f & FindNextFlag) != 0)
 			{
 				int i = matches.IndexOf(Cur) + 1;
@@ -994,9 +1002,11 @@ namespace BTIS.MetaDraw
 					SaveUndo();
 					Point c0 = Centre(Union(sel));
 					Func<Point, Point> f;
-					if (a == Actions.RotateLeft) f = p => new Point(c0.X + (p.Y - c0.Y), c0.Y - (p.X - c0.X));
-					else if (a == Actions.RotateRight) f = p => new Point(c0.X - (p.Y - c0.Y), c0.Y + (p.X - c0.X));
-					else if (a == Actions.FlipX) f = p => new Point(2 * c0.X - p.X, p.Y);
+					// As the program's own point maths reads them: RotateLeft turns clockwise on the screen
+					// (y grows downwards), FlipY (ED_FLIPRIGHT) mirrors left to right, FlipX top to bottom.
+					if (a == Actions.RotateLeft) f = p => new Point(c0.X - (p.Y - c0.Y), c0.Y + (p.X - c0.X));
+					else if (a == Actions.RotateRight) f = p => new Point(c0.X + (p.Y - c0.Y), c0.Y - (p.X - c0.X));
+					else if (a == Actions.FlipY) f = p => new Point(2 * c0.X - p.X, p.Y);
 					else f = p => new Point(p.X, 2 * c0.Y - p.Y);
 					foreach (MDObject o in sel) o.Transform(f);
 					break;

@@ -430,6 +430,113 @@ namespace CalmeRex.Tests
 			Assert.Equal(2, md.get_ObjTags("Layer"));
 		}
 
+		/// <summary>A placed symbol of the library, as a click in insert mode leaves it.</summary>
+		private static void Simbolo(Disegno d, string nome, int x, int y)
+		{
+			XmlEngine simbolo = new XmlEngine();
+			simbolo.LoadDocument(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", nome + ".mdsmb"));
+			d.AggiungiSimbolo(simbolo, x, y);
+			d.NuovoStato();
+		}
+
+		/// <summary>The size of the n-th placed symbol and the centres of its hotspots, relative to its corner.</summary>
+		private static Point[] Hotspot(MetaDraw md, int n, out Size dimensione)
+		{
+			Rectangle s = Ennesimo(md, n);
+			dimensione = s.Size;
+			string id = (string)md.get_ObjTags("ID");
+			Point[] centri = new Point[md.FindObjectTags("ID", "SHS_" + id, FindTagsFlags.mdftStartsWithNE)];
+			for (int i = 0; i < centri.Length; i++)
+			{
+				Rectangle r = md.ObjGetBounds(CoordType.Logical);
+				centri[i] = new Point(r.X + r.Width / 2 - s.X, r.Y + r.Height / 2 - s.Y);
+				md.FindObjectTags("ID", "SHS_" + id, FindTagsFlags.mdftStartsWithNE | FindTagsFlags.FindNext);
+			}
+			return centri;
+		}
+
+		/// <summary>Makes the n-th placed symbol current and gives its bounds.</summary>
+		private static Rectangle Ennesimo(MetaDraw md, int n)
+		{
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			for (int i = 0; i < n; i++) md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE | FindTagsFlags.FindNext);
+			return md.ObjGetBounds(CoordType.Logical);
+		}
+
+		/// <summary>Each expected hotspot centre has a hotspot at it, give or take the rounding.</summary>
+		private static void Vicini(Point[] attesi, Point[] centri)
+		{
+			Assert.Equal(attesi.Length, centri.Length);
+			foreach (Point a in attesi)
+				Assert.True(centri.Any(c => Math.Abs(c.X - a.X) <= 10 && Math.Abs(c.Y - a.Y) <= 10), a + " not in " + string.Join(" ", centri));
+		}
+
+		[Fact]
+		public void Rotating_and_flipping_from_the_menus_carry_the_hotspots_with_the_symbol()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("RuotaRifletti", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			Simbolo(d, "Valve", 20000, 20000);
+			Size s;
+			Point[] prima = Hotspot(md, 0, out s);
+			Seleziona(d, "SYM_");
+			Menu("menuAzioni", "menuAzioniRuota", "menuAzioniRuota90Orario");
+			Size dopo;
+			Point[] ruotati = Hotspot(md, 0, out dopo);
+			Assert.Equal(new Size(s.Height, s.Width), dopo);
+			// Clockwise on the screen: (x, y) goes to (height - y, x).
+			Vicini(prima.Select(p => new Point(s.Height - p.Y, p.X)).ToArray(), ruotati);
+
+			prima = Hotspot(md, 0, out s);
+			Seleziona(d, "SYM_");
+			Menu("menuAzioni", "menuAzioniRiflettiorizzontale");
+			Vicini(prima.Select(p => new Point(s.Width - p.X, p.Y)).ToArray(), Hotspot(md, 0, out dopo));
+		}
+
+		[Fact]
+		public void Align_from_the_menu_moves_only_the_selection()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("AllineaMenu", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			Simbolo(d, "Valve", 30000, 30000);
+			Simbolo(d, "Lamp", 20000, 20000);
+			Simbolo(d, "Cylinder", 26000, 24000);
+			// The three are told apart by their widths.
+			Func<int, int> largo = w => Enumerable.Range(0, 3).First(n => Ennesimo(md, n).Width == w);
+			int lampada = largo(600), cilindro = largo(2000), valvola = largo(1000);
+			Size s;
+			Point[] hotspot = Hotspot(md, cilindro, out s);
+			Rectangle fermo = Ennesimo(md, valvola);
+			d.SvuotaSelezione();
+			Ennesimo(md, lampada);
+			md.ObjSelected = true;
+			Ennesimo(md, cilindro);
+			md.ObjSelected = true;
+			Menu("menuAzioni", "menuAzioniAllinea", "menuAzioniAllineaVerticale", "menuAzioniAllineaVerticaleSinistra");
+			Assert.Equal(20000, Ennesimo(md, cilindro).X);
+			Vicini(hotspot, Hotspot(md, cilindro, out s));
+			Assert.Equal(fermo, Ennesimo(md, valvola));
+		}
+
+		[Fact]
+		public void Select_layer_and_an_arrow_key_move_the_symbols_with_their_hotspots()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("LivelloFrecce", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			Simbolo(d, "Valve", 20000, 20000);
+			Simbolo(d, "Lamp", 26000, 20000);
+			Size s;
+			Point[] valvola = Hotspot(md, 0, out s), lampada = Hotspot(md, 1, out s);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			int x = md.ObjGetBounds(CoordType.Logical).X;
+			Menu("menuEdit", "menuEditSelezionalayer");
+			Key(d, Keys.Right);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			Assert.True(md.ObjGetBounds(CoordType.Logical).X > x);
+			Vicini(valvola, Hotspot(md, 0, out s));
+			Vicini(lampada, Hotspot(md, 1, out s));
+		}
+
 		[Fact]
 		public void Align_left_lines_up_the_selected_symbols()
 		{
