@@ -87,10 +87,22 @@ namespace BTIS.MetaDraw
 						if (line) g.DrawEllipse(pen, r);
 						break;
 					case ObjectTypes.Arc:
-						if (line && r.Width > 0 && r.Height > 0) g.DrawArc(pen, r, 180, 180);
-						break;
 					case ObjectTypes.Pie:
-						if (r.Width > 0 && r.Height > 0) { if (filled) g.FillPie(fill, r, 270, 90); if (line) g.DrawPie(pen, r, 270, 90); }
+						if (r.Width <= 0 || r.Height <= 0) break;
+						// With its two end points, an arc runs counter-clockwise on the ellipse centred at
+						// the bounds' bottom-left corner, with the bounds' width and height as radii.
+						Rectangle e = r;
+						float start = o.Type == ObjectTypes.Arc ? 180 : 270, sweep = o.Type == ObjectTypes.Arc ? 180 : 90;
+						if (pts.Length >= 2)
+						{
+							e = new Rectangle(r.Left - r.Width, r.Top, 2 * r.Width, 2 * r.Height);
+							start = (float)(Math.Atan2((pts[0].Y - r.Bottom) / (double)r.Height, (pts[0].X - r.Left) / (double)r.Width) * 180 / Math.PI);
+							sweep = (float)(Math.Atan2((pts[1].Y - r.Bottom) / (double)r.Height, (pts[1].X - r.Left) / (double)r.Width) * 180 / Math.PI) - start;
+							while (sweep >= 0) sweep -= 360;
+						}
+						if (o.Type == ObjectTypes.Pie && filled) g.FillPie(fill, e, start, sweep);
+						if (o.Type == ObjectTypes.Pie && line) g.DrawPie(pen, e, start, sweep);
+						else if (line) g.DrawArc(pen, e, start, sweep);
 						break;
 					case ObjectTypes.Polygon:
 						if (pts.Length > 2) { if (filled) g.FillPolygon(fill, pts); if (line) g.DrawPolygon(pen, pts); }

@@ -105,7 +105,8 @@ namespace BTIS.MetaDraw
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public ObjHandle Current
 		{
-			get { return _current; }
+			// Read back, the selection handle names the selected object it acts on.
+			get { MDObject o = Cur; return _current == SELECTION && o != null ? o.Handle : _current; }
 			set { _current = value; }
 		}
 
@@ -291,7 +292,7 @@ namespace BTIS.MetaDraw
 
 		// Client coordinates; of the visible top-level objects whose bounds, widened by
 		// HitSensitivity pixels, hold the point, the smallest (so a frame round the sheet does not
-		// hide what lies on it), the topmost among equals.
+		// hide what lies on it), the topmost among equals. A link is not hit on the objects it joins.
 		private MDObject HitTest(Point client)
 		{
 			Point p = ClientToLogic(client);
@@ -304,6 +305,7 @@ namespace BTIS.MetaDraw
 				Rectangle b = BoundsOf(o);
 				b.Inflate(tol, tol);
 				long area = (long)b.Width * b.Height;
+				if (o.Type == ObjectTypes.Link && new[] { Obj(o.LinkFrom), Obj(o.LinkTo) }.Any(e => e != null && BoundsOf(e).Contains(p))) continue;
 				if (o.Visible && b.Contains(p) && area < best) { hit = o; best = area; }
 			}
 			return hit;
@@ -611,7 +613,8 @@ namespace BTIS.MetaDraw
 
 		#region Page, view and interaction settings (kept as set)
 		private float _zoom = 1;
-		[Browsable(false)] public float ZoomFactor { get { return _zoom; } set { _zoom = value > 0 ? value : 1; Invalidate(); } }
+		// Kept to thousandths (a percentage with one decimal), so steps of 0.2 land on 0.2 exactly.
+		[Browsable(false)] public float ZoomFactor { get { return _zoom; } set { _zoom = value > 0 ? Math.Max(0.001f, (float)Math.Round(value, 3)) : 1; Invalidate(); } }
 		[Browsable(false)] public EditMode EditMode { get; set; }
 		[Browsable(false)] public int PicWidth { get; set; }
 		[Browsable(false)] public int PicHeight { get; set; }

@@ -42,7 +42,7 @@ namespace BTIS.MetaDraw
 		public static readonly ObjHandle OH_Ungrouped = new ObjHandle(2);
 		public static readonly ObjHandle OH_CURRENT = new ObjHandle(3);
 		public static readonly ObjHandle mdHandleCurrent = new ObjHandle(2);
-		public static readonly ObjHandle mdHandleNext = new ObjHandle(3);
+		public static readonly ObjHandle mdHandleNext = new ObjHandle(5); // counted from the page (RefreshDisegno): its objects
 		public static readonly ObjHandle All = new ObjHandle(4);
 		public static readonly ObjHandle mdohObjTag = new ObjHandle(4);
 		public static readonly ObjHandle MD_HANDLE_PAGE = new ObjHandle(5);

@@ -39,7 +39,7 @@ namespace CalmeRex.Tests
 			Assert.True(Ui.Done);
 			Point p = md.LogicToClient(new Point(1500, 1500));
 			d.disegno_MouseDown(md, new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
-			Assert.Equal(1, md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE));
+			Assert.Equal(1, md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG));
 			Assert.Equal(codice, md.get_ObjTags("CodiceComponente"));
 			Assert.Contains(codice, (string)md.get_ObjTags("Prodotto"));
 		}
@@ -87,13 +87,13 @@ namespace CalmeRex.Tests
 			Assert.True(Ui.Done);
 			// The dialog previews the symbol's own file.
 			Assert.True(File.Exists(simbolo), simbolo);
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			object tag = md.get_ObjTags("CodiceComponente");
 			Assert.NotNull(tag);
 			Assert.Contains((string)tag, codice);
 			md.ObjSelected = true;
 			ProgramHub.CmdRimuoviProdotto();
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			Assert.Null(md.get_ObjTags("CodiceComponente"));
 		}
 
@@ -104,9 +104,9 @@ namespace CalmeRex.Tests
 			MetaDraw md = d.PannelloMetaDraw;
 			d.AggiungiHotSpot(3, 1500, 1500);
 			d.AggiungiHotSpot(3, 2500, 1500);
-			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.IS_USER_DEF_TAG);
 			Rectangle primo = md.ObjGetBounds(CoordType.Logical);
-			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE | FindTagsFlags.FindNext);
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.IS_USER_DEF_TAG | FindTagsFlags.FindNext);
 			Rectangle secondo = md.ObjGetBounds(CoordType.Logical);
 			EditingTests.Bottone("BottoneLink");
 			foreach (Rectangle r in new[] { primo, secondo })
@@ -114,14 +114,14 @@ namespace CalmeRex.Tests
 				Point centro = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
 				EditingTests.Trascina(d, centro, centro);
 			}
-			Assert.Equal(1, md.FindObjectTags("ID", "LINK_", FindTagsFlags.mdftStartsWithNE));
+			Assert.Equal(1, md.FindObjectTags("ID", "LINK_", FindTagsFlags.IS_USER_DEF_TAG));
 			Rectangle link = md.ObjGetBounds(CoordType.Logical);
 			EditingTests.Bottone("BottoneSelezione");
 			EditingTests.Clic(d, new Point(2000, link.Y + link.Height / 2));
 			Ui.Fill("btnOk", "textBoxCod", "TUBO-8", "textBoxDescr", "Tubo 8 mm");
 			MenuContestuale(d, "contextAssegnaProdotto_Click");
 			Assert.True(Ui.Done);
-			md.FindObjectTags("ID", "LINK_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "LINK_", FindTagsFlags.IS_USER_DEF_TAG);
 			Assert.Equal("TUBO-8", md.get_ObjTags("CodiceComponente"));
 			Assert.Equal("Tubo 8 mm", md.get_ObjTags("Descrizione"));
 
@@ -129,7 +129,7 @@ namespace CalmeRex.Tests
 			Ui.Then(f => Ui.Get<Button>(f, "btnElimina").PerformClick());
 			MenuContestuale(d, "contextAssegnaProdotto_Click");
 			Assert.True(Ui.Done);
-			md.FindObjectTags("ID", "LINK_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "LINK_", FindTagsFlags.IS_USER_DEF_TAG);
 			Assert.Null(md.get_ObjTags("CodiceComponente"));
 		}
 
@@ -141,7 +141,7 @@ namespace CalmeRex.Tests
 			SelvaTec.XmlEngine.XmlEngine cilindro = new SelvaTec.XmlEngine.XmlEngine();
 			cilindro.LoadDocument(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", "Cylinder.mdsmb"));
 			d.AggiungiSimbolo(cilindro, 1000, 1000);
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			Rectangle r = md.ObjGetBounds(CoordType.Logical);
 			Point centro = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
 
@@ -151,7 +151,7 @@ namespace CalmeRex.Tests
 			Ui.Then(f => ((Button)f.CancelButton).PerformClick());
 			MenuContestuale(d, "contextAssegnaProdotto_Click");
 			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			Assert.Null(md.get_ObjTags("CodiceComponente"));
 
 			EditingTests.Clic(d, centro);
@@ -167,7 +167,7 @@ namespace CalmeRex.Tests
 			MenuContestuale(d, "contextAssegnaProdotto_Click");
 			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
 			Assert.Contains("TYPE=DA", File.ReadAllText(Path.Combine(ProgramHub.PathApplicationData, "ConfigurationResult.txt")));
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			Assert.Equal("CY-40-DA", md.get_ObjTags("CodiceComponente"));
 		}
 
@@ -218,7 +218,7 @@ namespace CalmeRex.Tests
 		{
 			Disegno d = ConProdotto("Distinta");
 			MetaDraw md = d.PannelloMetaDraw;
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			string codice = (string)md.get_ObjTags("CodiceComponente");
 			string file = Path.Combine(ProgramHub.ProgettoCorrente.Directory.FullName, "Distinta.TXT");
 			int righe = 0;

@@ -71,7 +71,7 @@ namespace CalmeRex.Tests
 			int prima = d.PannelloMetaDraw.get_ObjCount(ObjHandle.OH_PAGE);
 			d.AggiungiSimbolo(valvola, 20000, 20000);
 			Assert.True(d.PannelloMetaDraw.get_ObjCount(ObjHandle.OH_PAGE) > prima);
-			Assert.True(d.PannelloMetaDraw.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE) > 0);
+			Assert.True(d.PannelloMetaDraw.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG) > 0);
 
 			// The first save finds only the small file of the new drawing, which never replaces a backup.
 			Ui.Answer(DialogResult.OK);
@@ -105,7 +105,7 @@ namespace CalmeRex.Tests
 			Disegno r = ProgramHub.DisegnoCorrente;
 			Assert.NotSame(d, r);
 			Assert.Equal("Pagina", r.Nome);
-			Assert.True(r.PannelloMetaDraw.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE) > 0);
+			Assert.True(r.PannelloMetaDraw.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG) > 0);
 		}
 
 		[Fact]
@@ -165,10 +165,10 @@ namespace CalmeRex.Tests
 			md.Current = ObjHandle.OH_PAGE;
 			md.AddObject(ObjectTypes.PolyLine, 4000, 4300, 5000, 4300);
 			s.AggiungiHotSpot(1, 4000, 4300);
-			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.IS_USER_DEF_TAG);
 			md.ObjSelected = true;
 			EditingTests.Menu("menuEdit", "menuEditMarcacomeprincipale");
-			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.IS_USER_DEF_TAG);
 			Assert.Equal(true, md.get_ObjTags("HotSpotPrincipale"));
 
 			// A new symbol is named in the Save as dialog, in the user symbol folder.
@@ -207,9 +207,9 @@ namespace CalmeRex.Tests
 			// Moving the mouse shows the outline to insert, through the user32/gdi32 calls.
 			Invoke(d, "disegno_MouseMove", md, new MouseEventArgs(MouseButtons.None, 0, click.X, click.Y, 0));
 			d.disegno_MouseDown(md, new MouseEventArgs(MouseButtons.Left, 1, click.X, click.Y, 0));
-			Assert.True(md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE) > 0);
+			Assert.True(md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG) > 0);
 			// Its two hotspots come with it.
-			Assert.Equal(2, md.FindObjectTags("ID", "SHS_SYM_", FindTagsFlags.mdftStartsWithNE));
+			Assert.Equal(2, md.FindObjectTags("ID", "SHS_SYM_", FindTagsFlags.IS_USER_DEF_TAG));
 		}
 
 		[Fact]

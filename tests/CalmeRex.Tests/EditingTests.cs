@@ -22,7 +22,7 @@ namespace CalmeRex.Tests
 
 		private static int Count(MetaDraw md, string prefix)
 		{
-			return md.FindObjectTags("ID", prefix, FindTagsFlags.mdftStartsWithNE);
+			return md.FindObjectTags("ID", prefix, FindTagsFlags.IS_USER_DEF_TAG);
 		}
 
 		/// <summary>A new drawing with one valve placed at (x, y), as a click in insert mode leaves it.</summary>
@@ -40,10 +40,10 @@ namespace CalmeRex.Tests
 		{
 			MetaDraw md = d.PannelloMetaDraw;
 			d.SvuotaSelezione();
-			for (int n = md.FindObjectTags("ID", prefix, FindTagsFlags.mdftStartsWithNE); n > 0; n--)
+			for (int n = md.FindObjectTags("ID", prefix, FindTagsFlags.IS_USER_DEF_TAG); n > 0; n--)
 			{
 				md.ObjSelected = true;
-				md.FindObjectTags("ID", prefix, FindTagsFlags.mdftStartsWithNE | FindTagsFlags.FindNext);
+				md.FindObjectTags("ID", prefix, FindTagsFlags.IS_USER_DEF_TAG | FindTagsFlags.FindNext);
 			}
 		}
 
@@ -171,10 +171,10 @@ namespace CalmeRex.Tests
 			MetaDraw md = d.PannelloMetaDraw;
 			ProgramHub.CmdSelezionaTutto();
 			Assert.True(md.get_ObjCount(ObjHandle.SelList) > 0);
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			Rectangle prima = md.ObjGetBounds(CoordType.Logical);
 			Key(d, Keys.Right);
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			Rectangle dopo = md.ObjGetBounds(CoordType.Logical);
 			Assert.True(dopo.X > prima.X);
 		}
@@ -205,10 +205,10 @@ namespace CalmeRex.Tests
 			Disegno d = ConValvola("Ruota");
 			MetaDraw md = d.PannelloMetaDraw;
 			Seleziona(d, "SYM_");
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			Rectangle prima = md.ObjGetBounds(CoordType.Logical);
 			ProgramHub.CmdTrasforma(MDTransform.MDT_Rotate90CW);
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			Rectangle dopo = md.ObjGetBounds(CoordType.Logical);
 			Assert.Equal(prima.Width, dopo.Height);
 			Assert.Equal(prima.Height, dopo.Width);
@@ -304,17 +304,17 @@ namespace CalmeRex.Tests
 			Assert.Equal(3, md.get_ObjTags("NumeroConnessioniMax"));
 			// The properties panel sets how many links a point takes.
 			Bottone("BottoneSelezione");
-			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.IS_USER_DEF_TAG);
 			Rectangle hs = md.ObjGetBounds(CoordType.Logical);
 			Clic(d, new Point(hs.X + hs.Width / 2, hs.Y + hs.Height / 2));
 			ComboBox connessioni = Ui.Get<ComboBox>(ProgramHub.ControlloProprieta, "cbbNConnessioni");
 			connessioni.SelectedItem = connessioni.Items.Cast<object>().First(i => i.ToString() == "1");
-			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.IS_USER_DEF_TAG);
 			Assert.Equal(1, Convert.ToInt32(md.get_ObjTags("NumeroConnessioniMax")));
 			// The link tool joins the two points, clicked at their centres.
-			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.IS_USER_DEF_TAG);
 			Rectangle primo = md.ObjGetBounds(CoordType.Logical);
-			md.FindObjectTags("ID", "HS_", FindTagsFlags.mdftStartsWithNE | FindTagsFlags.FindNext);
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.IS_USER_DEF_TAG | FindTagsFlags.FindNext);
 			Rectangle secondo = md.ObjGetBounds(CoordType.Logical);
 			Bottone("BottoneLink");
 			foreach (Rectangle r in new[] { primo, secondo })
@@ -323,6 +323,35 @@ namespace CalmeRex.Tests
 				Trascina(d, centro, centro);
 			}
 			Assert.Equal(1, Count(md, "LINK_"));
+		}
+
+		[Fact]
+		public void The_link_tool_joins_four_hotspots_in_a_ring_and_leaves_no_path_marks()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Anello", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			Point[] punti = { new Point(1500, 1500), new Point(3500, 1500), new Point(3500, 3500), new Point(1500, 3500) };
+			foreach (Point p in punti)
+			{
+				Bottone("BottoneHotSpot");
+				Trascina(d, p, p);
+			}
+			Point[] centri = new Point[4];
+			md.FindObjectTags("ID", "HS_", FindTagsFlags.IS_USER_DEF_TAG);
+			for (int i = 0; i < 4; i++)
+			{
+				Rectangle r = md.ObjGetBounds(CoordType.Logical);
+				centri[i] = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+				md.FindObjectTags("ID", "HS_", FindTagsFlags.IS_USER_DEF_TAG | FindTagsFlags.FindNext);
+			}
+			// A-B, B-C, D-A, C-D, each clicked at the hotspots' centres.
+			foreach (int[] coppia in new[] { new[] { 0, 1 }, new[] { 1, 2 }, new[] { 3, 0 }, new[] { 2, 3 } })
+			{
+				Bottone("BottoneLink");
+				foreach (int i in coppia) Trascina(d, centri[i], centri[i]);
+			}
+			Assert.Equal(4, Count(md, "LINK_"));
+			Assert.Equal(0, md.FindObjectTags("LINKPATH", true, FindTagsFlags.mdGtAnyValue));
 		}
 
 		[Fact]
@@ -360,15 +389,15 @@ namespace CalmeRex.Tests
 			Disegno d = ConValvola("Delta", 1000, 1000);
 			MetaDraw md = d.PannelloMetaDraw;
 			Seleziona(d, "SYM_");
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			Rectangle originale = md.ObjGetBounds(CoordType.Logical);
 			ProgramHub.CmdCopia();
 			Ui.Then(f => { Ui.Get<NumericUpDown>(f, "numHorizontalGrid").Value = 10; Ui.Get<Button>(f, "btnOk").PerformClick(); });
 			ProgramHub.CmdIncollaSpecialeConDelta();
 			Assert.True(Ui.Done);
 			Assert.Equal(2, Count(md, "SYM_"));
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE | FindTagsFlags.FindNext);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG | FindTagsFlags.FindNext);
 			Rectangle copia = md.ObjGetBounds(CoordType.Logical);
 			Assert.True(copia.X > originale.X);
 			Assert.Equal(originale.Size, copia.Size);
@@ -426,7 +455,7 @@ namespace CalmeRex.Tests
 			MetaDraw md = d.PannelloMetaDraw;
 			Seleziona(d, "SYM_");
 			d.MuoviOggetti(MDMove.MDM_ChangeLayer, 2);
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			Assert.Equal(2, md.get_ObjTags("Layer"));
 		}
 
@@ -445,12 +474,12 @@ namespace CalmeRex.Tests
 			Rectangle s = Ennesimo(md, n);
 			dimensione = s.Size;
 			string id = (string)md.get_ObjTags("ID");
-			Point[] centri = new Point[md.FindObjectTags("ID", "SHS_" + id, FindTagsFlags.mdftStartsWithNE)];
+			Point[] centri = new Point[md.FindObjectTags("ID", "SHS_" + id, FindTagsFlags.IS_USER_DEF_TAG)];
 			for (int i = 0; i < centri.Length; i++)
 			{
 				Rectangle r = md.ObjGetBounds(CoordType.Logical);
 				centri[i] = new Point(r.X + r.Width / 2 - s.X, r.Y + r.Height / 2 - s.Y);
-				md.FindObjectTags("ID", "SHS_" + id, FindTagsFlags.mdftStartsWithNE | FindTagsFlags.FindNext);
+				md.FindObjectTags("ID", "SHS_" + id, FindTagsFlags.IS_USER_DEF_TAG | FindTagsFlags.FindNext);
 			}
 			return centri;
 		}
@@ -458,8 +487,8 @@ namespace CalmeRex.Tests
 		/// <summary>Makes the n-th placed symbol current and gives its bounds.</summary>
 		private static Rectangle Ennesimo(MetaDraw md, int n)
 		{
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
-			for (int i = 0; i < n; i++) md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE | FindTagsFlags.FindNext);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
+			for (int i = 0; i < n; i++) md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG | FindTagsFlags.FindNext);
 			return md.ObjGetBounds(CoordType.Logical);
 		}
 
@@ -527,11 +556,11 @@ namespace CalmeRex.Tests
 			Simbolo(d, "Lamp", 26000, 20000);
 			Size s;
 			Point[] valvola = Hotspot(md, 0, out s), lampada = Hotspot(md, 1, out s);
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			int x = md.ObjGetBounds(CoordType.Logical).X;
 			Menu("menuEdit", "menuEditSelezionalayer");
 			Key(d, Keys.Right);
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			Assert.True(md.ObjGetBounds(CoordType.Logical).X > x);
 			Vicini(valvola, Hotspot(md, 0, out s));
 			Vicini(lampada, Hotspot(md, 1, out s));
@@ -547,9 +576,9 @@ namespace CalmeRex.Tests
 			MetaDraw md = d.PannelloMetaDraw;
 			Seleziona(d, "SYM_");
 			ProgramHub.CmdTrasforma(MDTransform.MDT_VAlignLeft);
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			int x = md.ObjGetBounds(CoordType.Logical).X;
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE | FindTagsFlags.FindNext);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG | FindTagsFlags.FindNext);
 			Assert.Equal(x, md.ObjGetBounds(CoordType.Logical).X);
 		}
 
@@ -622,12 +651,16 @@ namespace CalmeRex.Tests
 			Disegno d = DrawingTests.NuovoDisegno("F11", "Schema");
 			MetaDraw md = d.PannelloMetaDraw;
 			d.GrigliaVisibile = true;
+			md.FindObjectTags("GridLine", true, FindTagsFlags.mdGtAnyValue);
+			Rectangle griglia = md.ObjGetBounds(CoordType.Logical);
 			Key(d, Keys.F11);
 			md.FindObjectTags("GridLine", true, FindTagsFlags.mdGtAnyValue);
 			Assert.False(md.ObjVisible);
 			typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(md, new object[] { new KeyEventArgs(Keys.F11) });
 			md.FindObjectTags("GridLine", true, FindTagsFlags.mdGtAnyValue);
 			Assert.True(md.ObjVisible);
+			// Its lines are back where they were.
+			Assert.Equal(griglia, md.ObjGetBounds(CoordType.Logical));
 		}
 
 		[Fact]
@@ -661,6 +694,8 @@ namespace CalmeRex.Tests
 			int attivo = d.IdLayerCorrente;
 			click.Invoke(grid, new object[] { grid[1, 2] });
 			Assert.False(((CalmeRex.Classes.Layers.Layer)d.ListaLayers[1]).Visibile);
+			d.PannelloMetaDraw.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
+			Assert.False(d.PannelloMetaDraw.ObjVisible);
 			typeof(SourceGrid.Cells.Cell).GetMethod("ChangeValue", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid[2, 1], new object[] { "Tubi" });
 			Assert.Equal("Tubi", ((CalmeRex.Classes.Layers.Layer)d.ListaLayers[attivo]).Nome);
 		}
@@ -674,19 +709,17 @@ namespace CalmeRex.Tests
 			Trascina(d, new Point(1000, 1000), new Point(1600, 1600));
 			Bottone("BottoneSelezione");
 			Clic(d, new Point(1000, 1300));
-			// The right click makes the circle current before the menu opens.
-			Assert.True(Oggetto(md, () => md.ObjType == ObjectTypes.Ellipse));
-			MethodInfo converti = typeof(Disegno).GetMethod("contextArco_Click", BindingFlags.Instance | BindingFlags.NonPublic);
 			Ui.Then(f => { Ui.All(f).OfType<NumericUpDown>().Last().Value = 90; ((Button)f.AcceptButton).PerformClick(); });
-			converti.Invoke(d, new object[] { null, EventArgs.Empty });
+			CatalogueTests.MenuContestuale(d, "contextArco_Click");
 			Assert.True(Ui.Done);
 			Assert.False(Oggetto(md, () => md.ObjType == ObjectTypes.Ellipse));
 			Assert.True(Oggetto(md, () => md.ObjType == ObjectTypes.MDOT_Arc));
 			Assert.Equal(90, md.get_ObjTags("Delta"));
 
-			MethodInfo modifica = typeof(Disegno).GetMethod("contextModificaArco_Click", BindingFlags.Instance | BindingFlags.NonPublic);
+			Rectangle arco = md.ObjGetBounds(CoordType.Logical);
+			Clic(d, new Point(arco.X + arco.Width / 2, arco.Y + arco.Height / 2));
 			Ui.Then(f => { Ui.All(f).OfType<NumericUpDown>().Last().Value = 180; ((Button)f.AcceptButton).PerformClick(); });
-			modifica.Invoke(d, new object[] { null, EventArgs.Empty });
+			CatalogueTests.MenuContestuale(d, "contextModificaArco_Click");
 			Assert.True(Ui.Done);
 			Assert.True(Oggetto(md, () => md.ObjType == ObjectTypes.MDOT_Arc));
 			Assert.Equal(180, md.get_ObjTags("Delta"));
@@ -706,12 +739,12 @@ namespace CalmeRex.Tests
 			Ui.Then(f => { Ui.Get<RadioButton>(f, "rbTop").PerformClick(); f.Close(); });
 			typeof(CalmeRex.Controls.CtrlProprieta).GetMethod("button1_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { null, EventArgs.Empty });
 			Assert.True(Ui.Done);
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			Assert.Equal(MDPosizioneDesignazione.MDPD_Top.ToString(), md.get_ObjTags("PosizioneDes").ToString());
 			// The part-list check box.
 			CheckBox inDistinta = Ui.Get<CheckBox>(panel, "chkMostraInElenco");
 			inDistinta.Checked = !inDistinta.Checked;
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.mdftStartsWithNE);
+			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
 			Assert.Equal(inDistinta.Checked, md.get_ObjTags("MostraDistinta"));
 		}
 
@@ -726,6 +759,9 @@ namespace CalmeRex.Tests
 			d.Zoom(MDZoom.MDZ_Out);
 			d.Zoom(MDZoom.MDZ_Out);
 			Assert.True(md.ZoomFactor < prima);
+			// Zooming out stops at the smallest step, with the sheet still in view.
+			for (int i = 0; i < 8; i++) d.Zoom(MDZoom.MDZ_Out);
+			Assert.True(md.ZoomFactor >= ProgramHub.FattoreZoom - 0.001, md.ZoomFactor.ToString());
 		}
 	}
 }
