@@ -15,7 +15,7 @@ namespace BTIS.MetaDraw
 	{
 		private Point? _press, _drag;
 		private bool _moving;
-		private MDObject _hotspot;
+		private MDObject _hotspot, _building;
 		private TextBox _editor;
 
 		#region Painting
@@ -130,7 +130,9 @@ namespace BTIS.MetaDraw
 			if (string.IsNullOrEmpty(o.Text)) return;
 			FontStyle fs = (o.Bold || o.TextStyle == TextStyle.TXS_BOLD ? FontStyle.Bold : 0) | (o.Italic ? FontStyle.Italic : 0)
 				| (o.Underline ? FontStyle.Underline : 0) | (o.Strikethru ? FontStyle.Strikeout : 0);
-			float em = Math.Max(0.01f, o.FontSize * 25.4f / 72f * LogicPerMm);
+			// Font points are of the program's millimetre, ten times the page's logical units per millimetre
+			// (the title block's 4 mm rows, at 100 units per mm, hold its 8-point texts).
+			float em = Math.Max(0.01f, o.FontSize * 25.4f / 72f * LogicPerMm * 10);
 			using (Font f = new Font(o.FontName ?? "Arial", em, fs, GraphicsUnit.Pixel))
 			using (Brush b = new SolidBrush(o.TextColor))
 			using (StringFormat sf = new StringFormat())
@@ -212,9 +214,10 @@ namespace BTIS.MetaDraw
 			base.OnMouseDown(e);
 		}
 
-		// A double click opens the object under the mouse.
+		// A double click ends a polyline or polygon being drawn, or opens the object under the mouse.
 		protected override void OnMouseDoubleClick(MouseEventArgs e)
 		{
+			if (_building != null) { EndBuilding(); base.OnMouseDoubleClick(e); return; }
 			MDObject hit = e.Button == MouseButtons.Left && Mode == 0 ? HitTest(e.Location) : null;
 			if (hit != null)
 			{
@@ -253,6 +256,7 @@ namespace BTIS.MetaDraw
 					if (a != b) { MoveObjects(b.X - a.X, b.Y - a.Y, 0); RaiseChange(ChangeType.Move, SELECTION); }
 				}
 				else if (Mode == 11 && a != b) Zoom(Rect(a, b));
+				else if (Mode == 3 || Mode == 4) AddVertex(Snap(a), Snap(b));
 				else if (Mode > 1) Draw(a, b);
 				_moving = false;
 				Invalidate();
@@ -280,18 +284,9 @@ namespace BTIS.MetaDraw
 		{
 			ObjectTypes t;
 			if (!ModeTypes.TryGetValue(Mode, out t)) return;
-			if (GridAlign && GridWidth > 0 && GridHeight > 0)
-			{
-				a = new Point((int)Math.Round((double)a.X / GridWidth) * GridWidth, (int)Math.Round((double)a.Y / GridHeight) * GridHeight);
-				b = new Point((int)Math.Round((double)b.X / GridWidth) * GridWidth, (int)Math.Round((double)b.Y / GridHeight) * GridHeight);
-			}
-			if (t == ObjectTypes.Polygon)
-			{
-				AddObject(t, Rect(a, b));
-				Rectangle r = Rect(a, b);
-				ObjSetParams(0, 3, new[] { new Point(r.X, r.Bottom), new Point(r.X + r.Width / 2, r.Y), new Point(r.Right, r.Bottom) });
-			}
-			else if (HasPoints(t)) AddObject(t, a.X, a.Y, b.X, b.Y);
+			a = Snap(a);
+			b = Snap(b);
+			if (HasPoints(t)) AddObject(t, a.X, a.Y, b.X, b.Y);
 			else AddObject(t, Rect(a, b));
 			MDObject o = Cur;
 			if (o.IsText) { o.Text = ""; OpenEditor(o); }
@@ -299,6 +294,38 @@ namespace BTIS.MetaDraw
 			// The object is finished at once; a text once its text is typed (CommitEditor).
 			if (!o.IsText && _byHandle.ContainsKey(o.Handle)) RaiseChange(ChangeType.AfterInsert, o.Handle);
 			if (_byHandle.ContainsKey(o.Handle)) _current = o.Handle;
+		}
+
+		private Point Snap(Point p)
+		{
+			if (!GridAlign || GridWidth <= 0 || GridHeight <= 0) return p;
+			return new Point((int)Math.Round((double)p.X / GridWidth) * GridWidth, (int)Math.Round((double)p.Y / GridHeight) * GridHeight);
+		}
+
+		// A polyline or polygon takes a point at each click (a drag gives its first side) until a double click.
+		private void AddVertex(Point a, Point b)
+		{
+			if (_building == null || !_byHandle.ContainsKey(_building.Handle))
+			{
+				AddObject(ModeTypes[Mode], a.X, a.Y, b.X, b.Y);
+				_building = Cur;
+				return;
+			}
+			_building.Points.Add(b);
+			_building.FitBoundsToPoints();
+			_current = _building.Handle;
+		}
+
+		private void EndBuilding()
+		{
+			MDObject o = _building;
+			_building = null;
+			for (int i = o.Points.Count - 1; i > 0; i--) if (o.Points[i] == o.Points[i - 1]) o.Points.RemoveAt(i);
+			o.FitBoundsToPoints();
+			RaiseChange(ChangeType.InsertObject, o.Handle);
+			if (_byHandle.ContainsKey(o.Handle)) RaiseChange(ChangeType.AfterInsert, o.Handle);
+			if (_byHandle.ContainsKey(o.Handle)) _current = o.Handle;
+			Invalidate();
 		}
 
 		// A plain in-place box for the text of a new text object.

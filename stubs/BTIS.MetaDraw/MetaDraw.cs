@@ -575,7 +575,8 @@ namespace BTIS.MetaDraw
 		#endregion
 
 		#region Styles of the current object (of the template for the next drawn object)
-		private MDObject StyleTarget { get { return Cur ?? _lineTemplate; } }
+		// The page's styles are those of the next objects drawn.
+		private MDObject StyleTarget { get { MDObject o = Cur; return o == null || o == _page ? _lineTemplate : o; } }
 		private void Restyle(Action<MDObject> set) { set(StyleTarget); Invalidate(); }
 
 		[Browsable(false)] public TextVAlign TextVAlign { get { return StyleTarget.TextVAlign; } set { Restyle(o => o.TextVAlign = value); } }
@@ -615,7 +616,9 @@ namespace BTIS.MetaDraw
 		private float _zoom = 1;
 		// Kept to thousandths (a percentage with one decimal), so steps of 0.2 land on 0.2 exactly.
 		[Browsable(false)] public float ZoomFactor { get { return _zoom; } set { _zoom = value > 0 ? Math.Max(0.001f, (float)Math.Round(value, 3)) : 1; Invalidate(); } }
-		[Browsable(false)] public EditMode EditMode { get; set; }
+		private EditMode _editMode;
+		// Another mode ends a polyline or polygon being drawn.
+		[Browsable(false)] public EditMode EditMode { get { return _editMode; } set { _editMode = value; if (_building != null) EndBuilding(); } }
 		[Browsable(false)] public int PicWidth { get; set; }
 		[Browsable(false)] public int PicHeight { get; set; }
 		[Browsable(false)] public bool Redraw { get { return _redraw; } set { _redraw = value; if (value) Invalidate(); } }

@@ -256,6 +256,24 @@ namespace CalmeRex.Tests
 		}
 
 		[Fact]
+		public void The_polyline_and_polygon_tools_take_a_point_at_each_click_until_a_double_click()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Spezzata", "Schema");
+			MetaDraw md = d.PannelloMetaDraw;
+			Point[] punti = { new Point(1000, 1000), new Point(2000, 1000), new Point(2000, 2000), new Point(1000, 2500) };
+			foreach (string strumento in new[] { "BottonePolilinea", "BottonePoligono" })
+			{
+				Bottone(strumento);
+				foreach (Point p in punti) Clic(d, p);
+				Point ultimo = md.LogicToClient(punti[3]);
+				typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+					.Invoke(md, new object[] { new MouseEventArgs(MouseButtons.Left, 2, ultimo.X, ultimo.Y, 0) });
+				Assert.Equal(4, (int)md.ObjGetParams(0, 0));
+				Assert.Equal(strumento == "BottonePolilinea" ? ObjectTypes.PolyLine : ObjectTypes.Polygon, md.ObjType);
+			}
+		}
+
+		[Fact]
 		public void Esc_ends_the_current_tool()
 		{
 			Disegno d = DrawingTests.NuovoDisegno("Esc", "Schema");
@@ -607,11 +625,23 @@ namespace CalmeRex.Tests
 			Assert.Equal(0, md.FindObjectTags("Squadratura", true, FindTagsFlags.mdGtAnyValue));
 			d.MarginiVisibili = true;
 			Assert.True(md.FindObjectTags("Squadratura", true, FindTagsFlags.mdGtAnyValue) > 0);
-			d.CartiglioVisibile = true;
+			if (d.CartiglioVisibile) Menu("menuVisualizza", "menuVisualizzaCartiglio");
+			Menu("menuVisualizza", "menuVisualizzaCartiglio");
 			Assert.True(md.FindObjectTags("Cartiglio", true, FindTagsFlags.mdGtAnyValue) > 0);
 			Assert.True(md.ObjVisible);
+			// Its lines are drawn in solid black.
+			int linee = 0;
+			for (md.ObjMove(ObjMove.Child); md.Current != 0; md.ObjMove(ObjMove.Next))
+				if (md.ObjType == ObjectTypes.Line)
+				{
+					linee++;
+					Assert.Equal(Color.Black.ToArgb(), md.LineColor.ToArgb());
+					Assert.Equal(LineStyle.Solid, md.LineStyle);
+				}
+			Assert.True(linee > 10);
+			md.FindObjectTags("Cartiglio", true, FindTagsFlags.mdGtAnyValue);
 			// The title block is kept, hidden.
-			d.CartiglioVisibile = false;
+			Menu("menuVisualizza", "menuVisualizzaCartiglio");
 			md.FindObjectTags("Cartiglio", true, FindTagsFlags.mdGtAnyValue);
 			Assert.False(md.ObjVisible);
 		}
