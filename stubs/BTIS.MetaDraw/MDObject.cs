@@ -91,6 +91,8 @@ namespace BTIS.MetaDraw
 			double sy = from.Height == 0 ? 1 : (double)to.Height / from.Height;
 			Func<Point, Point> f = p => new Point(to.X + (int)Math.Round((p.X - from.X) * sx), to.Y + (int)Math.Round((p.Y - from.Y) * sy));
 			for (int i = 0; i < Points.Count; i++) Points[i] = f(Points[i]);
+			// Text scales with its box.
+			if (IsText && from.Height != 0 && to.Height != 0) FontSize *= (float)sy;
 			foreach (MDObject c in Children) c.Fit(Rectangle.FromLTRB(f(c.Bounds.Location).X, f(c.Bounds.Location).Y, f(new Point(c.Bounds.Right, c.Bounds.Bottom)).X, f(new Point(c.Bounds.Right, c.Bounds.Bottom)).Y));
 			Bounds = to;
 		}

@@ -130,9 +130,9 @@ namespace BTIS.MetaDraw
 			if (string.IsNullOrEmpty(o.Text)) return;
 			FontStyle fs = (o.Bold || o.TextStyle == TextStyle.TXS_BOLD ? FontStyle.Bold : 0) | (o.Italic ? FontStyle.Italic : 0)
 				| (o.Underline ? FontStyle.Underline : 0) | (o.Strikethru ? FontStyle.Strikeout : 0);
-			// Font points are of the program's millimetre, ten times the page's logical units per millimetre
-			// (the title block's 4 mm rows, at 100 units per mm, hold its 8-point texts).
-			float em = Math.Max(0.01f, o.FontSize * 25.4f / 72f * LogicPerMm * 10);
+			// Font points are of the program's millimetre, the page's logical width over its original width
+			// whatever the scale units (a drawing's title block has 100 units per mm, a diagram 1).
+			float em = Math.Max(0.01f, o.FontSize * 25.4f / 72f * (OrigWidth > 0 && PicWidth > 0 ? PicWidth / OrigWidth : LogicPerMm));
 			using (Font f = new Font(o.FontName ?? "Arial", em, fs, GraphicsUnit.Pixel))
 			using (Brush b = new SolidBrush(o.TextColor))
 			using (StringFormat sf = new StringFormat())

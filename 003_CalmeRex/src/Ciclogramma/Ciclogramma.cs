@@ -2276,12 +2276,8 @@ namespace CalmeRex.Ciclogramma
 
 		private void Tool_Help_Click(object sender, EventArgs e)
 		{
-			System.Diagnostics.Process processo = new System.Diagnostics.Process();
-			if (File.Exists(MDHUB.PathEseguibile + "\\easyscheme.chm"))
-			{
-				processo.StartInfo.FileName = MDHUB.PathEseguibile + "\\easyscheme.chm";
-				processo.Start();
-			}
+			// The main window's help, which also opens it where Mono cannot start a document.
+			MDHUB.CmdAiuto();
 		}
 
 		#endregion
