@@ -28,6 +28,16 @@ namespace CalmeRex.Tests
 			return ProgramHub.DisegnoCorrente;
 		}
 
+		/// <summary>File > New > Drawing once more, in the open project, which is saved first.</summary>
+		private static Disegno AltroDisegno(string nome)
+		{
+			Ui.Then(f => { Ui.Get<TextBox>(f, "tbNome").Text = nome; Ui.Get<ComboBox>(f, "cbFormato").SelectedIndex = 1; Ui.Get<Button>(f, "btnOk").PerformClick(); });
+			Ui.Answer(DialogResult.OK);
+			ProgramHub.CmdNuovoDisegno();
+			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
+			return ProgramHub.DisegnoCorrente;
+		}
+
 		[Fact]
 		public void New_drawing_opens_a_tab_and_writes_the_mddraw_and_the_project()
 		{
@@ -142,11 +152,7 @@ namespace CalmeRex.Tests
 		public void Ctrl_page_keys_switch_between_open_drawings()
 		{
 			Disegno primo = NuovoDisegno("DueDisegni", "Uno");
-			Ui.Then(f => { Ui.Get<TextBox>(f, "tbNome").Text = "Due"; Ui.Get<ComboBox>(f, "cbFormato").SelectedIndex = 1; Ui.Get<Button>(f, "btnOk").PerformClick(); });
-			Ui.Answer(DialogResult.OK);
-			ProgramHub.CmdNuovoDisegno();
-			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
-			Disegno secondo = ProgramHub.DisegnoCorrente;
+			Disegno secondo = AltroDisegno("Due");
 			Assert.NotSame(primo, secondo);
 			typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
 				.Invoke(secondo.PannelloMetaDraw, new object[] { new KeyEventArgs(Keys.Control | Keys.PageDown) });
@@ -270,14 +276,10 @@ namespace CalmeRex.Tests
 		public void Closing_the_selected_drawing_shows_the_other_one()
 		{
 			Disegno primo = NuovoDisegno("Chiudi", "Uno");
-			Ui.Then(f => { Ui.Get<TextBox>(f, "tbNome").Text = "Due"; Ui.Get<ComboBox>(f, "cbFormato").SelectedIndex = 1; Ui.Get<Button>(f, "btnOk").PerformClick(); });
-			Ui.Answer(DialogResult.OK);
-			ProgramHub.CmdNuovoDisegno();
-			Disegno secondo = ProgramHub.DisegnoCorrente;
+			AltroDisegno("Due");
 			Ui.Answer(DialogResult.No);
 			EditingTests.Menu("menuFile", "menuFileChiudidisegno");
 			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
-			TabControl tc = (TabControl)primo.Parent.Parent;
 			Assert.Same(primo, ProgramHub.DisegnoCorrente);
 			Assert.True(Ui.Mostrato(primo));
 			Assert.Single(Schede());
