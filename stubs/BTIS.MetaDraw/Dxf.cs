@@ -1,5 +1,5 @@
 // Stand-in for the commercial BTIS.MetaDraw drawing control: the minimal DXF it writes and the
-// LINE entities it reads back for a picture's size and drawing.
+// LINE and CIRCLE entities it reads back for a picture's size and drawing.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -63,22 +63,29 @@ namespace BTIS.MetaDraw
 			return sb.ToString();
 		}
 
-		/// <summary>The LINE entities of a DXF file, with y pointing down as on the page.</summary>
+		/// <summary>The LINE entities of a DXF file, and its CIRCLE entities as 36 segments, with y pointing down as on the page.</summary>
 		public static List<PointF[]> Lines(byte[] data)
 		{
 			string[] t = Encoding.ASCII.GetString(data).Replace("\r", "").Split('\n');
 			List<PointF[]> lines = new List<PointF[]>();
 			for (int i = 0; i + 1 < t.Length; i += 2)
 			{
-				if (t[i].Trim() != "0" || t[i + 1].Trim() != "LINE") continue;
-				double[] v = new double[4];
+				string entity = t[i + 1].Trim();
+				if (t[i].Trim() != "0" || (entity != "LINE" && entity != "CIRCLE")) continue;
+				double[] v = new double[5];
 				for (int j = i + 2; j + 1 < t.Length && t[j].Trim() != "0"; j += 2)
 				{
-					int k = Array.IndexOf(new[] { "10", "20", "11", "21" }, t[j].Trim());
+					int k = Array.IndexOf(new[] { "10", "20", "11", "21", "40" }, t[j].Trim());
 					double d;
 					if (k >= 0 && double.TryParse(t[j + 1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out d)) v[k] = d;
 				}
-				lines.Add(new[] { new PointF((float)v[0], (float)-v[1]), new PointF((float)v[2], (float)-v[3]) });
+				if (entity == "LINE") lines.Add(new[] { new PointF((float)v[0], (float)-v[1]), new PointF((float)v[2], (float)-v[3]) });
+				else
+					for (int n = 0; n < 36; n++)
+					{
+						double a = n * Math.PI / 18, b = (n + 1) * Math.PI / 18;
+						lines.Add(new[] { new PointF((float)(v[0] + v[4] * Math.Cos(a)), (float)-(v[1] + v[4] * Math.Sin(a))), new PointF((float)(v[0] + v[4] * Math.Cos(b)), (float)-(v[1] + v[4] * Math.Sin(b))) });
+					}
 			}
 			return lines;
 		}

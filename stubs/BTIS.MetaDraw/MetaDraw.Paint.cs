@@ -61,6 +61,8 @@ namespace BTIS.MetaDraw
 			}
 		}
 
+		private float TextLogicPerMm { get { return OrigWidth > 0 && PicWidth > 0 ? PicWidth / OrigWidth : LogicPerMm; } }
+
 		private void Draw(Graphics g, MDObject o, float s, bool marks)
 		{
 			if ((!o.Visible && !ShowInvisible) || o.Collapsed) return;
@@ -132,7 +134,7 @@ namespace BTIS.MetaDraw
 				| (o.Underline ? FontStyle.Underline : 0) | (o.Strikethru ? FontStyle.Strikeout : 0);
 			// Font points are of the program's millimetre, the page's logical width over its original width
 			// whatever the scale units (a drawing's title block has 100 units per mm, a diagram 1).
-			float em = Math.Max(0.01f, o.FontSize * 25.4f / 72f * (OrigWidth > 0 && PicWidth > 0 ? PicWidth / OrigWidth : LogicPerMm));
+			float em = Math.Max(0.01f, o.FontSize * 25.4f / 72f * TextLogicPerMm);
 			using (Font f = new Font(o.FontName ?? "Arial", em, fs, GraphicsUnit.Pixel))
 			using (Brush b = new SolidBrush(o.TextColor))
 			using (StringFormat sf = new StringFormat())
@@ -145,7 +147,11 @@ namespace BTIS.MetaDraw
 					r = new Rectangle(r.X, r.Y, (int)size.Width + 1, (int)size.Height + 1);
 				}
 				if (o.TextStyle == TextStyle.Box) using (Pen p = new Pen(o.LineColor)) g.DrawRectangle(p, r);
-				g.DrawString(o.Text, f, b, r, sf);
+				// Placed by hand at a point: Mono's printer Graphics drops text laid out in a rectangle.
+				SizeF t = g.MeasureString(o.Text, f);
+				float x = sf.Alignment == StringAlignment.Center ? r.X + (r.Width - t.Width) / 2 : sf.Alignment == StringAlignment.Far ? r.Right - t.Width : r.X;
+				float y = sf.LineAlignment == StringAlignment.Center ? r.Y + (r.Height - t.Height) / 2 : sf.LineAlignment == StringAlignment.Far ? r.Bottom - t.Height : r.Y;
+				g.DrawString(o.Text, f, b, x, y);
 			}
 		}
 

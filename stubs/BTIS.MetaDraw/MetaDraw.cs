@@ -174,7 +174,17 @@ namespace BTIS.MetaDraw
 		public ObjectTypes ObjType
 		{
 			get { MDObject o = Cur; return o == null ? ObjectTypes.OT_NULL : o.Type; }
-			set { MDObject o = Cur; if (o != null) o.Type = value; Invalidate(); }
+			set
+			{
+				MDObject o = Cur;
+				if (o == null) return;
+				// An ellipse made a polygon or polyline keeps its outline as points.
+				if (o.Type == ObjectTypes.Ellipse && HasPoints(value) && o.Points.Count == 0)
+					for (int i = 0; i < 36; i++)
+						o.Points.Add(new Point(o.Bounds.X + (int)Math.Round(o.Bounds.Width / 2.0 * (1 + Math.Cos(i * Math.PI / 18))), o.Bounds.Y + (int)Math.Round(o.Bounds.Height / 2.0 * (1 + Math.Sin(i * Math.PI / 18)))));
+				o.Type = value;
+				Invalidate();
+			}
 		}
 
 		public int get_ObjCount(ObjHandle which)
@@ -916,35 +926,58 @@ namespace BTIS.MetaDraw
 					File.WriteAllText(path, Dxf.Write(AllObjects().Where(o => o.Visible && !o.IsGroup), BoundsOf), System.Text.Encoding.ASCII);
 				else
 				{
-					Rectangle page = new Rectangle(0, 0, PicWidth, PicHeight);
-					float s = Math.Min(2000f / Math.Max(1, page.Width), 2000f / Math.Max(1, page.Height));
-					using (Bitmap bmp = new Bitmap(Math.Max(1, (int)(page.Width * s)), Math.Max(1, (int)(page.Height * s))))
+					// The selection's extent (the page without one) at 200 dots per inch of the
+					// program's millimetre, or the screen as it is; 1 bit deep for the bilevel type.
+					List<MDObject> sel = Selected();
+					Rectangle area = src == PictureSource.mddsSelection && sel.Count > 0 ? Union(sel) : new Rectangle(0, 0, PicWidth, PicHeight);
+					if (src == PictureSource.MD_SOURCE_SCREEN) area = Rectangle.FromLTRB(ClientToLogicX(0), ClientToLogicY(0), ClientToLogicX(ClientSize.Width), ClientToLogicY(ClientSize.Height));
+					float s = Math.Min(200 / 25.4f / TextLogicPerMm, 8000f / Math.Max(1, Math.Max(area.Width, area.Height)));
+					using (Bitmap bmp = new Bitmap(Math.Max(1, (int)(area.Width * s)), Math.Max(1, (int)(area.Height * s))))
 					{
 						using (Graphics g = Graphics.FromImage(bmp))
 						{
 							g.Clear(Color.White);
 							g.ScaleTransform(s, s);
+							g.TranslateTransform(-area.X, -area.Y);
 							DrawAll(g, s, false);
 						}
-						bmp.Save(path, ImageFormat.Tiff);
+						if (type == PictureType.mddtTiff1Bit) Tiff1Bit.Write(path, bmp, (int)Math.Round(s * TextLogicPerMm * 25.4f));
+						else bmp.Save(path, ImageFormat.Tiff);
 					}
 				}
 			}
 			catch (IOException e) { throw new CMetaDrawException(CMetaDrawException.FileInUse, e.Message); }
 		}
 
-		/// <summary>Draws the drawing into a printer's Graphics, fitted to its page when asked.</summary>
+		/// <summary>
+		/// Draws the drawing into a printer's Graphics from the page's corner, at its real size in the
+		/// program's millimetres: a whole page (ExportUnits) is fitted to the paper when larger, a
+		/// drawing fitted to the sheet (ExportScaleToFit) takes the zoom the program worked out.
+		/// </summary>
 		public void ExportDC(Graphics g)
 		{
-			RectangleF area = g.VisibleClipBounds;
-			float s = (ExportOptions & ExportFlags.ExportScaleToFit) != 0 && PicWidth > 0 && PicHeight > 0
-				? Math.Min(area.Width / PicWidth, area.Height / PicHeight) : Scale;
-			// A control never shown (no zoom yet) prints at its own units.
-			if (!(s > 0) || float.IsInfinity(s)) s = 1;
+			RectangleF paper = g.VisibleClipBounds;
+			GraphicsUnit unit = g.PageUnit;
+			float perInch = unit == GraphicsUnit.Display ? 100 : unit == GraphicsUnit.Document ? 300 : unit == GraphicsUnit.Point ? 72
+				: unit == GraphicsUnit.Millimeter ? 25.4f : unit == GraphicsUnit.Inch ? 1 : g.DpiX;
+			if (paper.Width <= 0 || paper.Height <= 0)
+			{
+				// Mono's printer Graphics has no clip bounds, and places text in points whatever the
+				// page unit: drawn in points, on the default paper.
+				g.PageUnit = GraphicsUnit.Point;
+				perInch = 72;
+				System.Drawing.Printing.PaperSize size = new System.Drawing.Printing.PrinterSettings().DefaultPageSettings.PaperSize;
+				paper = new RectangleF(0, 0, size.Width * 0.72f, size.Height * 0.72f);
+			}
+			float s = perInch / 25.4f / TextLogicPerMm;
+			if ((ExportOptions & ExportFlags.ExportUnits) != 0 && PicWidth > 0 && PicHeight > 0)
+				s = Math.Min(s, Math.Min(paper.Width / PicWidth, paper.Height / PicHeight));
+			else if ((ExportOptions & ExportFlags.ExportScaleToFit) != 0) s *= ZoomFactor;
 			GraphicsState st = g.Save();
 			g.ScaleTransform(s, s);
 			DrawAll(g, s, false);
 			g.Restore(st);
+			g.PageUnit = unit;
 		}
 		#endregion
 

@@ -127,6 +127,8 @@ namespace CalmeRex.Classes
 
                 oPreview.Document = this;
                 oPreview.ShowDialog();
+                // Mono leaves the preview's print controller on the document; the next preview or print needs its own.
+                this.PrintController = new StandardPrintController();
 
             }
         }

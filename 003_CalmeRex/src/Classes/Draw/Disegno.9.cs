@@ -454,6 +454,10 @@ namespace CalmeRex.Classes.Draw
 							printableArea.Height = pw.DefaultPageSettings.PrintableArea.Width;
 							printableArea.Width = pw.DefaultPageSettings.PrintableArea.Height;
 						}
+						// Mono leaves the printable area empty: the whole paper stands for it.
+						PaperSize carta = pw.DefaultPageSettings.PaperSize;
+						if (printableArea.Width <= 0 || printableArea.Height <= 0)
+							printableArea = pw.DefaultPageSettings.Landscape ? new RectangleF(0, 0, carta.Height, carta.Width) : new RectangleF(0, 0, carta.Width, carta.Height);
 
 						double lW = dimensioneFoglio.Width / 0.254;
 						double lH = dimensioneFoglio.Height / 0.254;
