@@ -98,6 +98,24 @@ namespace CalmeRex.Tests
 		}
 
 		[Fact]
+		public void Insert_component_on_a_selected_symbol_assigns_it_a_product()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("InserisciSuSimbolo", "Schema");
+			SelvaTec.XmlEngine.XmlEngine valvola = new SelvaTec.XmlEngine.XmlEngine();
+			valvola.LoadDocument(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", "Valve.mdsmb"));
+			d.AggiungiSimbolo(valvola, 1000, 1000);
+			EditingTests.Clic(d, new Point(1500, 1150));
+			string dialogo = null;
+			Ui.Then(f => { dialogo = f.GetType().Name; DoppioClic(Ui.Get<DataGridView>(f, "Grid")); });
+			EditingTests.Menu("menuInserisci", "menuInserisciComponente");
+			Assert.True(Ui.Done);
+			// The product goes to the selected symbol, not to a new one.
+			Assert.Equal("SelArticoliSimbolo", dialogo);
+			Assert.Equal(1, d.PannelloMetaDraw.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG));
+			Assert.NotNull(d.PannelloMetaDraw.get_ObjTags("CodiceComponente"));
+		}
+
+		[Fact]
 		public void A_link_gets_a_code_typed_by_hand_and_loses_it_with_elimina()
 		{
 			Disegno d = DrawingTests.NuovoDisegno("CodiceLink", "Schema");

@@ -719,6 +719,11 @@ namespace CalmeRex.Classes.Draw
             if (iSelected >= 1)
             {
                 currentHandleList.Clear();
+                // The selection stays listed for Insert > Component, which reads it without saving it first.
+                ObjHandle ohCorrente = mdisegno.Current;
+                for (mdisegno.ObjMove(ObjMove.FirstSelected); mdisegno.Current != 0; mdisegno.ObjMove(ObjMove.NextSelected))
+                    currentHandleList.Add(mdisegno.Current);
+                mdisegno.Current = ohCorrente;
                 ProgramHub.MostraProprieta();
                 mdisegno.GridAlign = false;
             }
