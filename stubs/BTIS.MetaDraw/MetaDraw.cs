@@ -958,8 +958,8 @@ namespace BTIS.MetaDraw
 		{
 			RectangleF paper = g.VisibleClipBounds;
 			GraphicsUnit unit = g.PageUnit;
-			float perInch = unit == GraphicsUnit.Display ? 100 : unit == GraphicsUnit.Document ? 300 : unit == GraphicsUnit.Point ? 72
-				: unit == GraphicsUnit.Millimeter ? 25.4f : unit == GraphicsUnit.Inch ? 1 : g.DpiX;
+			// A printer's or a preview's page unit is Display, hundredths of an inch.
+			float perInch = unit == GraphicsUnit.Display ? 100 : g.DpiX;
 			if (paper.Width <= 0 || paper.Height <= 0)
 			{
 				// Mono's printer Graphics has no clip bounds, and places text in points whatever the
