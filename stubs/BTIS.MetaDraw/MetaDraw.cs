@@ -122,10 +122,10 @@ namespace BTIS.MetaDraw
 					// Still on the first object a find made current: the walk goes over what it found.
 					bool found = _current == FOUND || (_found.Count > 0 && cur == _found[0]);
 					// Past the end of a walk of the selection, the next walk goes over the selection again.
-					list = _current == SELECTION || (_current == 0 && _walkSelection) ? Selected() : found ? _found.Where(o => _byHandle.ContainsKey(o.Handle)).ToList()
+					_walkSelection = _current == SELECTION || (_current == 0 && _walkSelection);
+					list = _walkSelection ? Selected() : found ? _found.Where(o => _byHandle.ContainsKey(o.Handle)).ToList()
 						: cur != null && cur.Handle > 10 ? ListOf(cur) : _objects;
 					_walk = new List<MDObject>(list);
-					_walkSelection = _current == SELECTION;
 					_current = list.Count == 0 ? 0 : ((int)how == 1 ? list[0] : list[list.Count - 1]).Handle;
 					break;
 				case 2:
@@ -302,21 +302,25 @@ namespace BTIS.MetaDraw
 
 		// Client coordinates; of the visible top-level objects whose bounds, widened by
 		// HitSensitivity pixels, hold the point, the smallest (so a frame round the sheet does not
-		// hide what lies on it), the topmost among equals. A link is not hit on the objects it joins.
+		// hide what lies on it), the topmost among equals; one whose own bounds hold the point keeps
+		// it from a smaller one below that only the widening reaches (a hotspot over a link's end).
+		// A link is not hit on the objects it joins.
 		private MDObject HitTest(Point client)
 		{
 			Point p = ClientToLogic(client);
 			int tol = (int)Math.Ceiling(HitSensitivity / Scale) + 1;
 			MDObject hit = null;
 			long best = long.MaxValue;
+			bool inside = false;
 			for (int i = _objects.Count - 1; i >= 0; i--)
 			{
 				MDObject o = _objects[i];
 				Rectangle b = BoundsOf(o);
+				bool own = b.Contains(p);
 				b.Inflate(tol, tol);
 				long area = (long)b.Width * b.Height;
 				if (o.Type == ObjectTypes.Link && new[] { Obj(o.LinkFrom), Obj(o.LinkTo) }.Any(e => e != null && BoundsOf(e).Contains(p))) continue;
-				if (o.Visible && b.Contains(p) && area < best) { hit = o; best = area; }
+				if (o.Visible && b.Contains(p) && area < best && (own || !inside)) { hit = o; best = area; inside = own; }
 			}
 			return hit;
 		}
@@ -401,7 +405,6 @@ namespace BTIS.MetaDraw
 			{
 				foreach (MDObject o in matches) if (o.Parent == null) o.Selected = true;
 				Invalidate();
-				if (f == FindSelect && matches.Count > 0) RaiseChange(ChangeType.AfterSelect, SELECTION);
 			}
 			if ((f & FindNextFlag) != 0)
 			{

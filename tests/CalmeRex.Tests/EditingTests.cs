@@ -165,18 +165,27 @@ namespace CalmeRex.Tests
 		}
 
 		[Fact]
-		public void Select_all_then_an_arrow_key_moves_the_selection_by_the_grid()
+		public void Select_all_then_an_arrow_key_moves_the_objects_of_every_layer_with_their_hotspots()
 		{
-			Disegno d = ConValvola("Sposta");
+			Disegno d = DrawingTests.NuovoDisegno("Sposta", "Schema");
 			MetaDraw md = d.PannelloMetaDraw;
-			ProgramHub.CmdSelezionaTutto();
-			Assert.True(md.get_ObjCount(ObjHandle.SelList) > 0);
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
-			Rectangle prima = md.ObjGetBounds(CoordType.Logical);
+			Simbolo(d, "Cylinder", 1000, 1000);
+			Simbolo(d, "Cylinder", 3400, 1000);
+			SourceGrid.Grid grid = Ui.All(ProgramHub.ControlloLayer).OfType<SourceGrid.Grid>().Single();
+			MethodInfo click = typeof(SourceGrid.Grid).GetMethod("Click", BindingFlags.Instance | BindingFlags.NonPublic);
+			click.Invoke(grid, new object[] { grid[2, 0] });
+			Simbolo(d, "Cylinder", 1000, 2400);
+			click.Invoke(grid, new object[] { grid[1, 0] });
+			Size s;
+			Point[][] hotspot = Enumerable.Range(0, 3).Select(n => Hotspot(md, n, out s)).ToArray();
+			int[] x = Enumerable.Range(0, 3).Select(n => Ennesimo(md, n).X).ToArray();
+			Menu("menuEdit", "menuEditSelezionatutto");
 			Key(d, Keys.Right);
-			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG);
-			Rectangle dopo = md.ObjGetBounds(CoordType.Logical);
-			Assert.True(dopo.X > prima.X);
+			for (int n = 0; n < 3; n++)
+			{
+				Assert.True(Ennesimo(md, n).X > x[n]);
+				Vicini(hotspot[n], Hotspot(md, n, out s));
+			}
 		}
 
 		[Fact]
@@ -348,28 +357,22 @@ namespace CalmeRex.Tests
 		{
 			Disegno d = DrawingTests.NuovoDisegno("Anello", "Schema");
 			MetaDraw md = d.PannelloMetaDraw;
-			Point[] punti = { new Point(1500, 1500), new Point(3500, 1500), new Point(3500, 3500), new Point(1500, 3500) };
-			foreach (Point p in punti)
+			Point a = new Point(1000, 1000), b = new Point(1800, 1400), c = new Point(2400, 1400), p = new Point(2000, 1800);
+			foreach (Point punto in new[] { a, b, c, p })
 			{
 				Bottone("BottoneHotSpot");
-				Trascina(d, p, p);
+				Trascina(d, punto, punto);
 			}
-			Point[] centri = new Point[4];
-			md.FindObjectTags("ID", "HS_", FindTagsFlags.IS_USER_DEF_TAG);
-			for (int i = 0; i < 4; i++)
-			{
-				Rectangle r = md.ObjGetBounds(CoordType.Logical);
-				centri[i] = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
-				md.FindObjectTags("ID", "HS_", FindTagsFlags.IS_USER_DEF_TAG | FindTagsFlags.FindNext);
-			}
-			// A-B, B-C, D-A, C-D, each clicked at the hotspots' centres.
-			foreach (int[] coppia in new[] { new[] { 0, 1 }, new[] { 1, 2 }, new[] { 3, 0 }, new[] { 2, 3 } })
+			// A, a bend, B; then B-C, D-A and C-D, where C already ends the thin link B-C.
+			foreach (Point[] percorso in new[] { new[] { a, new Point(1800, 1000), b }, new[] { b, c }, new[] { p, a }, new[] { c, p } })
 			{
 				Bottone("BottoneLink");
-				foreach (int i in coppia) Trascina(d, centri[i], centri[i]);
+				foreach (Point punto in percorso) Trascina(d, punto, punto);
 			}
 			Assert.Equal(4, Count(md, "LINK_"));
 			Assert.Equal(0, md.FindObjectTags("LINKPATH", true, FindTagsFlags.mdGtAnyValue));
+			md.ObjectsHitTest(md.LogicToClient(c), HitTestFlags.SEARCH_ANY);
+			Assert.Equal(2, md.get_ObjTags("NumeroConnessioniUtilizzate"));
 		}
 
 		[Fact]
@@ -546,23 +549,28 @@ namespace CalmeRex.Tests
 			Disegno d = DrawingTests.NuovoDisegno("AllineaMenu", "Schema");
 			MetaDraw md = d.PannelloMetaDraw;
 			Simbolo(d, "Valve", 30000, 30000);
-			Simbolo(d, "Lamp", 20000, 20000);
 			Simbolo(d, "Cylinder", 26000, 24000);
-			// The three are told apart by their widths.
-			Func<int, int> largo = w => Enumerable.Range(0, 3).First(n => Ennesimo(md, n).Width == w);
-			int lampada = largo(600), cilindro = largo(2000), valvola = largo(1000);
+			Bottone("BottoneRettangolo");
+			Trascina(d, new Point(20000, 20000), new Point(22000, 20800));
+			Bottone("BottoneSelezione");
+			// The two are told apart by their widths.
+			int cilindro = Ennesimo(md, 0).Width == 2000 ? 0 : 1, valvola = 1 - cilindro;
 			Size s;
 			Point[] hotspot = Hotspot(md, cilindro, out s);
 			Rectangle fermo = Ennesimo(md, valvola);
-			d.SvuotaSelezione();
-			Ennesimo(md, lampada);
-			md.ObjSelected = true;
-			Ennesimo(md, cilindro);
-			md.ObjSelected = true;
+			// A click on the rectangle and a Ctrl+click on the cylinder, as a user selects them.
+			Clic(d, new Point(21000, 20400));
+			ProjectTests.Xdotool("windowfocus --sync " + md.FindForm().Handle);
+			ProjectTests.Xdotool("keydown ctrl");
+			Clic(d, new Point(27000, 24300));
+			ProjectTests.Xdotool("keyup ctrl");
 			Menu("menuAzioni", "menuAzioniAllinea", "menuAzioniAllineaVerticale", "menuAzioniAllineaVerticaleSinistra");
 			Assert.Equal(20000, Ennesimo(md, cilindro).X);
 			Vicini(hotspot, Hotspot(md, cilindro, out s));
 			Assert.Equal(fermo, Ennesimo(md, valvola));
+			CatalogueTests.MenuContestuale(d, "contextAllineaOrizzontaleAlto_Click");
+			Assert.Equal(20000, Ennesimo(md, cilindro).Y);
+			Vicini(hotspot, Hotspot(md, cilindro, out s));
 		}
 
 		[Fact]

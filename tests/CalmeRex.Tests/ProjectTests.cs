@@ -190,7 +190,7 @@ namespace CalmeRex.Tests
 			Xdotool("key " + tasti);
 		}
 
-		private static void Xdotool(string argomenti)
+		internal static void Xdotool(string argomenti)
 		{
 			using (Process x = Process.Start(new ProcessStartInfo("xdotool", argomenti) { UseShellExecute = false }))
 				while (!x.HasExited) Application.DoEvents();

@@ -531,6 +531,15 @@ namespace CalmeRex.Classes.Draw
 				// Seleziona sulla selezione corrente tutti gli oggetti appartenenti al layer corrente
 				mdisegno.FindObjectTags("Layer", LayerCorrente.Id, (FindTagsFlags)16384);
 			}
+			// As a selection by the mouse (SelezionaListaHandle), on every layer found: the symbols
+			// are listed for their hotspots to follow, hotspots and designations left out.
+			alListaSimboliSelezionati.Clear();
+			for (mdisegno.ObjMove(ObjMove.FirstSelected); mdisegno.Current != 0; mdisegno.ObjMove(ObjMove.NextVisible))
+			{
+				string sId = mdisegno.get_ObjTags("ID") as string ?? "";
+				if (sId.StartsWith("SYM_")) alListaSimboliSelezionati.Add(mdisegno.Current);
+				if (sId.StartsWith("SHS_") || sId.StartsWith("DES_")) mdisegno.ObjSelected = false;
+			}
 		}
 
 		#region Funzioni di settaggio
