@@ -38,6 +38,7 @@ namespace BTIS.MetaDraw
 		private readonly Stack<byte[]> _redo = new Stack<byte[]>();
 		private bool _grouping, _groupSaved, _redraw = true;
 		private static byte[] _clipboard;
+		private static float _clipboardPerMm;
 
 		public MetaDraw()
 		{
@@ -854,9 +855,18 @@ namespace BTIS.MetaDraw
 				: Cur != null && Cur.Handle > 10 ? new List<MDObject> { Cur } : _objects;
 			if (l.Count == 0) l = _objects;
 			using (MemoryStream ms = new MemoryStream()) { WriteObjects(ms, l, false); _clipboard = ms.ToArray(); }
+			_clipboardPerMm = OrigWidth > 0 && PicWidth > 0 ? TextLogicPerMm : 0;
 		}
 
-		public void PasteFromClipboard(ClipboardFormat f, PictureSource src) { PasteObjects(_clipboard); }
+		// Objects copied from a page of another scale come in at this page's: the geometry in its
+		// units per millimetre, the texts at their sizes.
+		public void PasteFromClipboard(ClipboardFormat f, PictureSource src)
+		{
+			int n = _objects.Count;
+			PasteObjects(_clipboard);
+			float k = _clipboardPerMm > 0 && OrigWidth > 0 && PicWidth > 0 ? TextLogicPerMm / _clipboardPerMm : 1;
+			if (k != 1) foreach (MDObject o in _objects.Skip(n)) o.Transform(p => new Point((int)Math.Round(p.X * k), (int)Math.Round(p.Y * k)));
+		}
 
 		/// <summary>A copy of the current object; set, it is added to this control and becomes current.</summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -256,6 +256,8 @@ namespace CalmeRex.Tests
 			// The whole list arrives inside the sheet, the product's code among its texts.
 			Rectangle lista = md.ObjGetBounds(CoordType.Logical);
 			Assert.True(new Rectangle(0, 0, md.PicWidth, md.PicHeight).Contains(lista), lista.ToString());
+			DiagramTests.TestiDentro(md, 21000);
+			md.FindObjectTags("DistintaMateriali", true, FindTagsFlags.mdGtAnyValue);
 			List<string> testi = new List<string>();
 			for (md.ObjMove(ObjMove.Child); md.Current != 0; md.ObjMove(ObjMove.Next)) testi.Add(md.Text);
 			Assert.Contains(codice, testi);
