@@ -400,8 +400,8 @@ namespace BTIS.MetaDraw
 				else ok = Equals(v, value) || (value != null && value.ToString() == v.ToString());
 				if (ok) matches.Add(o);
 			}
-			// Selecting finds select whole objects (not the shapes inside a matched symbol); the plain
-			// select flag (select all, select layer) tells the owner, as a selection by the mouse does.
+			// Selecting finds select whole objects (not the shapes inside a matched symbol) and, as
+			// setting ObjSelected, raise no event.
 			if ((f & FindSelect) != 0)
 			{
 				foreach (MDObject o in matches) if (o.Parent == null) o.Selected = true;
