@@ -1878,6 +1878,9 @@ namespace CalmeRex.Ciclogramma
 					disegno.SaveData(fileCorrente);
 				}
 				LeggeDisegno(dialogo.FileName);
+				FileInfo fiAperto = new FileInfo(dialogo.FileName);
+				PATH = fiAperto.DirectoryName;
+				FILENAME = fiAperto.Name;
 			}
 			this.Cursor = Cursors.Default;
 		}
