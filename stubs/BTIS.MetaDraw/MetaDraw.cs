@@ -146,14 +146,15 @@ namespace BTIS.MetaDraw
 				case 7:
 				case 10:
 				case 11:
-					// Next selected goes on from Current only inside a walk of the selection.
+					// Next selected goes on from Current only inside a walk of the selection; from an
+					// object deselected on the way, at the next one of the walk still selected.
 					bool walking = _walkSelection && cur != null && _walk.Contains(cur);
 					list = Selected();
-					_walk = list;
-					_walkSelection = true;
 					if ((int)how == 10) i = 0;
 					else if ((int)how == 11) i = list.Count - 1;
-					else i = walking ? list.IndexOf(cur) + 1 : 0;
+					else i = !walking ? 0 : list.Contains(cur) ? list.IndexOf(cur) + 1 : list.IndexOf(_walk.Skip(_walk.IndexOf(cur) + 1).FirstOrDefault(o => o.Selected));
+					_walk = list;
+					_walkSelection = true;
 					_current = i >= 0 && i < list.Count ? list[i].Handle : 0;
 					break;
 				case 8:

@@ -84,10 +84,9 @@ namespace CalmeRex.Classes.Draw
         {
             if (oMDDis == null) return;
 
-            // The walk starts only when something is current. The loop runs until ObjMove leaves
+            // The walk starts at the first selected object. The loop runs until ObjMove leaves
             // Current at 0.
-            if (oMDDis.Current != 0)
-                oMDDis.ObjMove(ObjMove.FirstSelected);
+            oMDDis.ObjMove(ObjMove.FirstSelected);
             for (; oMDDis.Current != 0; )
             {
                 oMDDis.ObjSelected = false;
@@ -138,7 +137,7 @@ namespace CalmeRex.Classes.Draw
                         case "SHS_":
                             bInserisci = true;
                             break;
-                        case "HS":
+                        case "HS_":
                             bInserisci = true;
                             break;
                         default:
@@ -683,7 +682,7 @@ namespace CalmeRex.Classes.Draw
                         }
                     }
                 }
-                mdisegno.ObjMove(ObjMove.NextVisible);
+                mdisegno.ObjMove(ObjMove.NextSelected);
             }
             mdisegno.EditFlags = ~EditFlags.PermitRedit;
 

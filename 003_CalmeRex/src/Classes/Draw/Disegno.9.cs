@@ -534,7 +534,7 @@ namespace CalmeRex.Classes.Draw
 			// As a selection by the mouse (SelezionaListaHandle), on every layer found: the symbols
 			// are listed for their hotspots to follow, hotspots and designations left out.
 			alListaSimboliSelezionati.Clear();
-			for (mdisegno.ObjMove(ObjMove.FirstSelected); mdisegno.Current != 0; mdisegno.ObjMove(ObjMove.NextVisible))
+			for (mdisegno.ObjMove(ObjMove.FirstSelected); mdisegno.Current != 0; mdisegno.ObjMove(ObjMove.NextSelected))
 			{
 				string sId = mdisegno.get_ObjTags("ID") as string ?? "";
 				if (sId.StartsWith("SYM_")) alListaSimboliSelezionati.Add(mdisegno.Current);
