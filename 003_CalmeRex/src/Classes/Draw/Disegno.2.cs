@@ -136,9 +136,10 @@ namespace CalmeRex.Classes.Draw
                         //NASCONDO IN LAYERS INVISIBILI
                         if (!LayerCorrente.Visibile)
                         {
-                            // The object is removed when the current layer is hidden. The Layer
-                            // tag is then written to whatever object is current after the removal.
+                            // The object is removed when the current layer is hidden, and no
+                            // tags are written afterwards.
                             mdisegno.RemoveObject(mdisegno.Current);
+                            break;
                         }
                         //salvo il numero del Layer corrente
                         mdisegno.set_ObjTags("Layer", LayerCorrente.Id);
