@@ -913,6 +913,8 @@ namespace CalmeRex.Classes.Draw
 
                         this.mdisegno.Current = current;
                     }
+                    this.LayerCorrente.Visibile = visibile;
+                    this.mdisegno.Current = current;
                     flag = true;
                 }
                 this.mdisegno.ObjSelected = false;
