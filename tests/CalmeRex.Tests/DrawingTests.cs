@@ -138,11 +138,21 @@ namespace CalmeRex.Tests
 		public void Save_as_writes_the_new_file_and_adds_it_to_the_project()
 		{
 			Disegno d = NuovoDisegno("ConNome", "Primo");
+			string dir = ProgramHub.ProgettoCorrente.Directory.FullName;
+			// A name already taken is refused; after Cancel the drawing still saves under its own name.
+			Ui.Fill("btnSave", "cmbFileName", "Primo");
+			Ui.Answer(DialogResult.OK);
+			Ui.Fill("btnCanc");
+			ProgramHub.CmdSalvaDisegnoConNome();
+			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
+			File.Delete(Path.Combine(dir, "Primo.mddraw"));
+			Ui.Answer(DialogResult.OK);
+			ProgramHub.CmdSalvaDisegno();
+			Assert.True(File.Exists(Path.Combine(dir, "Primo.mddraw")));
 			Ui.Fill("btnSave", "cmbFileName", "Secondo");
 			Ui.Answer(DialogResult.OK);
 			ProgramHub.CmdSalvaDisegnoConNome();
 			Assert.True(Ui.Done);
-			string dir = ProgramHub.ProgettoCorrente.Directory.FullName;
 			Assert.Equal("Secondo", d.Nome);
 			Assert.True(File.Exists(Path.Combine(dir, "Secondo.mddraw")));
 			Assert.Contains("Secondo", File.ReadAllText(Path.Combine(dir, "ConNome.mdproj")));

@@ -979,6 +979,8 @@ namespace CalmeRex.Classes.Draw
                     //Apro il form di Salvataggio Disegno
                     formSalvaConNome.ShowDialog(this);
                 }//end using
+                // A cancelled dialog saves nothing, and the flag set above is cleared.
+                IsWorking = false;
 
             }
 
@@ -1066,10 +1068,11 @@ namespace CalmeRex.Classes.Draw
                 }
                 catch (Exception ex)
                 {
+                    IsWorking = false;
                     throw ex;
                 }
-                // This is skipped when an exception is thrown, so IsWorking stays set and later
-                // calls to Salva return without saving.
+                // When an exception is thrown, IsWorking is cleared in the catch block before it
+                // is rethrown.
                 IsWorking = false;
             }
 
