@@ -572,7 +572,7 @@ namespace CalmeRex.Classes.Draw {
                     mdisegno.ObjVisible = ProgramHub.DisegnoCorrente.CartiglioVisibile;
 
                 }
-                if ((mdisegno.get_ObjTags("BoxRigheAggiuntive") != null) && (mdisegno.get_ObjTags("GridLine") != null))
+                if (mdisegno.get_ObjTags("GridLine") != null)
                 {
                     mdisegno.ObjVisible = ProgramHub.DisegnoCorrente.GrigliaVisibile;
                 }
