@@ -45,7 +45,7 @@ namespace CalmeRex.Classes.Draw
             // Only a visible box is found and removed, so a hidden one would survive and a second
             // box would be added next to it.
             this.mdisegno.FindObjectTags("BoxRigheAggiuntive", (object)true, FindTagsFlags.Visible);
-            if (this.mdisegno.Current != ObjHandle.Empty)
+            if (this.mdisegno.Current != ObjHandle.Empty && this.mdisegno.Current != ObjHandle.WorkArea)
                 this.mdisegno.RemoveObject(this.mdisegno.Current);
 
             // Clearing Current keeps the next AddObject from acting on the object just found.
@@ -514,11 +514,11 @@ namespace CalmeRex.Classes.Draw
             mdisegno.EditMode = EditMode.Edit;
 
             
-            // Undo grouping is enabled before the hidden-layer return, so that early exit leaves
-            // it enabled.
-            AbilitaUndoGrouping();
+            // Undo grouping is enabled after the hidden-layer return, so that early exit leaves
+            // it untouched.
             if (!LayerCorrente.Visibile)
                 return;
+            AbilitaUndoGrouping();
 
             IsWorking = true;
 
@@ -557,14 +557,15 @@ namespace CalmeRex.Classes.Draw
 
             mdisegno.ZoomFactor = 1;
             bool flag = simbolo.DrawToMetaDraw(this.mdisegno, this.scala, point);
-            // In the symbol editor the symbol is left ungrouped and untagged, and IsWorking is
-            // never reset on this path.
+            // In the symbol editor the symbol is left ungrouped and untagged.
             if (IsEditorSimboli)
             {
                 simbolo.DrawHotSpot(mdisegno, this.raggioHS, this.scala, point, null, LayerCorrente.Id);
                 mdisegno.ZoomFactor = zoomFactor;
                 mdisegno.PicXOfs = cachedOffset.X;
                 mdisegno.PicYOfs = cachedOffset.Y;
+                DisabilitaUndoGrouping();
+                IsWorking = false;
                 return;
             }
 
