@@ -228,8 +228,9 @@ namespace CalmeRex.Classes
                     ProgramHub.Alert("MessageBox.salvataggioProgetto:testo", MDMessagebox.MDM_Info);
 
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, this.Nome, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
