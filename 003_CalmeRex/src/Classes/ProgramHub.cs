@@ -319,8 +319,8 @@ namespace CalmeRex.Classes {
         }
 
         /// <summary>
-        /// Returns false when the file does not exist or when opening throws. Any current project
-        /// is closed first, even if the user then cancels its save prompt.
+        /// Returns false when the file does not exist, when opening throws, or when the user
+        /// cancels the save prompt of the current project, which then stays open.
         /// </summary>
         public static bool OpenProject(string projectFile) {
             // Il progetto indicato non esiste, esci!
@@ -330,7 +330,9 @@ namespace CalmeRex.Classes {
             try {
                 // Se un progetto e' gia' caricato, lo chiudo
                 if(ProgettoCorrente != null) {
-                    bCmdChiudiProgetto();
+                    if(!bCmdChiudiProgetto()) {
+                        return false;
+                    }
                 }
                 Progetto progetto			= new Progetto();
                 progetto.Apri(projectFile);
@@ -418,12 +420,13 @@ namespace CalmeRex.Classes {
                 SFD.Filter = ProgramHub.LanguageItem("FiltriFile.dxf:filtro");
                 SFD.InitialDirectory		= Preferenze.PathSalva;
                 if(SFD.ShowDialog() == DialogResult.OK) {
+                    PictureFlags eOriginalOptions = DisegnoCorrente.PannelloMetaDraw.PictureOptions;
+                    List<ObjHandle> refElissi = null;
                     try {
                         // The export temporarily changes picture options, redraw, undo recording,
                         // grid and helper-object visibility. Everything below restores it in
                         // reverse. Any new change made here needs a matching restore both after
                         // the save and in the catch.
-                        PictureFlags eOriginalOptions = DisegnoCorrente.PannelloMetaDraw.PictureOptions;
 
                         DisegnoCorrente.PannelloMetaDraw.Redraw = false;
                         DisegnoCorrente.InterrompiUndo();
@@ -434,8 +437,7 @@ namespace CalmeRex.Classes {
                         DisegnoCorrente.PannelloMetaDraw.PictureOptions = PictureFlags.mddrsfTransparent;
 
                         // Converto gli ellissi in poligoni
-                        List<ObjHandle> refElissi = DisegnoCorrente.listGetHanlersTypeObject(ObjectTypes.mdotEllipse);
-                        refElissi = DisegnoCorrente.ConvertEllipsesToPolygons(refElissi);
+                        refElissi = DisegnoCorrente.ConvertEllipsesToPolygons(DisegnoCorrente.listGetHanlersTypeObject(ObjectTypes.mdotEllipse));
                         DisegnoCorrente.PannelloMetaDraw.Current = (ObjHandle) ((int) ObjZone.All);
                         // The container picture size is saved here because SavePicture can change
                         // it, and it is put back afterwards.
@@ -447,10 +449,13 @@ namespace CalmeRex.Classes {
                             SetDXFHeaderFile(SFD.FileName);
                         } catch(CMetaDrawException exc) {
                             // Only this library error code is reported as "file in use". Other
-                            // library errors fall through silently and are still followed by the
+                            // library errors are reported as an export problem, without the
                             // success message.
                             if(exc.Code == -2147198478) {
                                 ProgramHub.Alert("MessageBox.FileInUso:testo", MDMessagebox.MDM_Info);
+                                bFileLocked = true;
+                            } else {
+                                ProgramHub.Alert("MessageBox.esportatoProblemi:testo", MDMessagebox.MDM_Info);
                                 bFileLocked = true;
                             }
                         }
@@ -458,7 +463,8 @@ namespace CalmeRex.Classes {
                         DisegnoCorrente.mainContainerPicHeight = iOriginalHeight;
 
                         // Ritrasformo i poligoni in ellissi
-                        refElissi = DisegnoCorrente.ConvertPolygonsToEllipses(refElissi);
+                        DisegnoCorrente.ConvertPolygonsToEllipses(refElissi);
+                        refElissi = null;
 
                         DisegnoCorrente.SvuotaSelezione();
 
@@ -479,6 +485,12 @@ namespace CalmeRex.Classes {
                     catch(Exception exc) {
                         exc.Source = "CmdEsportaDXF";
                         ProgramHub.Alert("MessageBox.esportatoProblemi:testo", MDMessagebox.MDM_Info);
+                        if(refElissi != null) {
+                            DisegnoCorrente.ConvertPolygonsToEllipses(refElissi);
+                        }
+                        DisegnoCorrente.GrigliaVisibile = ProgramHub.bGetMenuCheckStatus("VisualizzaGriglia");
+                        DisegnoCorrente.VisibilitaOggettiMD(true);
+                        DisegnoCorrente.PannelloMetaDraw.PictureOptions = eOriginalOptions;
                         DisegnoCorrente.RiprendiUndo();
                         DisegnoCorrente.PannelloMetaDraw.Redraw = true;
                     }
