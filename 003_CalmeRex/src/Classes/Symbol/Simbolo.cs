@@ -380,9 +380,10 @@ namespace CalmeRex.Classes.Symbol
 				}
 				if(sColoreFont != "")
 					_md.TextColor = GraphicUtils.RGBToColor(sColoreFont);
-				// Every symbol shape is tagged with the "Simboli" layer, which needs a current
-				// drawing to exist.
-				_md.set_ObjTags("Layer", (int)ProgramHub.DisegnoCorrente.IdLayer("Simboli"));
+				// Symbol shapes are tagged with the "Simboli" layer when a current drawing
+				// exists.
+				if(ProgramHub.DisegnoCorrente != null)
+					_md.set_ObjTags("Layer", (int)ProgramHub.DisegnoCorrente.IdLayer("Simboli"));
 				// Each added object is selected so the caller can handle the whole symbol as a
 				// group.
 				_md.ObjSelected = true;
