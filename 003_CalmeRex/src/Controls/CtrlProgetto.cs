@@ -126,6 +126,7 @@ namespace CalmeRex.Controls
 		{
 			if (e.KeyCode == Keys.Down && e.Shift) this.MoveDraw(1);
 			if (e.KeyCode == Keys.Up && e.Shift) this.MoveDraw(-1);
+			if ((e.KeyCode == Keys.Down || e.KeyCode == Keys.Up) && e.Shift && this.tvProgetto.SelectedNode != null && this.tvProgetto.SelectedNode.Parent == this.root.Nodes["Disegni"]) e.Handled = true;
 			
 			if (e.KeyCode == Keys.Delete)
 			{
