@@ -1,5 +1,6 @@
 namespace CalmeRex.Controls {
 	using System;
+	using System.Globalization;
 	
 	using System.Drawing;
 	using System.Collections;
@@ -738,13 +739,13 @@ namespace CalmeRex.Controls {
 			// Expects the "x; y" or "x;y" form accepted by ValidatePoint. Surrounding spaces are
 			// trimmed before conversion.
 			string[] stringaSpezzata = _stringa.Split(new char[1]{';'});
-			float x                  = Convert.ToSingle(stringaSpezzata[0].Trim());
-			float y                  = Convert.ToSingle(stringaSpezzata[1].Trim());
+			float x                  = Convert.ToSingle(stringaSpezzata[0].Trim(), CultureInfo.InvariantCulture);
+			float y                  = Convert.ToSingle(stringaSpezzata[1].Trim(), CultureInfo.InvariantCulture);
 			return new PointF(x, y);
 		}
 		private string PointToString(PointF _pt) {
 			// Produces the "x; y" form that PointFromString and ValidatePoint accept.
-			return _pt.X.ToString() + "; " + _pt.Y.ToString();
+			return _pt.X.ToString(CultureInfo.InvariantCulture) + "; " + _pt.Y.ToString(CultureInfo.InvariantCulture);
 		}
 		private void TextBoxLeaveFocus(object sender, System.EventArgs e) {
 			TextBox tb = ((TextBox)sender);
