@@ -283,7 +283,7 @@ namespace CalmeRex.DBInterface
             string _cmdText = string.Format("SELECT {3}.{6}, {3}.{7}, {3}.{8}, {3}.{9}, {5}.{10} " +
                 "FROM {1} INNER JOIN ({0} INNER JOIN {2} " +
                 "ON {3}.{11}={5}.{11}) " +
-                "ON {4}.{10}={5}.{10} WHERE {5}.{12} Like '{13}%'",
+                "ON {4}.{10}={5}.{10} WHERE {4}.{12} Like '{13}%'",
                 TableB00, 
                 TableD1, 
                 TableBD1, 
