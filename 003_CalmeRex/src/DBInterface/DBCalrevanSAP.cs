@@ -530,15 +530,19 @@ namespace CalmeRex.DBInterface
 		{
 			return string.Format(
 
-			"SELECT {1}.[{2}] FROM {0} WHERE {1}.[{3}]='{5}' AND {1}.[{4}]='{6}';",
+			"SELECT {1}.[{2}] FROM {0} WHERE {1}.[{3}]='{7}' AND {1}.[{4}]='{8}' AND {1}.[{5}]='{9}' AND {1}.[{6}]='{10}';",
 
 			GetTableConfigurablesSheetFromLanguage(dbName1, _Language),
 			dbName1,
 			sRecordsColPneumaticSymbol1,
 			sRecordsColSeriesID,
 			sRecordsColConfigurableType,
+			sRecordsColConfigurableExecution,
+			sRecordsColConfigurableVersion,
 			EscapeSql(_SeriesID),
-			EscapeSql(_Type));
+			EscapeSql(_Type),
+			EscapeSql(_Execution),
+			EscapeSql(_Version));
 		}
 		protected override string GetCmdTextSymbolFromIDSeries(string _Language, string _SeriesID)
 		{
