@@ -205,7 +205,7 @@ namespace CalmeRex.DBInterface
         {
             // Matches articles whose first or second symbol file equals the given name.
             string sCmdText = string.Format("SELECT {1}.[{2}], {1}.[{3}], {1}.[{4}] FROM {0} " +
-                                            "WHERE {1}.[{5}]='{7}' OR  {1}.[{6}]='{7}'",
+                                            "WHERE ({1}.[{5}]='{7}' OR  {1}.[{6}]='{7}')",
                                              GetTableArticlesSheetFromLanguage(dbName1, _Language),
                                              dbName1,
                                              sRecordsColRecordID,
