@@ -50,7 +50,7 @@ namespace CalmeRex.DBInterface
             ID = Convert.ToInt32(_campi[0]);
             Codice = _campi[1];
             Descrizione = _campi[2];
-
+            Produttore = _campi[3];
             Umisura = _campi[4];
 
             Quantita = _campi[5];
