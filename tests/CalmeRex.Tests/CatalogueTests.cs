@@ -206,6 +206,33 @@ namespace CalmeRex.Tests
 			Assert.True(Ui.Done);
 		}
 
+		[Fact]
+		public void The_article_search_narrows_the_list_and_a_search_that_finds_nothing_can_be_changed()
+		{
+			Disegno d = DrawingTests.NuovoDisegno("Cerca", "Schema");
+			SelvaTec.XmlEngine.XmlEngine valvola = new SelvaTec.XmlEngine.XmlEngine();
+			valvola.LoadDocument(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", "Valve.mdsmb"));
+			d.AggiungiSimbolo(valvola, 1000, 1000);
+			EditingTests.Clic(d, new Point(1500, 1150));
+			string[] trovati = null;
+			bool cercaAncora = false;
+			Ui.Then(f =>
+			{
+				DataGridView grid = Ui.Get<DataGridView>(f, "Grid");
+				Ui.Get<TextBox>(f, "TXTcerca").Text = "5/2";
+				Ui.Get<Button>(f, "BTNcerca").PerformClick();
+				trovati = grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[1].Value)).ToArray();
+				Ui.Get<TextBox>(f, "TXTcerca").Text = "nessuno";
+				Ui.Get<Button>(f, "BTNcerca").PerformClick();
+				cercaAncora = Ui.Get<TextBox>(f, "TXTcerca").Visible && Ui.Get<Button>(f, "BTNcerca").Visible;
+				Ui.Get<MenuStrip>(f, "Menu01").Items.OfType<ToolStripMenuItem>().First(m => m.Name == "MENUannulla").PerformClick();
+			});
+			MenuContestuale(d, "contextAssegnaProdotto_Click");
+			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
+			Assert.Equal(new[] { "VD-52" }, trovati);
+			Assert.True(cercaAncora);
+		}
+
 		/// <summary>A drawing with a valve that carries a catalogue product.</summary>
 		internal static Disegno ConProdotto(string progetto, string griglia = "Grid")
 		{

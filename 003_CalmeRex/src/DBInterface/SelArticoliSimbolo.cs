@@ -94,9 +94,9 @@ namespace CalmeRex.DBInterface
             dato = new Config();
             InitializeComponent();
             this.simbolo = SYMBOLname;
-            // A symbol path ending in the no-component file switches both the article query and
-            // the preview to the variant that uses the selected row's text.
-            if (simbolo.EndsWith(ProgramHub.FileSimboloNoComponent)) bCompNoSym = true;
+            // A symbol whose file name is that of the no-component file switches both the article
+            // query and the preview to the variant that uses the selected row's text.
+            if (simbolo.Substring(simbolo.LastIndexOf("\\") + 1).Equals(ProgramHub.FileSimboloNoComponent.Substring(ProgramHub.FileSimboloNoComponent.LastIndexOf("\\") + 1))) bCompNoSym = true;
 			
 			dato = new Config();
 
@@ -267,7 +267,7 @@ namespace CalmeRex.DBInterface
 			// Only the grid that holds focus is confirmed; if none has focus, nothing happens.
 			// When all three lists are empty, confirming cancels instead.
 			if (iNumberArticles + iNumberConfigurables + iNumberComposites > 0) {
-				if (Grid.ContainsFocus) Conferma(GridType.Articles);
+				if (Grid.ContainsFocus && iNumberArticles > 0) Conferma(GridType.Articles);
 				if (GridCil.ContainsFocus) Conferma(GridType.Configurables);
                 if (GridVal.ContainsFocus) Conferma(GridType.Composites);
 			} else {
@@ -384,10 +384,10 @@ namespace CalmeRex.DBInterface
 
             // These flags drive both the height split in Ridimensiona and which grids SetColumns
             // touches, so the resize call must come after them.
-            Grid.Visible = (iNumberArticles > 0);
-			LBLcerca.Visible = (iNumberArticles > 0);
-			TXTcerca.Visible = (iNumberArticles > 0);
-			BTNcerca.Visible = (iNumberArticles > 0);
+            Grid.Visible = (iNumberArticles > 0 || Filtro != "");
+			LBLcerca.Visible = Grid.Visible;
+			TXTcerca.Visible = Grid.Visible;
+			BTNcerca.Visible = Grid.Visible;
 			GridCil.Visible = (iNumberConfigurables > 0);
 			LabCil.Visible = (iNumberConfigurables > 0);
 			GridVal.Visible = (iNumberComposites > 0);
