@@ -246,6 +246,7 @@ namespace CalmeRex.DBInterface
 			// Closing by any route other than Conferma or Annulla clears the article, so the
 			// caller does not receive a half-built one.
 			if (!bConferma) Annulla();		
+			CloseDB();
 		}
 
 		#region Subroutine
