@@ -61,7 +61,7 @@ namespace CalmeRex.DBInterface
 			BTNannulla.Text = ProgramHub.LanguageItem("DBInterface.SelValore.BTNannulla:name");
 			BTNconferma.Text = ProgramHub.LanguageItem("DBInterface.SelValore.BTNconferma:name");
             Titolo.Text = dato.SERIE.DESCRIZIONE;
-            LBL01.Text = dato.PARAMETRO[ordinale].DESCRIZIONE;         
+            LBL01.Text = dato.PARAMETRO[GetOrdine(dato.GENERALE.IDparametro)].DESCRIZIONE;         
 			
 			this.Top   = Convert.ToInt32(ProgramHub.CommonDataItem("DBInterface.Top:name"));
             this.Left  = Convert.ToInt32(ProgramHub.CommonDataItem("DBInterface.Left:name"));		
@@ -175,12 +175,12 @@ namespace CalmeRex.DBInterface
 					
 					dr.Close();
 
-					// Also hides any value of this parameter whose ID matches one of these rows.
+					// Also hides values of this parameter that KLM2 links to the earlier choice in reverse.
 					sqlCmd = " SELECT KLM2.ID_VALORE FROM KLM2  WHERE ( ";
 			   		sqlCmd = sqlCmd +	" ((KLM2.ID_SERIE)=" + dato.SERIE.ID + ") ";
-			   		sqlCmd = sqlCmd +	" AND ((KLM2.ID_ATTR)=" + y + ") ";
-				   	sqlCmd = sqlCmd +	" AND ((KLM2.ID_VALORE)=" + z + ") ";
-				   	sqlCmd = sqlCmd + " AND ((KLM2.ID_ATTR_LINK)=" + IDP + ") ";
+			   		sqlCmd = sqlCmd +	" AND ((KLM2.ID_ATTR)=" + IDP + ") ";
+				   	sqlCmd = sqlCmd +	" AND ((KLM2.ID_VALORE_LINK)=" + z + ") ";
+				   	sqlCmd = sqlCmd + " AND ((KLM2.ID_ATTR_LINK)=" + y + ") ";
 				   	sqlCmd = sqlCmd +	" );";
 					
 					cmd.CommandText = sqlCmd;
@@ -267,6 +267,7 @@ namespace CalmeRex.DBInterface
 						}	
 					}
 				}
+			CloseDB();
 			Close();
 			}
 
@@ -341,6 +342,10 @@ namespace CalmeRex.DBInterface
 			if(disposing && components != null)
 				{
 				components.Dispose();
+				}
+			if(disposing)
+				{
+				conn.Close();
 				}
       		base.Dispose(disposing);
     		}    	
