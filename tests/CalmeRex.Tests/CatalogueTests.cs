@@ -331,7 +331,7 @@ namespace CalmeRex.Tests
 			valvola.LoadDocument(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", "Valve.mdsmb"));
 			d.AggiungiSimbolo(valvola, 2200, 2000);
 			Assegna(d, new Point(2700, 2150));
-			int prima = 0, dopo = 0;
+			int prima = 0, dopo = 0, espanse = 0;
 			string quantita = null;
 			Ui.Then(f =>
 			{
@@ -340,6 +340,10 @@ namespace CalmeRex.Tests
 				MenuDistinta(f, "compattaProdottiUgualiToolStripMenuItem");
 				dopo = grid.Rows.Count;
 				quantita = Convert.ToString(grid.Rows[0].Cells[5].Value);
+				// Sorted by a column header, the list still expands again.
+				grid.Sort(grid.Columns[2], System.ComponentModel.ListSortDirection.Ascending);
+				MenuDistinta(f, "compattaProdottiUgualiToolStripMenuItem");
+				espanse = grid.Rows.Count;
 				MenuDistinta(f, "uscitaToolStripMenuItem");
 			});
 			ProgramHub.CmdInserisciPartList(null, 1, Rectangle.Empty);
@@ -347,6 +351,7 @@ namespace CalmeRex.Tests
 			Assert.Equal(2, prima);
 			Assert.Equal(1, dopo);
 			Assert.Equal("2", quantita);
+			Assert.Equal(2, espanse);
 		}
 	}
 }

@@ -1402,7 +1402,7 @@ namespace CalmeRex.DistintaMateriali
 		/// Writes the grid as tab-separated text: project line, drawing line, a header of the
 		/// checked columns 1 to 6, then one line per grid row. Each value ends with a tab, except
 		/// the Notes header. StreamWriter(path) overwrites an existing file and writes UTF-8. Write
-		/// errors are swallowed; an empty grid returns before the dialog opens.
+		/// errors are reported to the user; an empty grid returns before the dialog opens.
 		/// </summary>
 		private void Esporta()
 		{
@@ -1499,9 +1499,10 @@ namespace CalmeRex.DistintaMateriali
                             tf.Close();
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
-                        // per il momento non fare nulla
+                        // segnala l'errore di scrittura all'utente
+                        MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
             }
@@ -1812,8 +1813,8 @@ namespace CalmeRex.DistintaMateriali
         }
 
         /// <summary>
-        /// Rebuilds righe in grid order. Only rows present in the grid are carried over; hidden and
-        /// merged rows are not.
+        /// Rebuilds righe in grid order. Hidden and merged rows, absent from the grid, are kept
+        /// after the shown rows.
         /// </summary>
         private void CopiaRigheDaGriglia()
         {
@@ -1829,6 +1830,7 @@ namespace CalmeRex.DistintaMateriali
                 oRigaSelezionata = righe.Find(oRig => oRig.Idriga == iIdRiga);
                 arrRighe.Add(oRigaSelezionata);
             }
+            arrRighe.AddRange(righe.FindAll(oRig => !arrRighe.Contains(oRig)));
             
             // ricopio l'array in locale
             righe.Clear();
