@@ -276,6 +276,10 @@ namespace CalmeRex.Forms
                     }
 
                 }
+                else
+                {
+                    oXML = oOldXML; //risposta vuota: usa il vecchio xml
+                }
             }
             else
             {
