@@ -167,13 +167,13 @@ namespace CalmeRex.Forms
         private void numHorizontalSize_ValueChanged(object sender, EventArgs e)
         {
             if (link)
-                numVerticalSize.Value = Convert.ToDecimal(Decimal.ToDouble(numHorizontalSize.Value) / ratio);
+                numVerticalSize.Value = Math.Min(numVerticalSize.Maximum, Convert.ToDecimal(Decimal.ToDouble(numHorizontalSize.Value) / ratio));
         }
 
         private void numVerticalSize_ValueChanged(object sender, EventArgs e)
         {
             if (link)
-                numHorizontalSize.Value = Convert.ToDecimal(Decimal.ToDouble(numVerticalSize.Value) * ratio);
+                numHorizontalSize.Value = Math.Min(numHorizontalSize.Maximum, Convert.ToDecimal(Decimal.ToDouble(numVerticalSize.Value) * ratio));
         }
 
         private void btnAnnulla_Click(object sender, EventArgs e)
@@ -207,7 +207,7 @@ namespace CalmeRex.Forms
             else
                 numHorizontalSize.Value = Convert.ToDecimal(1); 
 
-            numVerticalSize.Value = Convert.ToDecimal(Decimal.ToDouble(numHorizontalSize.Value) / ratio);
+            numVerticalSize.Value = Math.Min(numVerticalSize.Maximum, Convert.ToDecimal(Decimal.ToDouble(numHorizontalSize.Value) / ratio));
 
             radDimensioni.Checked = true; 
          }
