@@ -187,9 +187,9 @@ namespace CalmeRex.Forms
 
             foreach (PaperSize tostring in pw.PrinterSettings.PaperSizes)
             {
-                // Add throws ArgumentException if the printer reports two sizes with the same
-                // name.
-                lPaperSizes.Add(tostring.PaperName, tostring);
+                // If the printer reports two sizes with the same name, only the first is kept.
+                if (!lPaperSizes.ContainsKey(tostring.PaperName))
+                    lPaperSizes.Add(tostring.PaperName, tostring);
             }
 
 
