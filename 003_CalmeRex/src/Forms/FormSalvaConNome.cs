@@ -35,6 +35,8 @@ namespace CalmeRex.Forms
 
         #region Private variable declarations
 
+        private bool bSaved = false;
+
         private string sSaveDir 	  		= "";
         private string sFileType		  	= "";
 
@@ -63,8 +65,8 @@ namespace CalmeRex.Forms
         /// </summary>
         public string sGetFileName()
         {
-            // Cancel clears the text, so an empty string comes back after Cancel.
-            return cmbFileName.Text;
+            // An empty string comes back unless the name was confirmed with Save.
+            return bSaved ? cmbFileName.Text : "";
         }
 
         #endregion
@@ -155,6 +157,7 @@ namespace CalmeRex.Forms
                     // Only an exception keeps the dialog open; the return value is not used.
                     ProgramHub.bCheckFileName(cmbFileName.Text, sSaveDir, strExt);					
                 
+                    bSaved = true;
                     this.Close();
 
                 }
