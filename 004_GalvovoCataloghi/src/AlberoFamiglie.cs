@@ -67,7 +67,7 @@ namespace Galvovo.Cataloghi{
             TreeNode tn = new TreeNode("ROOT");
             // Root tag is all zeros of the family code length, so top-level families whose Padre
             // is all zeros attach here.
-            tn.Tag = temp.PadRight(_famlen,'0');           //Tag = padded indirizzo
+            tn.Tag = temp.PadRight(_famlen < 0 ? 0 : _famlen,'0');           //Tag = padded indirizzo
                                                       //__add nodes
             for(int i=0;i<_sl.Count;i++) {
                 // Iterates in sorted key order; a family whose parent node is not yet in the tree
