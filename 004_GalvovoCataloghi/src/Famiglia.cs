@@ -147,8 +147,10 @@ namespace Galvovo.Cataloghi{
         /// </summary>
         /// <param name="a">Oggetto Articolo</param>
         public void AddItem(Articolo a) {
-            // _al is never created by the constructor; Articoli must be assigned before adding, or
-            // this throws.
+            // _al is never created by the constructor; it is created here on the first add if
+            // Articoli was not assigned.
+            if(_al==null)
+                _al=new ArrayList();
             _al.Add(a);
         }
     }
