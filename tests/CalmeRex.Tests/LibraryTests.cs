@@ -203,12 +203,12 @@ namespace CalmeRex.Tests
 			string dir = TempDir();
 			var ec = new ExceptionControl("app.log", dir);
 			ec.MinExceptionLevel = ExceptionLevel.Debug;
-			Assert.Equal(ExceptionReaction.Continue, ec.React(new GalvovoException(ExceptionLevel.Info, ExceptionReaction.Continue, new IOException(), "visto")));
-			Assert.Equal(ExceptionReaction.Return, ec.React(new GalvovoException(ExceptionLevel.Fatale, ExceptionReaction.Return, new IOException(), "nascosto")));
+			Assert.Equal(ExceptionReaction.Continue, ec.React(new GalvovoException(ExceptionLevel.Fatale, ExceptionReaction.Continue, new IOException(), "visto")));
+			Assert.Equal(ExceptionReaction.Return, ec.React(new GalvovoException(ExceptionLevel.Info, ExceptionReaction.Return, new IOException(), "nascosto")));
 			Assert.Equal(ExceptionReaction.Quit, ec.React(new InvalidOperationException("sistema")));
 
 			string log = File.ReadAllText(Path.Combine(dir, "app.log"));
-			Assert.Contains("<Info> System.IO.IOException: visto", log);
+			Assert.Contains("<Fatale> System.IO.IOException: visto", log);
 			Assert.DoesNotContain("nascosto", log);
 			Assert.Contains("<SYSTEM> System.InvalidOperationException: sistema", log);
 		}

@@ -53,11 +53,11 @@ namespace Galvovo.Utils.Exceptions
 			// gets Quit.
 			if (ex.GetType() == typeof(GalvovoException))
 			{
-				// Logged only when Level is at or below the threshold. With MinExceptionLevel =
-				// Debug (20), Info and Debug are written but Critica and Fatale are not. Left
-				// unset, the threshold is 0 and no leveled exception is logged.
-				if (((GalvovoException)ex).Level <= MinExceptionLevel)
-					ft.Write(DateTime.Now.ToString() + ".. <" + ((GalvovoException)ex).Level.ToString() + "> " + ((GalvovoException)ex).BaseException.GetType() + ": " + ((GalvovoException)ex).CustomMessage);
+				// Logged only when Level is at or above the threshold. With MinExceptionLevel =
+				// Debug (20), levels from Debug upward, Critica and Fatale included, are written. Left
+				// unset, the threshold is 0 and every leveled exception is logged.
+				if (((GalvovoException)ex).Level >= MinExceptionLevel)
+					ft.Write(DateTime.Now.ToString() + ".. <" + ((GalvovoException)ex).Level.ToString() + "> " + (((GalvovoException)ex).BaseException != null ? ((GalvovoException)ex).BaseException.GetType() : ex.GetType()) + ": " + ((GalvovoException)ex).CustomMessage);
 				
 				// The reaction is returned whether or not the entry was written.
 				er = ((GalvovoException)ex).Reaction;
