@@ -35,9 +35,9 @@ namespace Galvovo.Utils.File
 		/// </summary>
 		public void StartRead()
 		{
-			// Reads with the system ANSI code page, while StartWrite uses StreamWriter's default
+			// Reads as UTF-8, matching StartWrite, which uses StreamWriter's default
 			// UTF-8.
-			sr = new StreamReader(FullName,System.Text.Encoding.Default);
+			sr = new StreamReader(FullName,System.Text.Encoding.UTF8);
 			_read = true;
 		}
 		
