@@ -113,7 +113,7 @@ namespace Galvovo.Utils.Xml
 				XmlTreeElement xte = new XmlTreeElement(n.Name);
 
 				//AttributesCount > 0
-				if (n.Attributes.Count > 0)
+				if (n.Attributes != null && n.Attributes.Count > 0)
 				{
 					xte.Attributes = new Hashtable();
 					foreach (XmlAttribute xa in n.Attributes)
