@@ -1,9 +1,9 @@
 // Stand-in for the commercial BTIS.MetaDraw drawing control: the enumerations the program uses.
 // Every spelling the code writes exists; spellings of one concept share a value, except those that
 // one switch of the program puts side by side. A file whose walk reads in its own way gets
-// its spellings mapped to what that walk needs (Disegno.7.cs walks from MDEND with MDNEXT, Distinta.cs
+// its spellings mapped to what that walk needs (Disegno.Modifica.cs walks from MDEND with MDNEXT, Distinta.cs
 // from OBJ_LAST and OBJ_PREV over every object with OBJ_NEXT, Ciclogramma.cs from MD_OM_FIRST, where
-// MD_OM_LAST leaves it); Disegno.11.cs gives MD_Device bounds in page units.
+// MD_OM_LAST leaves it); Disegno.ProprietaEProdotti.cs gives MD_Device bounds in page units.
 namespace BTIS.MetaDraw
 {
 	public enum ObjMove { FIRST_ENUM = 1, First = 1, MDEND = 1, MDFIRST = 1, MD_First = 1, MD_OM_FIRST = 1, OM_FIRST = 1, ObjMoveFirst = 1, MDNEXT = 2, MD_ListNext = 2, MD_Next = 2, MD_NextSibling = 2, MD_OM_NEXT = 2, NEXT_ENUM = 2, Next = 2, NextVisible = 2, OBJ_NEXT = 2, OM_NEXT = 2, ObjMoveNext = 2, hNEXT = 2, OBJ_PREV = 1, OM_PREV = 3, OM_Previous = 3, mdToPrevious = 3, MD_OM_LAST = 15, OBJ_LAST = 4, OM_LAST = 11, ObjMoveBottom = 4, mdToLast = 4, Child = 5, FirstChild = 5, MD_Child = 5, MD_Children = 5, ObjMoveHomeFirst = 5, hFIRSTIN = 5, MD_OM_NEXT_SELECTED = 7, NextSelected = 7, OM_Next = 7, mdomNextSel = 7, ObjMoveUp = 8, Parent = 8, mdomMstPtr = 9, FirstSelected = 10, MD_OM_FIRST_SELECTED = 10, OM_First = 10, mdomFrstPtr = 14, mdToLastSelected = 11, AliasTarget = 12, Current = 12, MDPREV = 12, MD_ZoomReset = 12, OM_CLEAR = 12, OM_EDGE = 12, MD_Back = 13 }
