@@ -416,7 +416,7 @@ namespace CalmeRex.Classes {
         /// </summary>
         public static void CmdEsportaDXF() {
             using(SaveFileDialog SFD = new SaveFileDialog()) {
-                bool bFileLocked = false;
+                bool bExportFailed = false;
                 SFD.Filter = ProgramHub.LanguageItem("FiltriFile.dxf:filtro");
                 SFD.InitialDirectory		= Preferenze.PathSalva;
                 if(SFD.ShowDialog() == DialogResult.OK) {
@@ -453,10 +453,10 @@ namespace CalmeRex.Classes {
                             // success message.
                             if(exc.Code == -2147198478) {
                                 ProgramHub.Alert("MessageBox.FileInUso:testo", MDMessagebox.MDM_Info);
-                                bFileLocked = true;
+                                bExportFailed = true;
                             } else {
                                 ProgramHub.Alert("MessageBox.esportatoProblemi:testo", MDMessagebox.MDM_Info);
-                                bFileLocked = true;
+                                bExportFailed = true;
                             }
                         }
                         DisegnoCorrente.mainContainerPicWidth = iOriginalWidth;
@@ -478,7 +478,7 @@ namespace CalmeRex.Classes {
                         DisegnoCorrente.RiprendiUndo();
                         DisegnoCorrente.PannelloMetaDraw.Redraw = true;
 
-                        if(!bFileLocked) {
+                        if(!bExportFailed) {
                             ProgramHub.Alert("MessageBox.esportatoConSuccesso:testo", MDMessagebox.MDM_Info);
                         }
                     }

@@ -91,9 +91,9 @@ namespace CalmeRex.Forms
             // SelectedIndex runs cbbStampante_SelectedIndexChanged, which uses both.
             lPaperSizes = new SortedList<string, PaperSize>();            
 
-            foreach (string tostring in PrinterSettings.InstalledPrinters)
+            foreach (string stampante in PrinterSettings.InstalledPrinters)
             {
-                cbbStampante.Items.Add(tostring);
+                cbbStampante.Items.Add(stampante);
             }
             // If the current printer is not installed, no printer is selected and the paper list
             // stays empty.
@@ -185,11 +185,11 @@ namespace CalmeRex.Forms
             cbbFormatoStampa.Items.Clear();
             lPaperSizes.Clear();
 
-            foreach (PaperSize tostring in pw.PrinterSettings.PaperSizes)
+            foreach (PaperSize formato in pw.PrinterSettings.PaperSizes)
             {
                 // If the printer reports two sizes with the same name, only the first is kept.
-                if (!lPaperSizes.ContainsKey(tostring.PaperName))
-                    lPaperSizes.Add(tostring.PaperName, tostring);
+                if (!lPaperSizes.ContainsKey(formato.PaperName))
+                    lPaperSizes.Add(formato.PaperName, formato);
             }
 
 
