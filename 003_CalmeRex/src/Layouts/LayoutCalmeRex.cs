@@ -51,7 +51,7 @@ namespace CalmeRex.Layouts
           // reflection rather than a direct property access.
           if (!File.Exists(DataFile))
           {
-            Panels[DockingType.Bottom][0].GetType().GetProperty("Height").SetValue(Panels[DockingType.Bottom][0], (int)64);
+            Panels[DockingType.Bottom][0].GetType().GetProperty("Height").SetValue(Panels[DockingType.Bottom][0], 64);
           }
         }
 

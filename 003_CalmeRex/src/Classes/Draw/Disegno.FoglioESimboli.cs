@@ -44,7 +44,7 @@ namespace CalmeRex.Classes.Draw
             ObjHandle oftell = this.mdisegno.Current;
             // Only a visible box is found and removed, so a hidden one would survive and a second
             // box would be added next to it.
-            this.mdisegno.FindObjectTags("BoxRigheAggiuntive", (object)true, FindTagsFlags.Visible);
+            this.mdisegno.FindObjectTags("BoxRigheAggiuntive", true, FindTagsFlags.Visible);
             if (this.mdisegno.Current != ObjHandle.Empty && this.mdisegno.Current != ObjHandle.WorkArea)
                 this.mdisegno.RemoveObject(this.mdisegno.Current);
 
@@ -122,8 +122,8 @@ namespace CalmeRex.Classes.Draw
                 // After grouping, the group is current, so the tags below go on the group and not
                 // on a child.
                 this.mdisegno.Action(BTIS.MetaDraw.Actions.Group);
-                this.mdisegno.set_ObjTags("BoxRigheAggiuntive", (object)true);
-                this.mdisegno.set_ObjTags("Layer", (object)99);
+                this.mdisegno.set_ObjTags("BoxRigheAggiuntive", true);
+                this.mdisegno.set_ObjTags("Layer", 99);
                 this.mdisegno.ObjVisible = true;
                 this.mdisegno.ObjSelected = false;
             }
@@ -247,8 +247,8 @@ namespace CalmeRex.Classes.Draw
                     }
 
                     mdisegno.Action(Actions.Group);
-                    mdisegno.set_ObjTags("Layer", (object)99);
-                    mdisegno.set_ObjTags("GridLine", (object)true);
+                    mdisegno.set_ObjTags("Layer", 99);
+                    mdisegno.set_ObjTags("GridLine", true);
 
                     // The grid bounds are cached in rectBoundsGriglia.
                     rectBoundsGriglia = mdisegno.ObjGetBounds(CoordType.ctMetric);
@@ -270,7 +270,7 @@ namespace CalmeRex.Classes.Draw
             this.SalvaSelezione();
             this.SvuotaSelezione();
 
-            this.mdisegno.FindObjectTags("Squadratura", (object)true, FindTagsFlags.Visible);
+            this.mdisegno.FindObjectTags("Squadratura", true, FindTagsFlags.Visible);
             // The check against WorkArea stops the canvas itself from being removed when nothing
             // is found.
             if (this.mdisegno.Current != ObjHandle.Empty && this.mdisegno.Current != ObjHandle.WorkArea)
@@ -294,8 +294,8 @@ namespace CalmeRex.Classes.Draw
                 this.mdisegno.LineWidth = 1.5f;
                 this.mdisegno.LineColor = Color.Black;
                 this.mdisegno.LineStyle = LineStyle.JoinMiter;
-                this.mdisegno.set_ObjTags("Squadratura", (object)true);
-                this.mdisegno.set_ObjTags("Layer", (object)99);
+                this.mdisegno.set_ObjTags("Squadratura", true);
+                this.mdisegno.set_ObjTags("Layer", 99);
                 // The first point is repeated so that the closed polygon has five vertices.
                 Point[] aptMargini = new Point[5]
                 {
@@ -323,7 +323,7 @@ namespace CalmeRex.Classes.Draw
 
             this.SalvaSelezione();
             this.SvuotaSelezione();
-            this.mdisegno.FindObjectTags("ElencoComponenti", (object)true, FindTagsFlags.Visible);
+            this.mdisegno.FindObjectTags("ElencoComponenti", true, FindTagsFlags.Visible);
             Point pointElencoComp = Point.Empty;
             // The old list's position is remembered so that a list the user has moved is redrawn
             // in the same place.
@@ -383,8 +383,8 @@ namespace CalmeRex.Classes.Draw
 
                 if (this.listaProdotti.Count > 0)
                 {
-                    this.mdisegno.set_ObjTags("ElencoComponenti", (object)true);
-                    this.mdisegno.set_ObjTags("Layer", (object)99);
+                    this.mdisegno.set_ObjTags("ElencoComponenti", true);
+                    this.mdisegno.set_ObjTags("Layer", 99);
                 }
             }
             else
@@ -497,9 +497,9 @@ namespace CalmeRex.Classes.Draw
             // the same instant with the same number would collide.
             mdisegno.set_ObjTags("ID", "HS_" + SelvaTec.SecurityEngine.MD5Calc.CalculateMD5Hash(mdisegno.ObjNumber.ToString() + DateTime.Now.ToOADate()));
 
-            mdisegno.set_ObjTags("Layer", (object)this.LayerCorrente.Id);
-            mdisegno.set_ObjTags("NumeroConnessioniMax", (object)_iNumeroConnessioniMax);
-            mdisegno.set_ObjTags("NumeroConnessioniUtilizzate", (object)0);
+            mdisegno.set_ObjTags("Layer", this.LayerCorrente.Id);
+            mdisegno.set_ObjTags("NumeroConnessioniMax", _iNumeroConnessioniMax);
+            mdisegno.set_ObjTags("NumeroConnessioniUtilizzate", 0);
 
             this.RipristinaSelezione();
             IsWorking = false;
@@ -575,14 +575,14 @@ namespace CalmeRex.Classes.Draw
             // The ID built here also keys listaProdotti and is passed to DrawHotSpot to link the
             // connection points to this symbol.
             string str = "SYM_" + SelvaTec.SecurityEngine.MD5Calc.CalculateMD5Hash(this.mdisegno.ObjNumber.ToString() + DateTime.Now.ToOADate());
-            this.mdisegno.set_ObjTags("Layer", (object)LayerCorrente.Id);
-            this.mdisegno.set_ObjTags("ID", (object)str);
+            this.mdisegno.set_ObjTags("Layer", LayerCorrente.Id);
+            this.mdisegno.set_ObjTags("ID", str);
 
             // Stores the symbol file's path relative to the executable with backslashes.
-            this.mdisegno.set_ObjTags("FileSimbolo", (object)new Uri(xengine.Document.BaseURI).LocalPath.Replace("/", "\\").Replace(ProgramHub.PathEseguibile.Replace("/", "\\"), ""));
-            this.mdisegno.set_ObjTags("NomeSimbolo", (object)FileSorgente);
-            this.mdisegno.set_ObjTags("PosizioneDes", (object)MDPosizioneDesignazione.MDPD_TopRight);
-            this.mdisegno.set_ObjTags("MostraTesti", (object)this.bVisualizzaTestiSimboli);
+            this.mdisegno.set_ObjTags("FileSimbolo", new Uri(xengine.Document.BaseURI).LocalPath.Replace("/", "\\").Replace(ProgramHub.PathEseguibile.Replace("/", "\\"), ""));
+            this.mdisegno.set_ObjTags("NomeSimbolo", FileSorgente);
+            this.mdisegno.set_ObjTags("PosizioneDes", MDPosizioneDesignazione.MDPD_TopRight);
+            this.mdisegno.set_ObjTags("MostraTesti", this.bVisualizzaTestiSimboli);
             if (!this.bVisualizzaTestiSimboli)
                 VisualizzaTesti(mdisegno.Current, this.bVisualizzaTestiSimboli);
 
@@ -599,15 +599,15 @@ namespace CalmeRex.Classes.Draw
                 }
 
                 if (pOrigine != Point.Empty)
-                    this.mdisegno.set_ObjTags("Origine", (object)CalmeRex.Classes.Utils.GraphicUtils.PointToXY(pOrigine));
+                    this.mdisegno.set_ObjTags("Origine", CalmeRex.Classes.Utils.GraphicUtils.PointToXY(pOrigine));
             }
 
             // A missing hotSpotCount makes Convert.ToInt32 give 0 for null, but a non-numeric
             // value throws.
-            this.mdisegno.set_ObjTags("SHSCount", (object)Convert.ToInt32(xengine.Get("hotSpotCount:value")));
-            this.mdisegno.set_ObjTags("SimboloUtente", (object)bSimboloUtente);
+            this.mdisegno.set_ObjTags("SHSCount", Convert.ToInt32(xengine.Get("hotSpotCount:value")));
+            this.mdisegno.set_ObjTags("SimboloUtente", bSimboloUtente);
             if (simbolo.IsSymNoSymComp)
-                this.mdisegno.set_ObjTags("SimboloCompNoSym", (object)true);
+                this.mdisegno.set_ObjTags("SimboloCompNoSym", true);
             
 
             ultimoOggettoCreato = this.mdisegno.Current;

@@ -989,7 +989,7 @@ namespace CalmeRex.Classes.Draw
                         mdisegno.PasteFromClipboard(ClipboardFormat.MDMETAONLY, PictureSource.MDVIEW);
 
                         //Se Current o il suo handle non corrispondono alla mdsele
-                        if (mdisegno.Current == (ObjHandle)0 || mdisegno.Current == (ObjHandle)ObjHandle.MDSELECTED)
+                        if (mdisegno.Current == (ObjHandle)0 || mdisegno.Current == ObjHandle.MDSELECTED)
                         {
                             DisabilitaIncolla();
                             ProgramHub.SorgenteCopia.ObjSelected = false;

@@ -330,7 +330,7 @@ namespace CalmeRex.Classes.Draw
                             mdisegno.FindObjectTags("ID", "OVERLAP_" + keys[i].ToString() + "_" + j, FindTagsFlags.FindBookmark);
                             if (mdisegno.Current == (ObjHandle)0)
                             {
-                                mdisegno.Current = (ObjHandle)(int)5;
+                                mdisegno.Current = (ObjHandle)5;
                                 mdisegno.AddObject(ObjectTypes.Rect);
                                 mdisegno.ObjSetBounds(rMarker, CoordType.Page); // creiamo l'overlap sul link
                                 mdisegno.LineWidth = 0;
