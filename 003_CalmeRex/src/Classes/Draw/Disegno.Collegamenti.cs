@@ -715,26 +715,26 @@ namespace CalmeRex.Classes.Draw
             this.IsWorking = true;
             ObjHandle oh1 = this.ohInizioLink;
             ObjHandle oh2 = this.mdisegno.Current;
-            this.mdisegno.Current = (ObjHandle)oh2;
+            this.mdisegno.Current = oh2;
             Rectangle rCurrent2 = this.mdisegno.ObjGetBounds(CoordType.CT_DOC);
-            object values2 = this.mdisegno.get_ObjTags("ID");
+            object oIdArrivo = this.mdisegno.get_ObjTags("ID");
             Int32 iMax2 = (Int32)this.mdisegno.get_ObjTags("NumeroConnessioniMax");
             Int32 iUsed2 = (Int32)this.mdisegno.get_ObjTags("NumeroConnessioniUtilizzate");
-            this.mdisegno.Current = (ObjHandle)oh1;
+            this.mdisegno.Current = oh1;
             Rectangle r1 = this.mdisegno.ObjGetBounds(CoordType.CT_DOC);
-            object values = this.mdisegno.get_ObjTags("ID");
+            object oIdPartenza = this.mdisegno.get_ObjTags("ID");
             int iMax = (int)this.mdisegno.get_ObjTags("NumeroConnessioniMax");
             int iUsed = (int)this.mdisegno.get_ObjTags("NumeroConnessioniUtilizzate");
             if (iUsed2 < iMax2 && iUsed < iMax)
             {
-                this.mdisegno.Current = (ObjHandle)oh2;
-                this.mdisegno.set_ObjTags("NumeroConnessioniUtilizzate", (Int32)(iUsed2 + 1));
+                this.mdisegno.Current = oh2;
+                this.mdisegno.set_ObjTags("NumeroConnessioniUtilizzate", iUsed2 + 1);
                 if (iUsed2 + 1 == iMax2)
                 {
                     this.mdisegno.FillColor = ProgramHub.ColoreHotCompleto;
                 }
-                this.mdisegno.Current = (ObjHandle)oh1;
-                this.mdisegno.set_ObjTags("NumeroConnessioniUtilizzate", (Int32)(iUsed + 1));
+                this.mdisegno.Current = oh1;
+                this.mdisegno.set_ObjTags("NumeroConnessioniUtilizzate", iUsed + 1);
                 if (iUsed + 1 == iMax)
                 {
                     this.mdisegno.FillColor = ProgramHub.ColoreHotCompleto;
@@ -769,20 +769,20 @@ namespace CalmeRex.Classes.Draw
                 this.mdisegno.Current = (ObjHandle)5;
                 this.mdisegno.AddObject(ObjectTypes.OT_POLYLINE);
                 temp = this.FixCollegamento(temp);
-                this.mdisegno.ObjSetParams(0, temp.Length, (Object)temp, SetParamsFlags.SF_PTS);
+                this.mdisegno.ObjSetParams(0, temp.Length, temp, SetParamsFlags.SF_PTS);
                 this.mdisegno.LineWidth = Convert.ToSingle(0.1 * Preferenze.M);
                 this.mdisegno.LineColor = this.coloreCollegamento;
                 this.mdisegno.LineStyle = LineStyle.LS_SOLID;
                 // The ID hashes the object number together with the current time, to make
                 // collisions between links unlikely.
-                string text = "LINK_" + MD5Calc.CalculateMD5Hash(this.mdisegno.ObjNumber.ToString() + DateTime.Now.ToOADate());
-                this.mdisegno.set_ObjTags("ID", text);
+                string sIdLink = "LINK_" + MD5Calc.CalculateMD5Hash(this.mdisegno.ObjNumber.ToString() + DateTime.Now.ToOADate());
+                this.mdisegno.set_ObjTags("ID", sIdLink);
                 this.mdisegno.set_ObjTags("Layer", this.LayerCorrente.Id);
-                this.htListaLink.Add(text, new Link(values.ToString(), values2.ToString()));
-                this.mdisegno.Current = (ObjHandle)oh1;
+                this.htListaLink.Add(sIdLink, new Link(oIdPartenza.ToString(), oIdArrivo.ToString()));
+                this.mdisegno.Current = oh1;
                 // Both points are moved above the new line so they stay clickable.
                 this.mdisegno.Action(Actions.ACT_ZORDER_TOPMOST);
-                this.mdisegno.Current = (ObjHandle)oh2;
+                this.mdisegno.Current = oh2;
                 this.mdisegno.Action(Actions.ACT_ZORDER_TOPMOST);
             }
             this.SvuotaSelezione();
@@ -868,16 +868,16 @@ namespace CalmeRex.Classes.Draw
             this.SvuotaSelezione();
             SortedList sortedList = this.ListaLayers;
             bool visibile = this.LayerCorrente.Visibile;
-            int num = this.mdisegno.FindObjectTags("ID", "HS_", FindTagsFlags.FT_TEXTCHILD | FindTagsFlags.FT_WILDCARD);
-            bool flag = false;
-            for (int i = 0; i < num; i++)
+            int iNumeroHotSpot = this.mdisegno.FindObjectTags("ID", "HS_", FindTagsFlags.FT_TEXTCHILD | FindTagsFlags.FT_WILDCARD);
+            bool bErrori = false;
+            for (int i = 0; i < iNumeroHotSpot; i++)
             {
                 // Each pass takes the last object from the found set. Clearing its selection at
                 // the end of the loop moves the next one into place.
                 this.mdisegno.ObjMove(ObjMove.OM_LAST);
-                int num3 = (int)this.mdisegno.get_ObjTags("NumeroConnessioniMax");
+                int iConnessioniMax = (int)this.mdisegno.get_ObjTags("NumeroConnessioniMax");
                 int count = this.CercaLinks(this.mdisegno.get_ObjTags("ID").ToString()).Count;
-                if (count != num3)
+                if (count != iConnessioniMax)
                 {
                     int layer = (int)this.mdisegno.get_ObjTags("Layer");
                     ObjHandle current = this.mdisegno.Current;
@@ -915,11 +915,11 @@ namespace CalmeRex.Classes.Draw
                     }
                     this.LayerCorrente.Visibile = visibile;
                     this.mdisegno.Current = current;
-                    flag = true;
+                    bErrori = true;
                 }
                 this.mdisegno.ObjSelected = false;
             }
-            if (flag)
+            if (bErrori)
             {
                 ProgramHub.Alert("MessageBox.checkCircuitoConnesso:errore", MDMessagebox.MDM_Warning);
             }

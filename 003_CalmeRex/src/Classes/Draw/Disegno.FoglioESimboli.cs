@@ -556,7 +556,7 @@ namespace CalmeRex.Classes.Draw
             }
 
             mdisegno.ZoomFactor = 1;
-            bool flag = simbolo.DrawToMetaDraw(this.mdisegno, this.scala, point);
+            bool bDaRaggruppare = simbolo.DrawToMetaDraw(this.mdisegno, this.scala, point);
             // In the symbol editor the symbol is left ungrouped and untagged.
             if (IsEditorSimboli)
             {
@@ -569,14 +569,14 @@ namespace CalmeRex.Classes.Draw
                 return;
             }
 
-            if (flag)
+            if (bDaRaggruppare)
                 this.mdisegno.Action(Actions.Group);
 
             // The ID built here also keys listaProdotti and is passed to DrawHotSpot to link the
             // connection points to this symbol.
-            string str = "SYM_" + SelvaTec.SecurityEngine.MD5Calc.CalculateMD5Hash(this.mdisegno.ObjNumber.ToString() + DateTime.Now.ToOADate());
+            string sIdSimbolo = "SYM_" + SelvaTec.SecurityEngine.MD5Calc.CalculateMD5Hash(this.mdisegno.ObjNumber.ToString() + DateTime.Now.ToOADate());
             this.mdisegno.set_ObjTags("Layer", LayerCorrente.Id);
-            this.mdisegno.set_ObjTags("ID", str);
+            this.mdisegno.set_ObjTags("ID", sIdSimbolo);
 
             // Stores the symbol file's path relative to the executable with backslashes.
             this.mdisegno.set_ObjTags("FileSimbolo", new Uri(xengine.Document.BaseURI).LocalPath.Replace("/", "\\").Replace(ProgramHub.PathEseguibile.Replace("/", "\\"), ""));
@@ -616,7 +616,7 @@ namespace CalmeRex.Classes.Draw
             if (prodottoDaAssegnare != null)
             {
                 // Add throws on a duplicate key, which would occur only on an ID hash collision.
-                listaProdotti.Add(str, prodottoDaAssegnare);
+                listaProdotti.Add(sIdSimbolo, prodottoDaAssegnare);
 
                 mdisegno.set_ObjTags("Prodotto", prodottoDaAssegnare.ToString());
                 mdisegno.set_ObjTags("Descrizione", prodottoDaAssegnare.Descrizione);
@@ -628,7 +628,7 @@ namespace CalmeRex.Classes.Draw
                 prodottoDaAssegnare = null;
             }
 
-            simbolo.DrawHotSpot(this.mdisegno, this.raggioHS, this.scala, point, str, LayerCorrente.Id);
+            simbolo.DrawHotSpot(this.mdisegno, this.raggioHS, this.scala, point, sIdSimbolo, LayerCorrente.Id);
             this.mdisegno.ZoomFactor = zoomFactor;
             this.mdisegno.PicXOfs = cachedOffset.X;
             this.mdisegno.PicYOfs = cachedOffset.Y;

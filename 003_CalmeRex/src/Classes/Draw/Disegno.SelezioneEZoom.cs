@@ -334,7 +334,7 @@ namespace CalmeRex.Classes.Draw
 
 						int iXMin = int.MaxValue, iYMin = int.MaxValue;
 						int iXMax = int.MinValue, iYMax = int.MinValue;
-						int num2 = 0;
+						int iOggettiContati = 0;
 
 						mdisegno.ObjMove(ObjMove.OM_EDGE);
 						for (int i = 0; i < iShapes; i++)
@@ -374,7 +374,7 @@ namespace CalmeRex.Classes.Draw
 								continue;
 							}
 
-							num2 += 1;
+							iOggettiContati += 1;
 							Rectangle aoRect = mdisegno.ObjGetBounds(CoordType.CT_USER);
 							if (aoRect.Left < iXMin)
 							{
@@ -394,7 +394,7 @@ namespace CalmeRex.Classes.Draw
 							}
 							mdisegno.ObjMove(ObjMove.OM_NEXT);
 						}
-						if (num2 != 0)
+						if (iOggettiContati != 0)
 						{
 							int iLeft = mdisegno.ClientToLogicX(mdisegno.Bounds.Left);
 							iLeft -= iLeft % 50;
@@ -637,9 +637,9 @@ namespace CalmeRex.Classes.Draw
 						break;
 				}
 			}
-			catch (Exception exception1)
+			catch (Exception ex)
 			{
-				exception1.Source = "MuoviOggetti";
+				ex.Source = "MuoviOggetti";
 				RefreshDisegno();
 			}
 
