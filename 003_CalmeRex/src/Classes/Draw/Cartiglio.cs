@@ -145,15 +145,15 @@ namespace CalmeRex.Classes.Draw
         {
             //Serializza tutti i campi in una stringa
             string Dati;
-            // Fields are joined with ';' and no escaping, so a ';' in the author, path or
-            // description shifts every later field when it is read back. The OADate is written
-            // with the current culture.
-            Dati = sAutore + ";" + dtData.ToOADate() + ";" + sPathImmagine + ";" + MostraProgetto.ToString() + ";" + MostraCliente.ToString() + ";" + MostraDescrizione.ToString() + ";" + DescrizioneDisegno + ";";
+            // Fields are joined with ';'; the texts go through Codifica, so a ';' typed in the
+            // author, path or description does not shift the later fields when it is read back.
+            // The OADate is written with the current culture.
+            Dati = Codifica(sAutore) + ";" + dtData.ToOADate() + ";" + Codifica(sPathImmagine) + ";" + MostraProgetto.ToString() + ";" + MostraCliente.ToString() + ";" + MostraDescrizione.ToString() + ";" + Codifica(DescrizioneDisegno) + ";";
             for (int i = 0; i < 5; i++)
             {
                 // Each change is stored as OADate>author. An unused slot has DateTime.MinValue,
                 // whose OADate is 0, and a null author, which writes as nothing.
-                Dati += dtDateModifiche[i].ToOADate()  + ">" + sAutoriModifiche[i] + ";";
+                Dati += dtDateModifiche[i].ToOADate()  + ">" + Codifica(sAutoriModifiche[i]) + ";";
             }
             // Drops the trailing separator, so the line always has 12 fields: 7 header fields and
             // 5 change entries.
@@ -166,13 +166,13 @@ namespace CalmeRex.Classes.Draw
             string[] Dati;
 			// Expects the 12 fields written by ToDataString; with fewer, the indexing throws.
 			Dati = _sDataString.Split(';');
-            sAutore = Dati[0];
+            sAutore = Decodifica(Dati[0]);
 
             // Parsed with the current culture, so the line must be read under the same decimal
             // separator it was written with.
             dtData = DateTime.FromOADate(Convert.ToDouble(Dati[1]));
 
-            sPathImmagine = Dati[2];
+            sPathImmagine = Decodifica(Dati[2]);
 
             MostraProgetto = Convert.ToBoolean(Dati[3]);
 
@@ -180,7 +180,7 @@ namespace CalmeRex.Classes.Draw
 
             MostraDescrizione =Convert.ToBoolean(Dati[5]);
 
-            DescrizioneDisegno = Dati[6];
+            DescrizioneDisegno = Decodifica(Dati[6]);
 
             for (int i = 0; i < 5; i++)
             {
@@ -194,10 +194,22 @@ namespace CalmeRex.Classes.Draw
                 }
                 dtDateModifiche[i] =  DateTime.FromOADate(Convert.ToDouble(Modifiche[0]));  
 
-                    sAutoriModifiche[i] = Modifiche[1];
+                    sAutoriModifiche[i] = Decodifica(Modifiche[1]);
             }
 
         }
+
+		// ';' parts the fields, '>' a change's date from its author and '§' the drawing's own
+		// fields, so inside a text they are written as %3B, %3E and %A7, and '%' as %25.
+		private static string Codifica(string s)
+		{
+			return (s ?? "").Replace("%", "%25").Replace(";", "%3B").Replace(">", "%3E").Replace("§", "%A7");
+		}
+
+		private static string Decodifica(string s)
+		{
+			return s.Replace("%A7", "§").Replace("%3E", ">").Replace("%3B", ";").Replace("%25", "%");
+		}
 
     }
 }
