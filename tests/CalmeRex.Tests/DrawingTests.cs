@@ -121,9 +121,32 @@ namespace CalmeRex.Tests
 		[Fact]
 		public void Drawing_properties_rename_the_drawing_and_save_it()
 		{
-			Disegno d = NuovoDisegno("ProprietaDisegno", "Vecchio");
+			NuovoDisegno("ProprietaDisegno", "Altro");
+			Disegno d = AltroDisegno("Vecchio");
+			string altro = Path.Combine(ProgramHub.ProgettoCorrente.Directory.FullName, "Altro.mddraw");
+			byte[] prima = File.ReadAllBytes(altro);
+			// The name of another drawing of the project is refused, in any letter case.
+			Ui.Then(f => { Ui.Get<TextBox>(f, "tbNome").Text = "ALTRO"; Ui.Get<Button>(f, "btnOk").PerformClick(); Ui.Get<Button>(f, "btnAnnulla").PerformClick(); });
+			ProgramHub.CmdProprietaDisegno();
+			Assert.True(Ui.Done);
+			Assert.Equal("Vecchio", d.Nome);
+			Assert.Equal(prima, File.ReadAllBytes(altro));
+			// No to the rename keeps the name, and what is done next can still be undone.
+			Ui.Then(f => { Ui.Get<TextBox>(f, "tbNome").Text = "Nuovo"; Ui.Get<Button>(f, "btnOk").PerformClick(); Ui.Get<Button>(f, "btnAnnulla").PerformClick(); });
+			Ui.Answer(DialogResult.No);
+			ProgramHub.CmdProprietaDisegno();
+			Assert.True(Ui.Done);
+			Assert.Equal("Vecchio", d.Nome);
+			XmlEngine valvola = new XmlEngine();
+			valvola.LoadDocument(Path.Combine(ProgramHub.PathEseguibile, "Symbols", "Generic", "Valve.mdsmb"));
+			d.AggiungiSimbolo(valvola, 20000, 20000);
+			d.NuovoStato();
+			ProgramHub.CmdAnnulla();
+			Assert.Equal(0, d.PannelloMetaDraw.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG));
+
 			Ui.Then(f => { Ui.Get<TextBox>(f, "tbNome").Text = "Nuovo"; Ui.Get<Button>(f, "btnOk").PerformClick(); });
 			Ui.Answer(DialogResult.Yes);
+			Ui.Answer(DialogResult.OK);
 			Ui.Answer(DialogResult.OK);
 			Ui.Answer(DialogResult.OK);
 			ProgramHub.CmdProprietaDisegno();
@@ -305,11 +328,26 @@ namespace CalmeRex.Tests
 			Assert.True(md.FindObjectTags("Cartiglio", true, FindTagsFlags.mdGtAnyValue) > 0);
 			System.Drawing.Rectangle r = md.ObjGetBounds(CoordType.Logical);
 			System.Drawing.Point c = md.LogicToClient(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
-			Ui.Then(f => { Ui.Get<TextBox>(f, "txtAutore").Text = "Marco"; Ui.Get<Button>(f, "btnOK").PerformClick(); });
+			Ui.Then(f => { Ui.Get<TextBox>(f, "txtAutore").Text = "Marco; Rossi"; Ui.Get<TextBox>(f, "txtDescrizione").Text = "Quadro 50%"; Ui.Get<Button>(f, "btnOK").PerformClick(); });
 			typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
 				.Invoke(md, new object[] { new MouseEventArgs(MouseButtons.Left, 2, c.X, c.Y, 0) });
 			Assert.True(Ui.Done);
-			Assert.Equal("Marco", d.Cartiglio.Autore);
+			Assert.Equal("Marco; Rossi", d.Cartiglio.Autore);
+
+			// A ';' typed in the author comes back whole when the drawing is opened again.
+			Ui.Answer(DialogResult.OK);
+			Ui.Answer(DialogResult.OK);
+			ProgramHub.CmdSalvaDisegno();
+			Ui.Answer(DialogResult.No);
+			ProgramHub.CmdChiudiDisegno();
+			TreeView tree = Ui.All(ProgramHub.ControlloProgetto).OfType<TreeView>().First();
+			tree.SelectedNode = tree.Nodes[0].Nodes["Disegni"].Nodes["Tavola"];
+			ProgramHub.ControlloProgetto.GetType().GetMethod("tvProgetto_DoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(ProgramHub.ControlloProgetto, new object[] { tree, EventArgs.Empty });
+			Assert.True(Ui.Done, string.Join("|", Ui.Seen));
+			Assert.NotSame(d, ProgramHub.DisegnoCorrente);
+			Assert.Equal("Marco; Rossi", ProgramHub.DisegnoCorrente.Cartiglio.Autore);
+			Assert.Equal("Quadro 50%", ProgramHub.DisegnoCorrente.Cartiglio.DescrizioneDisegno);
 		}
 	}
 }

@@ -203,10 +203,10 @@ namespace CalmeRex.Forms
             }
 
             // Nuovo disegno: controllo che il nome non sia già presente
-            if (bModificaDisegnoEsistente == false)
+            if (bModificaDisegnoEsistente == false || !disegno.Nome.ToLower().Equals(tbNome.Text.ToLower()))
             {
-                // A new drawing's name is rejected if it matches an existing one in any letter
-                // case.
+                // A new drawing's name, or a new name for this one, is rejected if it matches an
+                // existing one in any letter case.
                 foreach (string name in ProgramHub.ProgettoCorrente.Disegni)
                 {
                     if (name.ToLower().Equals(tbNome.Text.ToLower()))
@@ -318,7 +318,10 @@ namespace CalmeRex.Forms
                 if (disegno.Nome != tbNome.Text)
                 {
                     if (ProgramHub.Alert("FormNuovoDisegno.rinominaDisegno:testo", MDMessagebox.MDM_Confirm) == DialogResult.No)
+                    {
+                        disegno.AbilitaUndo();
                         return;
+                    }
 
                     // The old file path must be built before Nome changes, because it uses the old
                     // name. The project is then saved and its data reloaded under the new name.
