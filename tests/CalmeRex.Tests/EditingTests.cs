@@ -606,6 +606,15 @@ namespace CalmeRex.Tests
 			int x = md.ObjGetBounds(CoordType.Logical).X;
 			md.FindObjectTags("ID", "SYM_", FindTagsFlags.IS_USER_DEF_TAG | FindTagsFlags.FindNext);
 			Assert.Equal(x, md.ObjGetBounds(CoordType.Logical).X);
+
+			// Aligning a single symbol does nothing, and File > Save still writes the drawing.
+			md.ObjSelected = false;
+			ProgramHub.CmdTrasforma(MDTransform.MDT_VAlignLeft);
+			string file = Path.Combine(ProgramHub.ProgettoCorrente.Directory.FullName, "Schema.mddraw");
+			File.Delete(file);
+			Ui.Answer(DialogResult.OK);
+			ProgramHub.CmdSalvaDisegno();
+			Assert.True(File.Exists(file));
 		}
 
 		[Fact]

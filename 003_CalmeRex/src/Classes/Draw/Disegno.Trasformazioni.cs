@@ -188,9 +188,11 @@ namespace CalmeRex.Classes.Draw
            this.alListaSimboliSelezionati.Clear();
 
            // With nothing selected, or fewer than two objects for an alignment, it returns early
-           // with IsWorking still true and undo grouping still on.
+           // after clearing IsWorking and undo grouping.
            if (iListaSimboliSelezionati == 0)
            {
+               this.IsWorking = false;
+               this.DisabilitaUndoGrouping();
                return;
            }
            switch (_trasformazione)
@@ -209,7 +211,7 @@ namespace CalmeRex.Classes.Draw
                case MDTransform.MDT_VAlignCenter:
                case MDTransform.MDT_VAlignRight:
                {
-                   if (iListaSimboliSelezionati < 2) { return; }
+                   if (iListaSimboliSelezionati < 2) { this.IsWorking = false; this.DisabilitaUndoGrouping(); return; }
                    // Int32.MinValue marks "no edge seen yet", so the first object always sets the
                    // edge.
                    int iBounds = Int32.MinValue;
@@ -312,6 +314,9 @@ namespace CalmeRex.Classes.Draw
                // Only one object is selected at a time, because the drawing actions below act on
                // the current selection.
                this.SvuotaSelezione();
+               // The grouping flag and the origin belong to the object of this pass alone.
+               bFlagGruppo = false;
+               objOggettoOrigine = null;
                ObjHandle objh = (ObjHandle)this.currentHandleList[i];
                this.mdisegno.Current = objh;
                this.mdisegno.ObjSelected = true;
@@ -577,8 +582,9 @@ namespace CalmeRex.Classes.Draw
             Point ptTemp = Point.Empty;
 
             ObjHandle ohOriginale = this.mdisegno.Current;
-            // Any failure in the search, including no corner matching, leaves the offset at (0,0)
-            // and is not reported further; the current object is always restored afterwards.
+            // Any failure in the search, including no corner matching, keeps the offset it was
+            // given, so the Origine tag is left as it was; the current object is always restored
+            // afterwards.
             try
             {
                 if ((int)this.mdisegno.Current != 0)
@@ -600,6 +606,7 @@ namespace CalmeRex.Classes.Draw
             }
             catch (Exception)
             {
+                ptRitorno = ptOriginale;
             }
             this.mdisegno.Current = ohOriginale;
             return ptRitorno;
