@@ -862,13 +862,13 @@ namespace CalmeRex.DBInterface
 
 		/// <summary>
 		/// Restituisce il nome del campo usato per la descrizione a seconda della lingua
-		/// FILE, FILE_D, FILE_E, FILE_F, FILE_S
+		/// DESCRIZIONE, DESCRIZIONE_D, DESCRIZIONE_E, DESCRIZIONE_F, DESCRIZIONE_S
 		/// </summary>
 		protected string GetTableFieldDescription(string _Language)
 		{
 			// The result follows the same pattern, base name plus "_" plus the language code
-			// unless the language is "I", for example "F" gives "FILE_F".
-			string name = "FILE";
+			// unless the language is "I", for example "F" gives "DESCRIZIONE_F".
+			string name = "DESCRIZIONE";
 			if (_Language == "I")
 				return name;
 			return string.Format("{0}_{1}", name, _Language);
